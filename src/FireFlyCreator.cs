@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class FireFlyCreator : MonoBehaviour {
+
+    public GameObject fireWorksObj;
+    GameObject fireWorks;
+    TOD_Sky todSky;
+    TOD_Weather todWeather;
+
+	// Use this for initialization
+	void Start ()
+    {
+        todWeather = GameObject.FindWithTag("Sky").GetComponent<TOD_Weather>();
+        todSky = GameObject.FindWithTag("Sky").GetComponent<TOD_Sky>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+
+        if ((todWeather.Weather == TOD_WeatherType.Clear && todSky.Cycle.Hour <= 5) || (todWeather.Weather == TOD_WeatherType.Clear && todSky.Cycle.Hour >= 19))
+        {
+            if (fireWorks == null)
+            {
+                fireWorks = (GameObject)Instantiate(fireWorksObj);
+                fireWorks.transform.position = transform.position;
+                fireWorks.transform.parent = transform;
+            }
+        }
+        else
+        {
+            if (fireWorks != null)
+            {
+                Destroy(fireWorks);
+            }
+        }
+	}
+}

@@ -1,0 +1,39 @@
+/*
+ * Shows one BeatDetection value as text each frame; if several flags are set, the last true one in
+ * kick, snare, hitHat, energy order wins, since each overwrites the text.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SoundVisual : MonoBehaviour {
+	// ビジュアライズ物
+	private Text text0;
+	private BeatDetection beatDetection;
+	// 表示物指定
+	public bool kick;
+	public bool snare;
+	public bool hitHat;
+	public bool energy;
+
+	// 最初の呼び出し時に情報を取得
+	void Start () {
+		text0 = GetComponent<Text>();
+		beatDetection = Camera.main.GetComponent<BeatDetection>();
+	}
+	
+	// Visualizer
+	void Update () {
+		if(kick) {
+			text0.text = "" + beatDetection.soundIntKick;
+		}
+		if(snare) {
+			text0.text = "" + beatDetection.soundIntSnare;
+		}
+		if(hitHat) {
+			text0.text = "" + beatDetection.soundIntHat;
+		}
+		if(energy) {
+			text0.text = "" + beatDetection.level;
+		}
+	}
+}

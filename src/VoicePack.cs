@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class VoicePack : MonoBehaviour {
+	public AudioClip[] voiceOsora;
+    public AudioClip[] voiceMuhyoujou;
+    public AudioClip[] voiceEgao;
+    public AudioClip[] voiceIkari;
+    public AudioClip[] voiceKanashimi;
+    public AudioClip[] voiceNakigoe;
+    public AudioClip[] voiceKoushoKyoufu;
+    public AudioClip[] voiceMizuKyoufu;
+    public AudioClip[] voiceItai;
+    public AudioClip[] voiceAisatsu;
+    public AudioClip[] voiceAisatsuGesu;
+    public AudioClip[] voiceYES;
+    public AudioClip[] voiceNO;
+    public AudioClip[] voiceHello;
+    public AudioClip[] voiceKoushouKari;
+    public AudioClip[] voiceDoKari;
+    public AudioClip[] voiceKoushouSong;
+    public AudioClip[] voiceDoSong;
+    public AudioClip[] voiceKoushouKuufuku;
+    public AudioClip[] voiceKoushouPeroPero;
+    public AudioClip[] voiceKoushouSuriSuri;
+    public AudioClip[] voiceKoushouYokose;
+    public AudioClip[] voiceIikimi;
+    public AudioClip[] voiceWhatsup;
+    public AudioClip[] voiceDontTalk;
+    public AudioClip[] voiceShinpai;
+    public AudioClip[] voiceMaigoLV1;
+    public AudioClip[] voiceMaigoLV2;
+    public AudioClip[] voiceMaigoLV3;
+    public AudioClip[] voiceReimu;
+    public AudioClip[] voiceMarisa;
+    public AudioClip[] voicePapa;
+    public AudioClip[] voiceMama;
+    public AudioClip[] voiceOchibi;
+    public AudioClip[] voiceAne;
+    public AudioClip[] voiceImo;
+}

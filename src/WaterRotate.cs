@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class WaterRotate : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		if (Camera.main.transform.position.y < transform.position.y) {
+			transform.rotation = Quaternion.Euler (0, transform.rotation.y, 180);
+		} else {
+			transform.rotation = Quaternion.Euler (0, transform.rotation.y, 0);
+		}
+	}
+}

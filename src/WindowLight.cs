@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class WindowLight : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+}

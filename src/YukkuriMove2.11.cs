@@ -1,0 +1,517 @@
+using UnityEngine;
+
+public partial class YukkuriMove2 : MonoBehaviour
+{
+
+	public void Damage(GameObject myGameObj)
+	{
+		if (weaponPos && weaponPos.gameObject.active)
+		{
+			GameObject clone = Instantiate(weaponPos.gameObject, weaponPos.position, weaponPos.rotation);
+			clone.AddComponent<BoxCollider>();
+			clone.AddComponent<Rigidbody>();
+			clone.transform.localScale = Vector3.one * taichou;
+			Destroy(clone, 20f);
+			weaponTime = -40f;
+		}
+		else if (weaponPos02 && weaponPos02.gameObject.active)
+		{
+			GameObject clone = Instantiate(weaponPos02.gameObject, weaponPos02.position, weaponPos02.rotation);
+			clone.AddComponent<BoxCollider>();
+			clone.AddComponent<Rigidbody>();
+			clone.transform.localScale = Vector3.one * taichou;
+			Destroy(clone, 20f);
+			weaponTime = -40f;
+		}
+		if (deadCount >= 1f && deadCount <= 5f)
+		{
+			deadCount = 1f;
+		}
+		if (myGameObj.tag != "Rocket" && nowCostume != 98)
+		{
+			uramiObj = myGameObj;
+		}
+		if (myGameObj != Camera.main.gameObject)
+		{
+			if (myGameObj.transform.localScale.x != 0.1f && myGameObj.name != "Binta")
+			{
+				koukando -= 0.02f;
+				sutoresu += 0.02f;
+				healthTime -= 0.5f * (10.1f - taichou);
+				if (myGameObj.tag == "Press" && myGameObj.transform.localScale.x > 0.1f)
+				{
+					koukando -= 0.2f;
+					sutoresu += 0.2f;
+				}
+			}
+		}
+		if (Random.Range(0f, 2f + (100f - seikaku) * 0.5f) > 6f && unkoTime < 550f)
+		{
+			unkoTime = Random.Range(550, 570);
+		}
+		smileTime = 0f;
+		if (sleepTime >= 400f && !iamBaby)
+		{
+			sleepTime = Random.Range(300, 350);
+		}
+		aijouTime = 0f;
+		if (seikaku <= 25f)
+		{
+			if (kanjouTime > 0f)
+			{
+				kanjouTime *= 0.8f;
+			}
+			kanjouTime -= 2f;
+			if (kanjouTime > -30f)
+			{
+				ikariTime += 60f;
+			}
+			else
+			{
+				ikariTime = 0f;
+			}
+			damageTime += 2f;
+		}
+		else if (seikaku <= 50f)
+		{
+			if (kanjouTime > 0f)
+			{
+				kanjouTime *= 0.5f;
+			}
+			kanjouTime -= 4f;
+			if (kanjouTime > -20f)
+			{
+				ikariTime += 30f;
+			}
+			else
+			{
+				ikariTime = 0f;
+			}
+			damageTime += 3f;
+		}
+		else
+		{
+			if (kanjouTime > 0f)
+			{
+				kanjouTime = 0f;
+			}
+			kanjouTime -= 8f;
+			ikariTime = 0f;
+			damageTime += 4f;
+		}
+		if (myGameObj.tag == "Rocket")
+		{
+			uramiObj = myGameObj;
+			kanjouTime -= 60f;
+			ikariTime = 0f;
+			damageTime += 40f;
+		}
+		Vector3 vector = Vector3.zero;
+		int num = 0;
+		if (myGameObj.tag == "Press" && myGameObj.name == "Binta")
+		{
+			koukando -= 0.02f;
+			sutoresu += 0.6f;
+
+			CreateKazokuHelp();
+		}
+		else if (myGameObj == Camera.main.gameObject)
+		{
+			if (Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
+			{
+				vector = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.up * Random.Range(3f, 4f);
+				CreateKazokuHelp();
+			}
+			else
+			{
+				koukando -= 0.02f;
+				sutoresu += 0.02f;
+				CreateKazokuHelp();
+				healthTime -= 3f;
+				vector = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.forward * Random.Range(-1f, 1f) + Vector3.up * Random.Range(-1f, 1f) + Vector3.right * Random.Range(-1f, 1f);
+			}
+		}
+		else
+		{
+			num = 10;
+			vector = (base.transform.position + Vector3.up * 3f - myGameObj.transform.position) * (2f * myGameObj.transform.localScale.x);
+		}
+		if (myGameObj.tag == "Press" && myGameObj.name == "FootParent(Clone)")
+		{
+			rigidY.AddForce(vector * 100f);
+		}
+		else if (myGameObj.tag == "Press" && myGameObj.name == "Binta")
+		{
+			vector = base.transform.position + Vector3.up * 0.5f - myGameObj.transform.position;
+			rigidY.AddForce(vector * 200f);
+		}
+		else
+		{
+			rigidY.AddForce(vector * 25f);
+		}
+		GameObject gameObject = null;
+		if (kuchi != null)
+		{
+			if (myGameObj.tag != "Cow")
+			{
+				gameObject = Instantiate(punchObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+			}
+			else
+			{
+				CreateSphere();
+				if (myGameObj.transform.localScale.x != 0.1f)
+				{
+					if (shazaiTime < 40f)
+					{
+						if (shazaiTime < 30f)
+						{
+							shazaiTime = 30f;
+						}
+						else
+						{
+							shazaiTime += 1f;
+						}
+					}
+					kanjouTime = -60f;
+					healthTime -= 3f;
+					if (myGameObj.tag != "Sword")
+					{
+						taichou *= 0.8f;
+						gameObject = Instantiate(yukkuriSpawn.DeathSound02, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+					}
+				}
+			}
+			if (gameObject != null)
+			{
+				gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+			}
+		}
+		if (hatPos != null && !iamBaby)
+		{
+			if (hatPos.childCount > 0)
+			{
+				if (Random.Range(0, 3 + num) == 1 || myGameObj.tag == "Sword" || myGameObj.name == "ToyGunAmmo(Clone)" || myGameObj.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1") )
+				{
+					hatPos.GetChild(0).GetComponent<BoxCollider>().enabled = true;
+					hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
+					hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic = false;
+					myHat = hatPos.GetChild(0).gameObject;
+					myHat.GetComponent<Hat>().myMaster = base.gameObject;
+					myHat.GetComponent<AudioSource>().Play();
+					hatPos.GetChild(0).parent = null;
+					reqHatNumber = 0;
+					if (gameObject != null)
+					{
+						gameObject.GetComponent<AudioSource>().Stop();
+					}
+					sleepTime *= 0.5f;
+				}
+			}
+			else if (myGameObj != Camera.main.gameObject && myGameObj.name != "Binta" || (myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2) || myGameObj.tag == "Sword" || myGameObj.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+			{
+				if (hairNumber >= 1)
+				{
+					if (hairNumber >= 2 && Random.Range(0, 5 + num) == 1  || hairNumber >= 2 && myGameObj.tag == "Sword" || hairNumber >= 2 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 2 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+					{
+						sutoresu += 5f;
+						reqHairNumber = 1;
+						sleepTime *= 0.5f;
+						damageTime += 6f;
+						kanjouTime = -60f;
+						if (gameObject != null)
+						{
+							Destroy(gameObject);
+						}
+						GameObject gameObject3 = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						gameObject3.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+					}
+					else if (hairNumber == 1 && Random.Range(0, 30 + num) == 1  || hairNumber == 1 && myGameObj.tag == "Sword" || hairNumber == 1 && myGameObj.name == "HandSword(Clone)" || hairNumber == 1 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+					{
+						sutoresu += 5f;
+						reqHairNumber = 0;
+						sleepTime *= 0.5f;
+						damageTime += 6f;
+						kanjouTime = -60f;
+						if (gameObject != null)
+						{
+							Destroy(gameObject);
+						}
+						GameObject gameObject4 = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						gameObject4.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+					}
+				}
+				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleL > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				{
+					if (myType != 2 && myType != 3 && myType != 4)
+					{
+						sutoresu += 5f;
+						reqMomiStyleL = 0;
+						sleepTime *= 0.5f;
+						GameObject gameObject5 = Instantiate(momiageObj, arm0L.parent.position, arm0L.parent.rotation);
+						gameObject5.transform.localScale = base.transform.localScale;
+						if (myType < 10)
+						{
+							gameObject5.transform.Find("MomiageBone04L").localScale = arm0L.parent.localScale;
+							gameObject5.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0L.localScale;
+							gameObject5.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2L.localScale;
+
+						}
+						gameObject5.GetComponent<AudioSource>().Play();
+						if (gameObject != null)
+						{
+							gameObject.GetComponent<AudioSource>().Stop();
+						}
+						myMomiageL = gameObject5;
+						damageTime += 6f;
+						kanjouTime = -60f;
+					}
+				}
+				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleR > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				{
+					if (myType != 1 && myType != 2 && myType != 3 && myType != 4)
+					{
+						sutoresu += 5f;
+						reqMomiStyleR = 0;
+						sleepTime *= 0.5f;
+						GameObject gameObject6 = Instantiate(momiageObj, arm0R.parent.position, arm0R.parent.rotation);
+						gameObject6.transform.localScale = base.transform.localScale;
+						if (myType < 10)
+						{
+							gameObject6.transform.Find("MomiageBone04L").localScale = arm0R.parent.localScale;
+							gameObject6.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0R.localScale;
+							gameObject6.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2R.localScale;
+						}
+						gameObject6.GetComponent<AudioSource>().Play();
+						if (gameObject != null)
+						{
+							gameObject.GetComponent<AudioSource>().Stop();
+						}
+						myMomiageR = gameObject6;
+						damageTime += 6f;
+						kanjouTime = -60f;
+					}
+				}
+			}
+		}
+		if (gameObject != null && myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
+		{
+			Destroy(gameObject);
+		}
+		if (myGameObj != Camera.main.gameObject || (myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2))
+		{
+			yogoreTime += 1f;
+		}
+		if (myGameObj.tag == "Press" && myGameObj.transform.localScale.x == 0.1f)
+		{
+			Destroy(myGameObj);
+		}
+		if (myGameObj != null && myGameObj.name == "HandSword(Clone)")
+		{
+			taichou -= 0.03f;
+			sutoresu += 8f;
+		}
+	}
+
+	private void OnMouseDown2()
+	{
+		if ((!Input.GetMouseButton(1) && Vector3.Distance(Camera.main.transform.position, base.transform.position) <= 6f) || (sceneNum == 11 && !Input.GetMouseButton(1)))
+		{
+			if (yukkuriSpawn.pickMode)
+			{
+				if ((iamBaby || (!(base.gameObject.tag == "Yukkuri") && !(base.gameObject.tag == "YukkuriBaby"))) && (!iamBaby || (myPlant != null && (!(myPlant.tag == "Flower") || !yukkuriSpawn.yukkuriUmeruyo))))
+				{
+					return;
+				}
+				if (myPlant != null && myPlant.tag == "Flower")
+				{
+					base.GetComponent<Collider>().isTrigger = false;
+					rigidY.useGravity = true;
+					rigidY.isKinematic = false;
+					sleepTime = 499f;
+					myPlant.GetComponent<YukkuriFlower>().DeleteData();
+					base.gameObject.tag = "Yukkuri";
+					iamBaby = false;
+					myNumber = 0;
+					saveTime = 0f;
+					SaveSystem(0);
+					Destroy(myPlant);
+				}
+				if (Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj == base.gameObject)
+				{
+					osoraFlag = true;
+					Camera.main.transform.parent.GetComponent<MoveRoom>().osoraFlag = true;
+					if (kanjouTime >= 0f && kuufukuTime > 400f && ikariTime <= 0f && sleepTime < 400f)
+					{
+						kanjouTime = 999f;
+						smileTime = 999f;
+						koukando += 0.02f;
+						sutoresu -= 0.02f;
+					}
+					else
+					{
+						koukando += 0.01f;
+						sutoresu -= 0.01f;
+					}
+				}
+				else if (base.transform.parent != Camera.main.transform && Camera.main.transform.childCount < 6 || Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj == null)
+				{
+					Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj = base.gameObject;
+					base.transform.LookAt(Camera.main.transform.position);
+				}
+			}
+			else
+			{
+				if (seikaku < 50f)
+				{
+					onaraTime = 0f;
+				}
+				if (base.transform.parent == Camera.main.transform && Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj != base.gameObject)
+				{
+					if (base.transform.parent != null && base.transform.parent.tag == "Rope")
+					{
+						Destroy(base.GetComponent<HingeJoint>());
+						rope = false;
+					}
+					Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj = base.gameObject;
+				}
+				if (Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 0)
+				{
+					songTime += 5f;
+					if (songTime >= 60f)
+					{
+						songTime = songTime = Random.Range(70, 80);
+					}
+					if (ikariTime > 0f)
+					{
+						ikariTime -= 3f;
+						if (ikariTime <= 0f)
+						{
+							uramiObj = null;
+						}
+					}
+					if (kimochiiTime < 1 && Random.Range(0, 2) == 1)
+					{
+						kimochiiTime = 1f;
+					}
+					if (shazaiTime > 0f)
+					{
+						shazaiTime = 0f;
+					}
+					PlayerPrefs.SetFloat("money",PlayerPrefs.GetFloat("money") + 1);
+					if (sleepTime < 495f)
+					{
+						sleepTime -= 4f;
+					}
+					else
+					{
+						sleepTime += 1f;
+					}
+					rigidY.AddForce(Vector3.up * 100f);
+					rigidY.AddTorque(new Vector3(Random.Range(-100f, 100f), Random.Range(-100f, 100f), Random.Range(-100f, 100f)));
+					yogoreTime -= 0.2f;
+					kanjouTime += 8f;
+					if (kanjouTime >= 0f)
+					{
+						smileTime += 1.5f;
+						aijouTime += 3f;
+						if (Random.Range(0, 10) == 1)
+						{
+							koukando += 0.4f;
+							sutoresu -= 0.4f;
+						}
+						if (aijouTime >= 100f)
+						{
+							GameObject gameObject = Instantiate(heartObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+							gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+							if (seikaku < 50f)
+							{
+								gameObject.GetComponent<AudioSource>().Stop();
+							}
+							natsukiTime += 5f;
+							seikaku00 += 0.5f;
+							seikaku += 0.05f;
+						}
+						else
+						{
+							GameObject gameObject = Instantiate(flowerObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+							gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+							if (seikaku < 50f)
+							{
+								gameObject.GetComponent<AudioSource>().Stop();
+							}
+						}
+					}
+					else
+					{
+						GameObject gameObject = Instantiate(starObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+						if (seikaku < 50f)
+						{
+							gameObject.GetComponent<AudioSource>().Stop();
+						}
+					}
+					if (!iamBaby)
+					{
+						mustVoice = 1;
+						KakegoeSelect();
+					}
+				}
+				else
+				{
+					if (bero.childCount > 1)
+					{
+						if (bero.GetChild(0).gameObject.tag == "Food" || bero.GetChild(0).gameObject.tag == "Unko")
+						{
+							bero.GetChild(0).localScale *= 0f;
+						}
+						else if (bero.GetChild(1) != null)
+						{
+							bero.GetChild(1).localScale *= 0f;
+						}
+					}
+					if (Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
+					{
+						Camera.main.transform.parent.GetComponent<MoveRoom>().handRTime = 3f;
+						seikaku00 += 0.01f;
+						seikaku += 0.2f;
+					}
+					else
+					{
+						seikaku00 -= Random.Range(0.1f, 0.2f);
+						seikaku += 1f;
+					}
+					base.transform.LookAt(Camera.main.gameObject.transform.position);
+					if (shazaiTime < 40f)
+					{
+						if (shazaiTime < 30f)
+						{
+							shazaiTime = 30f;
+						}
+						else
+						{
+							shazaiTime += 3f;
+						}
+					}
+					koukando -= 0.1f;
+					sutoresu += 0.1f;
+					Damage(Camera.main.gameObject);
+					if (myMama != null && Vector3.Distance(base.transform.position, myMama.transform.position) <= 6f)
+					{
+						YukkuriMove2 component = myMama.GetComponent<YukkuriMove2>();
+						if (component.sleepTime < 490f)
+						{
+							component.eatTime = 0f;
+							component.uramiObj = Camera.main.gameObject;
+							component.ikariTime += 10f;
+							if (component.kanjouTime >= 0f)
+							{
+								component.kanjouTime = -5f;
+							}
+							component.kanjouTime -= 1f;
+						}
+					}
+				}
+			}
+		}
+	}
+}
