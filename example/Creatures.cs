@@ -30,7 +30,7 @@ public static class Creatures {
 
 	public static GameObject Hat(string name, int number) {
 		GameObject go = P.Prefab(name, "Hat");
-		P.Add<BoxCollider>(go, c => c.size = new Vector3(0.4f, 0.2f, 0.4f));
+		P.Add<BoxCollider>(go, c => { c.size = new Vector3(0.4f, 0.2f, 0.4f); c.enabled = false; });
 		P.Add<Rigidbody>(go, r => r.isKinematic = true);
 		P.Add<AudioSource>(go);
 		P.Add<Hat>(go, h => h.myNumber = number);
@@ -67,8 +67,9 @@ public static class Creatures {
 		YukkuriMove2 y = P.Add<YukkuriMove2>(root, m => {
 			m.myType = type;
 			m.newType = true;
-			m.moveSpeed = 0.5f;
-			m.jumpPower = 0.5f;
+			m.moveSpeed = 10f;
+			m.jumpPower = 6f;
+			m.reqHatNumber = type + 1;
 			m.seichouEiyou = 0.0001f;
 		});
 		P.Set(y, "whatGround", (LayerMask)(1 << P.Ground));
@@ -78,7 +79,8 @@ public static class Creatures {
 		y.kyoufuSphereObj = effects["Sphere"];
 		y.punchObj = y.heartObj = y.flowerObj = y.starObj = effects["Sound"];
 		y.momiageObj = effects["Momiage"];
-		y.punch02Obj = y.onara01Obj = y.ikiObj = y.namidaObj = y.kokohoreObj = y.weeObj = effects["Empty"];
+		y.onara01Obj = effects["Onara"];
+		y.punch02Obj = y.ikiObj = y.namidaObj = y.kokohoreObj = y.weeObj = effects["Empty"];
 		y.unko = effects["Unko"];
 		return root;
 	}
@@ -92,11 +94,18 @@ public static class Creatures {
 		e["Empty"] = P.Prefab("Effect");
 		e["Sound"] = Sound("SoundEffect");
 		e["Sphere"] = P.Prefab("Sphere");
+		e["Sphere"].layer = 2; // Ignore Raycast: the signal spheres are not under the pointer
 		P.Add<SphereCollider>(e["Sphere"], c => c.isTrigger = true);
 		P.Add<DestroySphere>(e["Sphere"]);
 		e["Momiage"] = Sound("Momiage");
 		P.Obj("MomiageEnd", P.Obj("MomiageMid", P.Obj("MomiageBone04L", e["Momiage"])));
-		e["Unko"] = Item("Unko");
+		e["Unko"] = Item("Unko", "Unko");
+		P.Add<AudioSource>(e["Unko"]);
+		P.Add<Unko>(e["Unko"]);
+		P.Add<MoveLimitter>(e["Unko"], m => m.food = true);
+		e["Onara"] = P.Prefab("Onara", "Onara");
+		P.Add<SphereCollider>(e["Onara"], c => c.isTrigger = true);
+		P.Add<Onara>(e["Onara"]);
 		return e;
 	}
 
@@ -129,12 +138,13 @@ public static class Creatures {
 		s.DeathSound02 = effects["Sound"];
 		s.babyPlant = P.Prefab("BabyPlant");
 		P.Obj("Stem", s.babyPlant);
-		s.yukkuriFlower = P.Prefab("YukkuriFlower");
+		s.yukkuriFlower = P.Prefab("YukkuriFlower", "Flower");
 		P.Add<YukkuriFlower>(s.yukkuriFlower);
 		P.Obj("Bud", s.yukkuriFlower);
 		s.deadMusic = P.Clip("deadMusic");
 		foreach (string m in new[] { "Pink", "Mizu", "Yellow", "Green", "Orange", "Perple", "Binbou" }) {
 			typeof(YukkuriSpawn).GetField("okurumi" + m).SetValue(s, P.Mat("okurumi" + m));
 		}
+		P.Materials(s);
 	}
 }

@@ -11,6 +11,7 @@ public static class Program {
 		Host.RegisterScene(0, "Title", TitleScenes.Opening);
 		Host.RegisterScene(1, "StageSelect", TitleScenes.StageSelect);
 		Host.RegisterScene(2, "Stage", StageScene.Build);
+		Host.RegisterScene(14, "Hand", HandScene.Build);
 	}
 
 	public static int Main(string[] args) {

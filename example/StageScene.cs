@@ -28,6 +28,7 @@ public static class StageScene {
 		GameObject handL = P.Prefab("HandL");
 		P.Obj("Hand", handL);
 		GameObject gameOver = P.Prefab("GameOver");
+		P.Add<GUIs>(P.Obj("Button", P.Obj("Panel", gameOver)), g => g.gameOver = true);
 		MoveRoom move = P.Add<MoveRoom>(player, m => {
 			m.playerMove = true;
 			m.handLObj = handL;

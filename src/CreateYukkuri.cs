@@ -1043,6 +1043,8 @@ public class CreateYukkuri : MonoBehaviour {
 						{	yMove.sutoresu = float.Parse(yStat.Substring(43,2));
 						}
 						//IDの読み込み
+						yStat = PlayerPrefs.GetString(saveTitle+"Id");
+						yStatLength = yStat.Length;
 						if(yStatLength >= 52)
 						{	yMove.myId = yStat.Substring(0,4);
 							yMove.koibitoId = yStat.Substring(4,4);

@@ -395,8 +395,8 @@ public class GUIs : MonoBehaviour {
 											idData+=string.Format("{0, 4}",other.ane2Id);
 											idData+=string.Format("{0, 4}",other.ane3Id);
 											idData+=string.Format("{0, 4}",other.imo1Id);
-											idData+=string.Format("{0, 4}",other.imo1Id);
-											idData+=string.Format("{0, 4}",other.imo1Id);
+											idData+=string.Format("{0, 4}",other.imo2Id);
+											idData+=string.Format("{0, 4}",other.imo3Id);
 
 											PlayerPrefs.SetString(carrCommand+string.Format("{0, 3}",j)+"Id" , idData);
 

@@ -63,7 +63,7 @@ public class Mushi : MonoBehaviour
                 {
                     moveTiming += Time.deltaTime;
 
-                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos), Time.deltaTime * (0.04f * (100 - bodyDamage)));
+                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos - transform.position), Time.deltaTime * (0.04f * (100 - bodyDamage)));
                 }
             }
             else
@@ -83,7 +83,7 @@ public class Mushi : MonoBehaviour
 
                     maxMoveTiming00 = Random.Range(6f, 12f);
                 }
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos), Time.deltaTime * (0.04f * (100 - bodyDamage)));
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos - transform.position), Time.deltaTime * (0.04f * (100 - bodyDamage)));
             }
         }
         else
@@ -144,7 +144,7 @@ public class Mushi : MonoBehaviour
                     }
 
 
-                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos + Vector3.up * bodySize), Time.deltaTime * 6);
+                    transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos + Vector3.up * bodySize - transform.position), Time.deltaTime * 6);
                 }
             }
         }
@@ -167,7 +167,7 @@ public class Mushi : MonoBehaviour
                     {
                         Vector3 luVec = Vector3.up * (30 * bodySize) + transform.forward * (20 * bodySize);
                         myRigid.AddForce(luVec * (0.01f * (100 - bodyDamage)));
-                        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos+Vector3.up* bodySize), Time.deltaTime * 6);
+                        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos+Vector3.up* bodySize - transform.position), Time.deltaTime * 6);
                     }
                 }
             }

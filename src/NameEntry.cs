@@ -36,6 +36,7 @@ public class NameEntry : MonoBehaviour {
 	}
 	
 	public void OnClick() {
+		carryTarget = GameObject.FindWithTag("Player").GetComponent<MoveRoom>().carryObj;
 		nameEntryStart = true;
 		if (Application.platform == RuntimePlatform.Android) {
 			keyboard = TouchScreenKeyboard.Open(carryTarget.GetComponent<YukkuriMove2>().myName , TouchScreenKeyboardType.Default);

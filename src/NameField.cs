@@ -71,10 +71,10 @@ public class NameField : MonoBehaviour {
 						
 						if (nameSaveTime <= 0f) {
 							nameSaveTime = 0.1f;
-							// The key is "yukkuri", stageNum, and myNumber right-aligned to width
-							// 3; e.g. stage 2 and number 7 give "yukkuri2  7", and "Name" is
-							// appended.
-							string saveName = "yukkuri" + Camera.main.GetComponent<YukkuriSpawn>().stageNum + string.Format("{0, 3}",moveRoom.carryObj.GetComponent<YukkuriMove2>().myNumber);
+							// The key is "yukkuri", stageNum right-aligned to width 2, and myNumber
+							// right-aligned to width 3; e.g. stage 2 and number 7 give
+							// "yukkuri 2  7", and "Name" is appended.
+							string saveName = "yukkuri" + string.Format("{0, 2}",Camera.main.GetComponent<YukkuriSpawn>().stageNum) + string.Format("{0, 3}",moveRoom.carryObj.GetComponent<YukkuriMove2>().myNumber);
 							PlayerPrefs.SetString(saveName + "Name", moveRoom.carryObj.GetComponent<YukkuriMove2>().myName);
 						} else {
 							nameSaveTime -= Time.deltaTime;

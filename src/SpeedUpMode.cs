@@ -60,7 +60,7 @@ public class SpeedUpMode : MonoBehaviour {
 			if(PlayerPrefs.GetFloat("money") >= 500) {
 				PlayerPrefs.SetFloat("money",PlayerPrefs.GetFloat("money")-500);
 				todSky.Cycle.Day = 1;
-				todSky.Cycle.Month++;
+				todSky.Cycle.Month = todSky.Cycle.Month % 12 + 1;
 				// The new month also goes to YukkuriSpawn, where a freshly spawned SeaSonTexture
 				// reads it, and to PlayerPrefs for the next load.
 				Camera.main.GetComponent<YukkuriSpawn>().month = todSky.Cycle.Month;

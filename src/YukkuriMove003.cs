@@ -82,7 +82,7 @@ public class YukkuriMove003 : MonoBehaviour
 
 			//カメラ方向へ旋回する計算
 
-			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos), Time.deltaTime * 2);
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos - transform.position), Time.deltaTime * 2);
 		}
 
 

@@ -522,6 +522,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             if (this.onara == null)
                             {
                                 this.onara = (UnityEngine.Object.Instantiate<GameObject>(this.onara01Obj, this.onaraPos.position, this.transform.rotation));
+                                this.onara.GetComponent<Onara>().myMaster = this.gameObject;
                             }
                             else
                             {

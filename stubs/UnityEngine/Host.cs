@@ -34,6 +34,14 @@ namespace UnityEngine {
 			Application.platform = RuntimePlatform.WindowsPlayer;
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = "";
+			Application.targetFrameRate = -1;
+			QualitySettings.currentLevel = QualityLevel.Good;
+			QualitySettings.vSyncCount = 1;
+			RenderSettings.fogEndDistance = 300f;
+			RenderSettings.fogColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+			GoogleMobileAds.Api.BannerView.loaded.Clear();
+			SensorHelper.fallback = RotationFallbackType.RotationQuaternion;
+			UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.virtualAxes.Clear();
 		}
 
 		public static void Step() { Step(1); }

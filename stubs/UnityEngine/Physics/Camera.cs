@@ -2,6 +2,7 @@
 // the viewport (0..1) and the screen (pixels, origin bottom-left), perspective or orthographic, the
 // camera looking along its transform's forward. Nothing is drawn.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class Camera : Behaviour {
@@ -15,9 +16,17 @@ namespace UnityEngine {
 		public int pixelHeight { get { return Screen.height; } }
 		public float aspect { get { return pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f; } }
 
+		// Every camera made, in order, so that Camera.main does not search the scene.
+		static readonly List<Camera> cameras = new List<Camera>();
+		public Camera() { cameras.Add(this); }
+		internal static void Forget() { cameras.Clear(); }
+
 		public static Camera main {
 			get {
-				foreach (Camera c in Engine.Live<Camera>()) if (c.CompareTag("MainCamera")) return c;
+				cameras.RemoveAll(c => c.destroyed);
+				foreach (Camera c in cameras) {
+					if (c.enabled && c.go != null && c.go.activeInHierarchy && !c.go.InPrefab && c.CompareTag("MainCamera")) return c;
+				}
 				return null;
 			}
 		}

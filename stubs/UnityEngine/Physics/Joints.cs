@@ -1,8 +1,9 @@
 // Stand-in for Unity's joints (Joint, HingeJoint, SpringJoint, CharacterJoint) and JointLimits.
 // A joint holds its data and, each fixed step, keeps its body's anchor on the connected anchor: in
-// connectedBody's space, or in the world without one. The connected anchor is taken where the anchor
-// is when the joint first acts on a body (as auto-configured), unless it was set before. A hinge turns only
-// about its axis, within its limits if used; a spring joint pulls with its spring instead.
+// connectedBody's space, or in the world without one. The connected anchor is taken where the
+// anchor is when the joint first acts on a body (as auto-configured), unless it was set before.
+// A hinge turns only about its axis, within its limits if used; a spring joint pulls with its
+// spring instead.
 using System;
 
 namespace UnityEngine {

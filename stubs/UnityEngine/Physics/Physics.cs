@@ -4,7 +4,6 @@
 // messages of the pairs that touch. A mouse press sends OnMouseDown to the collider under it.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine {
 	public struct RaycastHit {
@@ -61,6 +60,7 @@ namespace UnityEngine {
 		}
 		internal static void ResetState() {
 			contacts.Clear();
+			Camera.Forget();
 			gravity = new Vector3(0f, -9.81f, 0f);
 		}
 
@@ -161,7 +161,7 @@ namespace UnityEngine {
 			if (a.sphere && b.sphere) {
 				Vector3 d = a.center - b.center;
 				float len = d.magnitude;
-				n = len > 1e-6f ? d / len : Vector3.up;
+				n = len > 1e-6f ? d / len : Vector3.right; // concentric: a sideways normal, as PhysX gives
 				return len - a.radius - b.radius;
 			}
 			if (a.sphere) return SphereBox(a, b, out n);

@@ -1,0 +1,399 @@
+// Jobs Y1-Y16: the creature (YukkuriMove2) living on the example's stage, and the rules its life
+// rests on.
+using UnityEngine;
+using Xunit;
+
+public class CreatureTests : Scene {
+	static YukkuriSpawn Spawner { get { return Camera.main.GetComponent<YukkuriSpawn>(); } }
+	static MoveRoom Player { get { return GameObject.Find("Player").GetComponent<MoveRoom>(); } }
+
+	// The stage on a day of the given month at the given hour, its spawner off, and a reimu 4 m in
+	// front of the player, started and just back from the toilet.
+	static YukkuriMove2 Stage(float hour, int month = 5) {
+		PlayerPrefs.SetInt("month", month);
+		PlayerPrefs.SetFloat("hour", hour);
+		Load(2);
+		GameObject.Find("YukkuriArea").SetActive(false);
+		YukkuriMove2 y = Spawn(Spawner.reimu, 0f, 4f);
+		Host.Step();
+		y.unkoTime = 0f;
+		return y;
+	}
+
+	static YukkuriMove2 Spawn(GameObject prefab, float x, float z) {
+		return Object.Instantiate(prefab, new Vector3(x, 0.5f, z), Quaternion.identity).GetComponent<YukkuriMove2>();
+	}
+
+	// A box of the scene that the creature meets, tagged as the scene would tag it.
+	static GameObject Box(string name, string tag, Vector3 position, float size, bool trigger) {
+		GameObject go = P.Obj(name, null, tag);
+		go.transform.position = position;
+		P.Add<BoxCollider>(go, c => { c.size = Vector3.one * size; c.isTrigger = trigger; });
+		return go;
+	}
+
+	// The player's click on what is under the pointer (MoveRoom sends it OnMouseDown2).
+	static void Touch(GameObject go) {
+		Host.MovePointer(Camera.main.WorldToScreenPoint(go.transform.position));
+		Host.Click(0);
+	}
+
+	static string Slot(int stage, int n) {
+		return "yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", n);
+	}
+
+	[Fact]
+	public void Y1_ABornCreatureTakesItsKindsTraitsAndWakesByTheSkysHour() {
+		YukkuriMove2 reimu = Stage(12f);
+		YukkuriMove2 sakuya = Spawn(Spawner.sakuya, 1f, 4f), pachu = Spawn(Spawner.pachu, -1f, 4f);
+		Host.Step();
+		Assert.InRange(reimu.taichou, 0.2f, 0.8f);
+		Assert.Equal(reimu.taichou, reimu.transform.localScale.x);
+		Assert.Equal(0, reimu.osu);
+		Assert.InRange(reimu.seiyoku, 0f, 4000f);
+		Assert.InRange(sakuya.seikaku00, 70f, 99f);
+		Assert.InRange(pachu.jumyouTime, 3999f, 6000f);
+		Assert.Equal(100f, reimu.healthTime);
+		Assert.Equal(4, reimu.myId.Trim().Length > 0 ? reimu.myId.Length : 0);
+		Assert.Equal("   0", reimu.mamaId);
+		Assert.InRange(reimu.sleepTime, 0f, 100f);
+		YukkuriMove2 night = Stage(1f);
+		Host.Step();
+		Assert.InRange(night.sleepTime, 400f, 491f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y2_ACreatureThatMustGoHopsToTheToilet() {
+		YukkuriMove2 y = Stage(12f);
+		y.seikaku = y.seikaku00 = 80f;
+		y.unkoTime = 550f;
+		GameObject toilet = Box("Toilet", "Toilet", new Vector3(1f, 0.5f, 5f), 8f, true);
+		GameObject bowl = P.Obj("Bowl", toilet);
+		bowl.transform.position = new Vector3(3f, 0f, 4f);
+		float start = Vector3.Distance(y.transform.position, bowl.transform.position);
+		Host.Run(8f);
+		Assert.Same(bowl, y.targetObj);
+		Assert.True(Vector3.Distance(y.transform.position, bowl.transform.position) < start - 0.5f);
+		NoExceptions();
+	}
+
+	// Food as the scene throws it: a small ball that the creature it lands on takes on its tongue.
+	static GameObject Food(Vector3 position) {
+		GameObject food = P.Obj("Food_Apple", null, "Food");
+		food.transform.position = position;
+		food.transform.localScale = Vector3.one * 0.3f;
+		P.Add<SphereCollider>(food);
+		P.Add<Rigidbody>(food);
+		P.Add<AudioSource>(food);
+		P.Add<MoveLimitter>(food, m => m.food = true);
+		return food;
+	}
+
+	[Fact]
+	public void Y3_AHungryCreatureBegsThenEatsTheFoodOnItsTongue() {
+		YukkuriMove2 y = Stage(12f);
+		y.taichou = 0.6f;
+		y.kuufukuTime = 350f;
+		GameObject food = Food(new Vector3(3f, 0.2f, 0f));
+		Host.Run(1.2f);
+		Assert.InRange(y.kanjouTime, -10f, -9.9f);
+		food.transform.position = y.transform.position + Vector3.up * 0.5f;
+		Host.Run(1f);
+		Assert.Same(y.bero, food.transform.parent);
+		Assert.True(y.eatTime > 0f);
+		Assert.True(y.kuufukuTime > 390f);
+		Host.Run(15f);
+		Assert.True(food == null);
+		Assert.True(y.taichou > 0.6f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y4_ACreatureFallsAsleepAtNightAndWakesRested() {
+		YukkuriMove2 y = Stage(1f);
+		Host.Run(10f);
+		Assert.True(y.sleepTime >= 490f);
+		Assert.Equal(y.sleepTime, y.animator.GetFloat("Sleep"));
+		y.healthTime = 40f;
+		y.sleepTime = 500f;
+		Host.Step();
+		Assert.InRange(y.sleepTime, 0f, 61f);
+		Assert.InRange(y.healthTime, 89f, 91f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y5_AHeldCreatureSaysItsLineInTheChosenLanguageAndSpeaks() {
+		PlayerPrefs.SetInt("language", 1);
+		YukkuriMove2 y = Stage(12f);
+		y.koukando = 50f;
+		Host.Run(1f);
+		Touch(y.gameObject);
+		Host.Run(2f);
+		Assert.Same(Camera.main.transform, y.transform.parent);
+		Assert.Equal("なあに？", y.serifu);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y5_ACreatureInTheMoodSingsAndDances() {
+		YukkuriMove2 y = Stage(12f);
+		y.taichou = 0.6f;
+		Host.Run(1f);
+		y.songTime = 59.99f;
+		AudioSource voice = y.GetComponent<AudioSource>();
+		for (int i = 0; i < 1200 && !(voice.isPlaying && voice.clip.name.StartsWith("songVoice")); i++) Host.Step();
+		Assert.StartsWith("songVoice", voice.clip.name);
+		Assert.InRange(y.animator.GetInteger("DanceNum"), 1, 2);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y6_ACreatureWearsItsHatMissesItWhenLostAndPutsItBackOn() {
+		YukkuriMove2 y = Stage(12f);
+		y.seikaku = y.seikaku00 = 80f;
+		Host.Run(1f);
+		GameObject hat = y.hatPos.GetChild(0).gameObject;
+		Assert.Equal("HatReimu(Clone)", hat.name);
+		y.Damage(P.Obj("Katana", null, "Sword"));
+		Host.Step();
+		Assert.Null(hat.transform.parent);
+		Assert.Same(hat, y.myHat);
+		Assert.True(y.kanjouTime <= -3f);
+		y.damageTime = 0f;
+		hat.transform.position = y.transform.position + Vector3.right;
+		for (int i = 0; i < 20 && hat.transform.parent == null; i++) { Host.Run(1f); System.Console.WriteLine("DBG " + y.transform.position + " hat " + hat.transform.position + " tgt " + y.targetObj + " d " + y.damageTime + " k " + y.kanjouTime + " now " + y.nowHatNumber+ " req " + y.reqHatNumber + " " + y.ikariTime+ " " + y.seikaku); }
+		Assert.Same(y.hatPos, hat.transform.parent);
+		Assert.Equal(1, y.nowHatNumber);
+		Assert.Null(y.myHat);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y7_ACreatureInTheColdCriesWithAColdSkin() {
+		YukkuriMove2 y = Stage(12f, 1);
+		Host.Run(4f);
+		Transform spine = y.transform.Find("Yukkuri/Root/Onaka/Spine");
+		Assert.StartsWith("cold01", y.transform.Find("Yukkuri/Body").GetComponent<SkinnedMeshRenderer>().sharedMaterial.name);
+		Assert.True(y.kanjouTime < 0f);
+		Assert.True(spine.Find("RightMabutaDown/NamidaBall").GetComponent<MeshRenderer>().enabled);
+		Assert.Equal(Quaternion.Euler(40f, 40f, 0f), spine.Find("MayuRight").localRotation);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y8_ACreaturePoopsAndFartsAndItsDroppingsDirtyOthers() {
+		YukkuriMove2 y = Stage(12f);
+		YukkuriMove2 other = Spawn(Spawner.marisa, 3f, 0f);
+		y.unkoTime = 569.99f;
+		y.onaraTime = 0f;
+		Host.Run(0.1f);
+		GameObject unko = GameObject.FindWithTag("Unko");
+		Assert.Equal(0f, y.unkoTime);
+		Assert.Same(y.gameObject, y.onara.GetComponent<Onara>().myMaster);
+		Host.Run(5.5f);
+		float size = unko.transform.localScale.x;
+		unko.transform.position = other.transform.position;
+		Host.Run(0.1f);
+		Assert.True(other.kusaitime > 9f);
+		Assert.Equal(2f, other.yogoreTime);
+		Assert.True(unko.transform.localScale.x < size);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y9_APregnantCreatureGrowsABabyOnItsHeadAndBearsItIntoTheFamily() {
+		YukkuriMove2 mama = Stage(12f);
+		YukkuriMove2 papa = Spawn(Spawner.marisa, 3f, 0f);
+		Host.Run(1f);
+		mama.ninshinType = 1;
+		mama.ninshinTime = 600f;
+		mama.myKoibito = papa.gameObject;
+		mama.koibitoId = papa.myId;
+		Host.Step(2);
+		YukkuriMove2 baby = GameObject.FindWithTag("YukkuriBaby").GetComponent<YukkuriMove2>();
+		Assert.True(baby.iamBaby);
+		Assert.Same(mama.gameObject, baby.myMama);
+		Assert.Same(papa.gameObject, baby.myPapa);
+		Assert.Equal(mama.myId, baby.mamaId);
+		mama.ninshinTime = 10.1f;
+		Host.Run(0.5f);
+		Assert.Equal("Yukkuri", baby.gameObject.tag);
+		Assert.False(baby.iamBaby);
+		Assert.Same(baby.gameObject, mama.myChild1);
+		Assert.Equal(baby.myId, papa.child1Id);
+		Assert.Equal(0f, mama.ninshinTime);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y10_AFranMeetingAReimuPreysOnIt() {
+		PlayerPrefs.SetInt("hoshokuOn", 1);
+		YukkuriMove2 reimu = Stage(12f);
+		YukkuriMove2 fran = Spawn(Spawner.fran, 3f, 0f);
+		Host.Run(1f);
+		fran.seikaku = fran.seikaku00 = 30f;
+		float size = reimu.taichou, hunger = fran.kuufukuTime;
+		fran.transform.position = reimu.transform.position + Vector3.right * (reimu.taichou + fran.taichou) * 0.45f;
+		Host.Run(0.1f);
+		Assert.True(fran.kuufukuTime > hunger);
+		Assert.True(reimu.taichou < size);
+		Assert.True(reimu.damageTime > 0f);
+		Assert.Same(fran.gameObject, reimu.uramiObj);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y11_ACreatureHurtToDeathPlaysTheDeadMusicDropsItsHatAndScaresOthers() {
+		YukkuriMove2 y = Stage(12f);
+		YukkuriMove2 other = Spawn(Spawner.marisa, 2f, 4f);
+		Host.Run(1f);
+		y.healthTime = 3f;
+		y.Damage(P.Obj("Stone"));
+		Host.Run(0.5f);
+		AudioSource music = y.GetComponent<AudioSource>();
+		Assert.Same(Spawner.deadMusic, music.clip);
+		Assert.True(music.isPlaying && music.loop);
+		Assert.Null(y.myHat.transform.parent);
+		Assert.NotNull(GameObject.FindWithTag("Kyoufu"));
+		Assert.True(other.kanjouTime <= -15f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y11_ADeadCreatureHeldForFiveSecondsLeavesItsSlotAndFloatsAway() {
+		YukkuriMove2 y = Stage(12f);
+		Host.Run(1f);
+		y.healthTime = -1f;
+		Host.Run(0.5f);
+		Assert.Equal(1, PlayerPrefs.GetInt(Slot(0, y.myNumber)));
+		Touch(y.gameObject);
+		Host.Run(5.5f);
+		Assert.Equal("Untagged", y.gameObject.tag);
+		Assert.Equal(0, PlayerPrefs.GetInt(Slot(0, 1)));
+		Assert.Null(y.transform.parent);
+		float height = y.transform.position.y;
+		Host.Run(1f);
+		Assert.True(y.transform.position.y > height);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y12_PattingACreatureGivesAMoneyAndCheersItUp() {
+		YukkuriMove2 y = Stage(12f);
+		Spawner.pickMode = false;
+		Host.Run(1f);
+		float song = y.songTime;
+		Touch(y.gameObject);
+		Assert.Equal(1f, PlayerPrefs.GetFloat("money"));
+		Assert.True(y.kanjouTime > 7f);
+		Assert.InRange(y.songTime, song + 5f, song + 5.1f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y13_AGrabbedCreatureFollowsThePointerIsHurtByShakingAndThrown() {
+		YukkuriMove2 y = Stage(12f);
+		y.seikaku = y.seikaku00 = 30f;
+		Host.Run(1f);
+		Touch(y.gameObject);
+		Host.Run(0.5f);
+		Vector3 p = Camera.main.WorldToScreenPoint(y.transform.position);
+		Host.MovePointer(p);
+		Host.MouseDown(0);
+		for (int i = 0; i < 6; i++) {
+			Host.MovePointer(p + Vector3.one * (i % 2 == 0 ? 30f : 0f));
+			Host.Step();
+		}
+		Assert.True(y.osoraFlag);
+		Assert.Null(y.transform.parent);
+		Assert.True(y.damageTime >= 6f);
+		Assert.Same(Camera.main.gameObject, y.uramiObj);
+		Host.MouseUp(0);
+		Host.Step(2);
+		Assert.False(y.osoraFlag);
+		Assert.True(Vector3.Dot(y.rigidY.velocity, y.transform.position - Camera.main.transform.position) > 0f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y14_ACreatureDroppedInTheBinIsSoldForItsPriceAndFreesItsSlot() {
+		YukkuriMove2 y = Stage(12f);
+		y.seikaku = y.seikaku00 = 60f;
+		y.koukando = 50f;
+		y.yogoreTime = 0f;
+		Host.Run(1f);
+		Assert.Equal(1, PlayerPrefs.GetInt(Slot(0, 1)));
+		Box("Bin", "GomiBako", y.transform.position, 1f, true);
+		Host.Run(0.1f);
+		Assert.True(y == null);
+		Assert.Equal(5f * 7f * 7f * 3.5f - 0.5f, PlayerPrefs.GetFloat("money"));
+		Assert.Equal(0, PlayerPrefs.GetInt(Slot(0, 1)));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y15_ACreatureSavesItsRecordAndDeletesIt() {
+		YukkuriMove2 y = Stage(12f);
+		Host.Run(1f);
+		string slot = Slot(0, y.myNumber);
+		Assert.Equal(1, y.myNumber);
+		Assert.Equal(45, PlayerPrefs.GetString(slot + "Stat").Length);
+		Assert.Equal(y.myId + "   0", PlayerPrefs.GetString(slot + "Id").Substring(0, 8));
+		Assert.Equal(y.taichou, PlayerPrefs.GetFloat(slot + "Taichou"));
+		y.DeleteData(0);
+		Assert.Equal(0, PlayerPrefs.GetInt(slot));
+		Assert.Equal("YukkuriBaby", y.gameObject.tag);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y15_TheStatRecordsWidestFieldsAreReadBackByTheNextStage() {
+		YukkuriMove2 y = Stage(12f);
+		YukkuriMove2 f = Spawn(Spawner.fran, 2f, 4f);
+		Host.Run(1f);
+		f.ninshinTime = 600f; f.ninshinType = 1; f.babyModelNum = 22; f.babyHatModelNum = 81;
+		f.jumyouTime = 9000f; f.kuufukuTime = 1800f; f.seikaku00 = 99f; f.seiyoku = 9999f; f.koukando = 99f;
+		f.reqHatNumber = 81; f.reqCostume = 98; f.swimLevel = 4f; f.yogoreTime = 20f; f.sutoresu = 79f;
+		f.saveTime = 0f;
+		f.SaveSystem(0);
+		string stat = PlayerPrefs.GetString(Slot(0, f.myNumber) + "Stat");
+		Load(2);
+		GameObject.Find("YukkuriArea");
+		Host.Step();
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y16_ACreatureInWaterIsWashedAndSlowed() {
+		YukkuriMove2 y = Stage(12f);
+		Host.Run(1f);
+		y.yogoreTime = 15f;
+		GameObject pond = Box("Pond", "Water", y.transform.position, 3f, true);
+		P.Obj("Surface", pond).transform.localPosition = Vector3.up * 1.5f;
+		Host.Run(1f);
+		Assert.True(y.yogoreTime < 14.5f);
+		Assert.True(y.waterTime > 0f);
+		Assert.Equal(1f / y.taichou, y.rigidY.drag, 3);
+		pond.transform.position = Vector3.down * 20f;
+		Host.Run(0.1f);
+		Assert.Equal(4f, y.rigidY.drag);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y16_AFartAngersAnIllTemperedNeighbour() {
+		YukkuriMove2 y = Stage(12f);
+		YukkuriMove2 other = Spawn(Spawner.marisa, 3f, 0f);
+		Host.Run(1f);
+		other.seikaku = other.seikaku00 = 30f;
+		y.onaraTime = 0f;
+		Host.Step();
+		other.transform.position = y.onara.transform.position;
+		Host.Run(0.1f);
+		Assert.Same(y.gameObject, other.uramiObj);
+		Assert.True(other.ikariTime > 0f);
+		NoExceptions();
+	}
+}

@@ -1,0 +1,398 @@
+// Jobs H1-H6: the hand scene (level 14), its two hands and its creatures (YukkuriMain).
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HandTests : Scene {
+	readonly MoveRoom2 player;
+	readonly YukkuriSub sub;
+
+	// The hand scene, its weather set clear.
+	public HandTests() {
+		Load(14);
+		Host.Step();
+		player = Find<MoveRoom2>("Player");
+		sub = Camera.main.GetComponent<YukkuriSub>();
+		sub.reqWeather = 0;
+		Host.Step();
+	}
+
+	static GameObject Spawn(string name, Vector3 at) {
+		return (GameObject)Object.Instantiate(Find<ItemSpawn>("ItemArea").items.First(i => i.name == name), at, Quaternion.identity);
+	}
+
+	// A creature as the gacha makes one, of the size given, out of its capsule unless it keeps it.
+	static YukkuriMain Yukkuri(Vector3 at, float size, bool capsule = false) {
+		YukkuriMain y = Spawn("Yukkuri", at).GetComponent<YukkuriMain>();
+		y.bodySize = size;
+		if (!capsule) Object.Destroy(y.gacha.gameObject);
+		Host.Step();
+		return y;
+	}
+
+	// The pointer put on a point of the world, then the left button pressed there.
+	static void Press(Vector3 world) {
+		Host.MovePointer(Camera.main.WorldToScreenPoint(world));
+		Host.Step();
+		Host.MouseDown(0);
+		Host.Step();
+	}
+
+	static void Release() {
+		Host.MouseUp(0);
+		Host.Step();
+	}
+
+	// A press and a drag sideways, as on a part of the held creature.
+	static void Pull(Transform part, float pixels) {
+		Press(part.position);
+		Host.MovePointer(Input.mousePosition + new Vector3(pixels, 0f, 0f));
+		Host.Step();
+	}
+
+	// A press at the middle of the screen and a drag, which turns the player and tilts the camera.
+	static void Drag(float x, float y) {
+		Host.MovePointer(new Vector3(640f, 360f, 0f));
+		Host.Step();
+		Host.MouseDown(0);
+		Host.Step();
+		Host.MovePointer(Input.mousePosition + new Vector3(x, y, 0f));
+		Host.Step();
+		Release();
+	}
+
+	// Taken up by the left hand: a press on a creature 2 to 4 units ahead.
+	static void Hold(YukkuriMain y) {
+		Press(y.transform.position);
+		Release();
+	}
+
+	static Transform Part(YukkuriMain y, string path) {
+		return y.transform.Find("Root/Face/" + path);
+	}
+
+	[Fact]
+	public void H1_TheHandsTakeACreatureAndAGunThatShootsThenDropAndThePlayerWalksAndTurns() {
+		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
+		CatchItem gun = Spawn("WaterGun", new Vector3(0.6f, 0.15f, 3f)).GetComponent<CatchItem>();
+		Host.Step(10);
+		Hold(y);
+		Press(gun.transform.position);
+		Release();
+		Assert.Equal(y.gameObject, player.handObjL);
+		Assert.Equal("_holdPosition", y.transform.parent.name);
+		Assert.Equal(gun.gameObject, player.handObjR);
+		Assert.True(Find<Image>("DropL").enabled);
+		Host.SetVirtualAxis("Horizontal2", 1f);
+		Host.Run(1f);
+		Host.SetVirtualAxis("Horizontal2", 0f);
+		Assert.InRange(gun.ammoNum, 5, 15);
+		Assert.Equal(20 - gun.ammoNum, Object.FindObjectsOfType<Transform>().Count(t => t.name == "WaterShot(Clone)"));
+		Find<HandAction>("DropL").SendMessage("OnClick");
+		Assert.Null(y.transform.parent);
+		Assert.False(y.GetComponent<Rigidbody>().isKinematic);
+		Assert.Null(player.handObjL);
+		Press(new Vector3(0f, 4f, 6f));
+		Host.Step(40);
+		Host.MovePointer(Input.mousePosition + new Vector3(50f, 0f, 0f));
+		Host.Step();
+		Release();
+		Assert.True(player.transform.position.z > 1f);
+		Assert.InRange(player.transform.eulerAngles.y, 19f, 21f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H1_AGunRunsOutOfAmmoThenFiresNothing() {
+		CatchItem gun = Spawn("WaterGun", new Vector3(0.6f, 0.15f, 3f)).GetComponent<CatchItem>();
+		gun.ammoNum = 2;
+		Host.Step(10);
+		Press(gun.transform.position);
+		Release();
+		Host.SetVirtualAxis("Horizontal2", 1f);
+		Host.Run(1.5f);
+		Assert.Equal(0, gun.ammoNum);
+		Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "WaterShot(Clone)"));
+		Assert.Equal(gun.gameObject, player.handObjR);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H1_ACreatureLiftedOverheadDanglesOnASpringUntilTheViewTurnsDown() {
+		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
+		Hold(y);
+		Drag(0f, 100f);
+		Host.Step(10);
+		Assert.Null(y.transform.parent);
+		Assert.NotNull(y.myJonit);
+		Assert.True(y.osoraFlag);
+		Assert.True(y.happy > 55f);
+		Drag(0f, -300f);
+		Host.Step();
+		Assert.Equal("_holdPosition", y.transform.parent.name);
+		Assert.True(y.myJonit == null);
+		Assert.False(y.osoraFlag);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H1_ACreatureLandingOnTheHoldingHandIsCaught() {
+		YukkuriMain held = Yukkuri(new Vector3(0f, 0.15f, 3f), 0.3f);
+		Hold(held);
+		Transform palm = GameObject.Find("HandL/Armature/Shoulder/UpperArm/Forearm/Wrist/Hand/Palm").transform;
+		YukkuriMain caught = Yukkuri(palm.position + new Vector3(0.35f, 0f, 0f), 0.3f);
+		Host.Run(0.5f);
+		Assert.Equal(caught.gameObject, player.handObjL);
+		Assert.Equal(palm, caught.transform.parent);
+		Assert.True(caught.GetComponent<Rigidbody>().isKinematic);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H2_TheRightHandOpensTheCapsuleStretchesACheekAndPullsASidelockOff() {
+		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f, true);
+		Hold(y);
+		Pull(y.gacha.GetChild(0), 700f);
+		Host.Step();
+		Assert.True(y.gacha == null);
+		Assert.StartsWith("voiceAisatsu", y.GetComponent<AudioSource>().clip.name);
+		Release();
+		Transform cheek = Part(y, "HoppeLeft");
+		Vector3 rest = cheek.localPosition;
+		Pull(cheek, -80f);
+		Assert.InRange(rest.x - cheek.localPosition.x, 0.05f, 0.25f);
+		Release();
+		Assert.Equal(rest, cheek.localPosition);
+		Pull(y.myMomiL.transform.Find("Momi_Root/Momi_Child1/Momi_Child2"), 700f);
+		Assert.Equal(y.myMomiL, player.handObjR);
+		Assert.True(y.happy <= -39f);
+		Assert.True(y.damageTime > 9f);
+		Release();
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H3_TheBagStoresTheHeldCreatureAndEjectsIt() {
+		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
+		Hold(y);
+		ItemDrop bag = Find<ItemDrop>("Bag");
+		GameObject.Find("UploadL").SendMessage("OnClick");
+		Host.Step();
+		Assert.False(y.gameObject.activeSelf);
+		Assert.Null(player.handObjL);
+		Assert.Equal(1, bag.nowItems);
+		Assert.Equal(0.1f, bag.meter.localScale.y, 3);
+		bag.SendMessage("OnClick");
+		Host.Step();
+		Assert.True(y.gameObject.activeSelf);
+		Assert.Null(y.transform.parent);
+		Assert.False(y.GetComponent<Rigidbody>().isKinematic);
+		Assert.Equal(0, bag.nowItems);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H3_TakingAnotherCreatureBagsTheHeldOneUnlessTheBagIsFull() {
+		YukkuriMain first = Yukkuri(new Vector3(-0.6f, 0.25f, 3f), 0.5f), second = Yukkuri(new Vector3(0.6f, 0.25f, 3f), 0.5f);
+		ItemDrop bag = Find<ItemDrop>("Bag");
+		Hold(first);
+		Hold(second);
+		Assert.Equal(second.gameObject, player.handObjL);
+		Assert.Equal(first.gameObject, bag.myItems[0]);
+		Assert.False(first.gameObject.activeSelf);
+		bag.OnClick();
+		bag.nowItems = bag.itemLimit;
+		Host.Step(30);
+		Hold(first);
+		Assert.Equal(second.gameObject, player.handObjL);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_ACreatureWandersAndItsSearchSphereFindsAnother() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), other = Yukkuri(new Vector3(0f, 0.25f, 5f), 0.5f);
+		Quaternion facing = y.transform.rotation = Quaternion.LookRotation(Vector3.left);
+		DestroySphere2 sphere = null;
+		for (int i = 0; i < 600 && sphere == null; i++) {
+			P.Set(y, "seachTime", 7f);
+			Host.Step();
+			sphere = Object.FindObjectsOfType<DestroySphere2>().FirstOrDefault(s => s.myMaster == y.gameObject);
+		}
+		Host.Run(2f);
+		Assert.Equal(other.gameObject, y.callingYukkuri);
+		Assert.Equal(other.gameObject, y.taYun[0]);
+		Assert.False(sphere.gameObject.activeSelf);
+		Assert.Equal(0.1f, sphere.transform.localScale.x, 3);
+		Host.Run(2f);
+		Assert.True(Quaternion.Angle(facing, y.transform.rotation) > 5f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_ACreatureInItsCapsuleStaysPutUntilTheCapsuleIsGone() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f, true);
+		Quaternion facing = y.transform.rotation = Quaternion.LookRotation(Vector3.forward);
+		Host.Run(1f);
+		Vector3 rest = y.transform.position;
+		Host.Run(3f);
+		Assert.True(Vector3.Distance(rest, y.transform.position) < 0.01f);
+		Assert.True(Quaternion.Angle(facing, y.transform.rotation) < 1f);
+		Object.Destroy(y.gacha.gameObject);
+		Host.Run(3f);
+		Assert.True(Quaternion.Angle(facing, y.transform.rotation) > 5f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_AFallHurtsAndFlattensAndAHeavyFallerSquashesTheOneBelow() {
+		YukkuriMain small = Yukkuri(new Vector3(-2f, 0.15f, 4f), 0.3f), heavy = Yukkuri(new Vector3(-2f, 2f, 4f), 0.8f);
+		YukkuriMain faller = Yukkuri(new Vector3(-3f, 10f, 2f), 0.8f);
+		for (int i = 0; i < 300 && faller.bodyDamage < 30f; i++) Host.Step();
+		Assert.True(faller.transform.localScale.y < faller.bodySize);
+		Assert.True(small.bodyDamage > 10f);
+		Assert.Equal(0f, heavy.bodyDamage);
+		Assert.NotNull(GameObject.Find("SoundFall(Clone)"));
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_AHatIsWornPulledOffByTheHandAndKnockedOffByAFallingBall() {
+		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
+		Transform hatPos = Part(y, "HairHatRoot/HatPos");
+		Spawn("Hat", y.transform.position + Vector3.up * 0.8f);
+		Host.Run(1f);
+		Assert.Equal(1, hatPos.childCount);
+		GameObject worn = hatPos.GetChild(0).gameObject;
+		Hold(y);
+		Pull(hatPos, 700f);
+		Release();
+		Assert.Equal(worn, player.handObjR);
+		Assert.True(y.happy <= -34f);
+		GameObject hat = Spawn("Hat", hatPos.position + Vector3.up * 0.5f);
+		Host.Run(0.5f);
+		Assert.Equal(hatPos, hat.transform.parent);
+		Spawn("Ball", hatPos.position + Vector3.up * 0.6f);
+		Host.Run(0.5f);
+		Assert.Null(hat.transform.parent);
+		Assert.True(y.bodyDamage > 15f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_WaterWetsTheCreatureFloatsItUpAndFrightensIt() {
+		YukkuriMain y = Yukkuri(new Vector3(-6f, 0.25f, 6f), 0.5f);
+		Host.Run(2f);
+		Assert.True(y.wetTime > 0f);
+		Assert.True(y.transform.position.y > 0.5f);
+		Assert.StartsWith("wetSkin", y.transform.Find("Skin").GetComponent<SkinnedMeshRenderer>().sharedMaterial.name);
+		Assert.True(y.happy < -10f);
+		Assert.True(Part(y, "LeftEyeParent/LeftMabutaDown/Namida").gameObject.activeSelf);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_SandFromAShovelCoversTheCreatureUntilTheShovelIsEmpty() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), dry = Yukkuri(new Vector3(1f, 0.25f, 6f), 0.5f);
+		CatchItem shovel = Spawn("Shovel", y.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>();
+		CatchItem empty = Spawn("Shovel", dry.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>();
+		empty.ammoNum = 0;
+		Host.Run(1f);
+		Assert.InRange(shovel.ammoNum, 0, 9);
+		Assert.True(y.transform.Find("Root/SandSphere").gameObject.activeSelf);
+		Assert.True(y.happy >= 49f);
+		Assert.False(dry.transform.Find("Root/SandSphere").gameObject.activeSelf);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_ARibbonDroppedOnTheCreatureIsWornAndPleasesIt() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
+		GameObject ribbon = Spawn("Ribbon", y.transform.position + Vector3.up * 0.6f);
+		Host.Run(1f);
+		Assert.Contains(ribbon.transform.parent.name, new[] { "AkuseL", "AkuseR" });
+		Assert.True(y.myAkuseL == ribbon || y.myAkuseR == ribbon);
+		Assert.True(y.happy > 55f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H4_LandingOnAStickSocketsItInTheHipAndTheCreatureCries() {
+		GameObject stick = Spawn("Stick", new Vector3(-2f, 0.65f, 4f));
+		Host.Step(10);
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 1.5f, 4f), 0.5f);
+		Host.Run(2f);
+		Assert.Equal(y.transform.Find("Root/Hara/HipSocket"), stick.transform.parent);
+		Assert.True(stick.GetComponent<Rigidbody>().isKinematic);
+		Assert.True(y.happy < -10f);
+		Assert.True(Part(y, "RightEyeParent/RightMabutaDown/Namida").gameObject.activeSelf);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H5_TheWeatherMovesOnToAThunderStormThenClears() {
+		sub.reqWeather = 4;
+		Host.Step();
+		sub.changeWeatherTime = 0f;
+		Host.Step();
+		Assert.Equal(5, sub.nowWeather);
+		Assert.Equal(TOD_WeatherType.Fog, GameObject.FindWithTag("Sky").GetComponent<TOD_Weather>().Weather);
+		Assert.False(GameObject.Find("Sky").transform.Find("Sun").gameObject.activeSelf);
+		Assert.True(sub.weatherObj[5].activeSelf);
+		Assert.False(sub.weatherObj[4].activeSelf);
+		AudioSource thunder = sub.GetComponent<AudioSource>();
+		Assert.True(thunder.isPlaying);
+		Assert.InRange(thunder.pitch, 0.8f, 1.6f);
+		Assert.InRange(sub.changeWeatherTime, 119f, 300f);
+		sub.changeWeatherTime = 0f;
+		Host.Step();
+		Assert.Equal(0, sub.nowWeather);
+		Assert.Equal(TOD_WeatherType.Clear, GameObject.FindWithTag("Sky").GetComponent<TOD_Weather>().Weather);
+		Assert.True(GameObject.Find("Sky").transform.Find("Sun").gameObject.activeSelf);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H5_EachWeatherNumberSetsTheSkyTheHandsAndTheCreatures() {
+		HandAction hand = Find<HandAction>("DropL");
+		GameObject sun = GameObject.Find("Sky").transform.Find("Sun").gameObject;
+		for (int w = 0; w < 7; w++) {
+			Host.KeyDown(KeyCode.Alpha0 + w);
+			Host.Step();
+			Host.KeyUp(KeyCode.Alpha0 + w);
+			YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
+			Host.Run(0.6f);
+			bool wet = w == 2 || w == 5;
+			Assert.Equal(w == 0 ? TOD_WeatherType.Clear : wet ? TOD_WeatherType.Fog : TOD_WeatherType.Storm, GameObject.FindWithTag("Sky").GetComponent<TOD_Weather>().Weather);
+			Assert.Equal(w == 0, sun.activeSelf);
+			Assert.Equal(wet ? 1 : 0, hand.nowMat);
+			Assert.Equal(w > 1 ? 10f : 25f, y.bodyTemp);
+			Assert.Equal(wet, y.wetTime > 0f);
+			Object.Destroy(y.gameObject);
+		}
+		NoExceptions();
+	}
+
+	[Fact]
+	public void H6_ItemsLieScatteredTheGachaGivesACapsuleAndTheButtonThrowsACreature() {
+		Transform[] scattered = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.name.EndsWith("(Clone)") && t.position.z > 14f).ToArray();
+		Assert.Equal(8, scattered.Length);
+		Assert.All(scattered, t => Assert.InRange(t.position.y, 0f, 1f));
+		Assert.All(scattered.Select(t => t.GetComponent<YukkuriMain>()).Where(y => y != null), y => Assert.Equal(0.2f, y.bodySize));
+		YukkuriMain[] before = Object.FindObjectsOfType<YukkuriMain>();
+		Press(GameObject.Find("GachaMachine").transform.position);
+		Release();
+		YukkuriMain got = Object.FindObjectsOfType<YukkuriMain>().Except(before).Single();
+		Assert.NotNull(got.gacha);
+		Assert.InRange(got.bodySize, 0.2f, 0.6f);
+		Assert.True(Vector3.Distance(got.transform.position, GameObject.Find("Outlet").transform.position) < 1f);
+		before = Object.FindObjectsOfType<YukkuriMain>();
+		GameObject.Find("ThrowYukkuri").SendMessage("OnClick");
+		Host.Step();
+		YukkuriMain thrown = Object.FindObjectsOfType<YukkuriMain>().Except(before).Single();
+		Assert.True(thrown.gacha == null);
+		Assert.True(thrown.GetComponent<Rigidbody>().velocity.z > 3f);
+		Assert.True(GameObject.Find("ThrowYukkuri").GetComponent<AudioSource>().isPlaying);
+		NoExceptions();
+	}
+}
