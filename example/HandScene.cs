@@ -64,7 +64,7 @@ public static class HandScene {
 		GameObject blade = P.Obj("Blade", shovel);
 		blade.transform.localPosition = new Vector3(0f, 0f, 0.25f);
 		P.Add<SphereCollider>(P.Obj("Sand", blade, "SandAmmo"), c => { c.isTrigger = true; c.radius = 0.1f; });
-		GameObject stick = Item("Stick", "Tree", 0f);
+		GameObject stick = Item("Stick", "Tree", 0f);	// its body hangs below its tip, tagged Ball for the hands
 		P.Add<AudioSource>(stick);
 		P.Add<BoxCollider>(P.Obj("StickBody", stick, "Ball"), c => { c.center = new Vector3(0f, -0.35f, 0f); c.size = new Vector3(0.06f, 0.6f, 0.06f); });
 		P.Add<ItemSpawn>(area, s => {
@@ -103,8 +103,10 @@ public static class HandScene {
 	}
 
 	// A hand under the camera: its Animator, the skin HandAction shows, the bone chain down to the
-	// palm (the collider HandAction makes solid while holding; HandCatch catches a creature landing
-	// on it) and the hold point index_bone/_holdPosition, a kinematic body for a dangling creature's spring.
+	// palm and the hold point index_bone/_holdPosition (a kinematic body for the spring of a creature
+	// dangling from the hand). The palm's collider, made solid by HandAction while the hand holds
+	// something, lies high above what the hand holds, lets dangle or takes out of the bag; HandCatch
+	// catches a creature that lands on it.
 	static void Hand(string name, GameObject cam, float side, bool right) {
 		GameObject hand = P.Obj(name, cam, null, P.Player);
 		hand.transform.localPosition = new Vector3(side, -0.2f, 0.7f);
@@ -113,7 +115,7 @@ public static class HandScene {
 		foreach (string b in Arm) bone = P.Obj(b, bone, null, P.Player);
 		P.Add<SkinnedMeshRenderer>(P.Obj("fp_male_hand", hand));
 		P.Add<Rigidbody>(bone, r => r.isKinematic = true);
-		P.Add<BoxCollider>(bone, c => { c.center = new Vector3(0f, -0.2f, 0f); c.size = new Vector3(0.6f, 0.05f, 0.3f); });
+		P.Add<BoxCollider>(bone, c => { c.center = new Vector3(0f, 1f, 0f); c.size = new Vector3(0.3f, 0.05f, 0.3f); });
 		P.Add<HandCatch>(bone, h => h.thiIsHandR = right);
 		P.Add<Rigidbody>(P.Obj("_holdPosition", P.Obj("index_bone", bone, null, P.Player), null, P.Player), r => r.isKinematic = true);
 	}

@@ -19,7 +19,7 @@ public class EventSphere : MonoBehaviour {
 	void Update () {
 		if (gameObject.tag != "Hat" || 
 		    (gameObject.tag == "Hat" && transform.parent==null) || 
-		    (gameObject.tag == "Hat" && transform.parent!=null && transform.parent == Camera.main.gameObject))
+		    (gameObject.tag == "Hat" && transform.parent!=null && transform.parent == Camera.main.transform))
 		{
 		if (sphereTime <= 0 && sphere == null)
 		{

@@ -50,9 +50,9 @@ public class Hanabi : MonoBehaviour {
 				} else {
 					kikyuuRotTime -= Time.deltaTime;
 				}
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (kikyuuTargetPos), 0.06f);
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (kikyuuTargetPos - transform.position), 0.06f);
 			} else {
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation(transform.position + Vector3.forward), 0.1f);
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation(Vector3.forward), 0.1f);
 			}
 		} else {
 			if (kikyuu) {

@@ -318,7 +318,7 @@ public class MoveLimitter : MonoBehaviour {
 
 						}
 
-						transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (randomTargetPos), Time.deltaTime * 0.6f);
+						transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (randomTargetPos - transform.position), Time.deltaTime * 0.6f);
 
 					}
 

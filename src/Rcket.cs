@@ -99,7 +99,7 @@ public class Rcket : MonoBehaviour {
                     aiteRigid = col.gameObject.GetComponent<Rigidbody>();
                     if (col.gameObject.GetComponent<YukkuriMove2>().onaraPos.childCount == 0) {
                         myMaster = col.gameObject;
-                        col.gameObject.transform.LookAt(Camera.main.transform.forward * 100);
+                        col.gameObject.transform.LookAt(col.gameObject.transform.position + Camera.main.transform.forward * 100);
                         this.GetComponent<Collider>().isTrigger = true;
                         this.GetComponent<Rigidbody>().isKinematic = true;
                         this.GetComponent<Rigidbody>().useGravity = false;

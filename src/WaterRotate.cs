@@ -10,9 +10,9 @@ public class WaterRotate : MonoBehaviour {
 	void Update () {
 	
 		if (Camera.main.transform.position.y < transform.position.y) {
-			transform.rotation = Quaternion.Euler (0, transform.rotation.y, 180);
+			transform.rotation = Quaternion.Euler (0, transform.eulerAngles.y, 180);
 		} else {
-			transform.rotation = Quaternion.Euler (0, transform.rotation.y, 0);
+			transform.rotation = Quaternion.Euler (0, transform.eulerAngles.y, 0);
 		}
 	}
 }

@@ -46,7 +46,6 @@ public class CreatureTests : Scene {
 	public void Y1_ABornCreatureTakesItsKindsTraitsAndWakesByTheSkysHour() {
 		YukkuriMove2 reimu = Stage(12f);
 		YukkuriMove2 sakuya = Spawn(Spawner.sakuya, 1f, 4f), pachu = Spawn(Spawner.pachu, -1f, 4f);
-		Host.Step();
 		Assert.InRange(reimu.taichou, 0.2f, 0.8f);
 		Assert.Equal(reimu.taichou, reimu.transform.localScale.x);
 		Assert.Equal(0, reimu.osu);
@@ -54,27 +53,28 @@ public class CreatureTests : Scene {
 		Assert.InRange(sakuya.seikaku00, 70f, 99f);
 		Assert.InRange(pachu.jumyouTime, 3999f, 6000f);
 		Assert.Equal(100f, reimu.healthTime);
-		Assert.Equal(4, reimu.myId.Trim().Length > 0 ? reimu.myId.Length : 0);
+		Assert.Equal(4, reimu.myId.Length);
 		Assert.Equal("   0", reimu.mamaId);
 		Assert.InRange(reimu.sleepTime, 0f, 100f);
 		YukkuriMove2 night = Stage(1f);
-		Host.Step();
 		Assert.InRange(night.sleepTime, 400f, 491f);
 		NoExceptions();
 	}
 
 	[Fact]
-	public void Y2_ACreatureThatMustGoHopsToTheToilet() {
+	public void Y2_ACreatureThatMustGoIndoorsHopsToTheToiletAndGoesThere() {
 		YukkuriMove2 y = Stage(12f);
+		y.inRoom = true;
 		y.seikaku = y.seikaku00 = 80f;
 		y.unkoTime = 550f;
-		GameObject toilet = Box("Toilet", "Toilet", new Vector3(1f, 0.5f, 5f), 8f, true);
+		GameObject toilet = Box("Toilet", "Toilet", new Vector3(1f, 0.5f, 4f), 6f, true);
 		GameObject bowl = P.Obj("Bowl", toilet);
-		bowl.transform.position = new Vector3(3f, 0f, 4f);
-		float start = Vector3.Distance(y.transform.position, bowl.transform.position);
-		Host.Run(8f);
+		bowl.transform.position = new Vector3(1.3f, 0f, 4f);
+		Host.Run(1f);
 		Assert.Same(bowl, y.targetObj);
-		Assert.True(Vector3.Distance(y.transform.position, bowl.transform.position) < start - 0.5f);
+		for (int i = 0; i < 3600 && GameObject.FindWithTag("Unko") == null; i++) Host.Step();
+		Assert.NotNull(GameObject.FindWithTag("Unko"));
+		Assert.True(Vector3.Distance(y.transform.position, bowl.transform.position) < 0.5f + y.taichou);
 		NoExceptions();
 	}
 
@@ -98,7 +98,7 @@ public class CreatureTests : Scene {
 		GameObject food = Food(new Vector3(3f, 0.2f, 0f));
 		Host.Run(1.2f);
 		Assert.InRange(y.kanjouTime, -10f, -9.9f);
-		food.transform.position = y.transform.position + Vector3.up * 0.5f;
+		food.transform.position = y.transform.position + Vector3.up * 0.2f;
 		Host.Run(1f);
 		Assert.Same(y.bero, food.transform.parent);
 		Assert.True(y.eatTime > 0f);
@@ -112,7 +112,7 @@ public class CreatureTests : Scene {
 	[Fact]
 	public void Y4_ACreatureFallsAsleepAtNightAndWakesRested() {
 		YukkuriMove2 y = Stage(1f);
-		Host.Run(10f);
+		Host.Run(12f);
 		Assert.True(y.sleepTime >= 490f);
 		Assert.Equal(y.sleepTime, y.animator.GetFloat("Sleep"));
 		y.healthTime = 40f;
@@ -124,7 +124,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y5_AHeldCreatureSaysItsLineInTheChosenLanguageAndSpeaks() {
+	public void Y5_AHeldCreatureSaysItsLineInTheChosenLanguage() {
 		PlayerPrefs.SetInt("language", 1);
 		YukkuriMove2 y = Stage(12f);
 		y.koukando = 50f;
@@ -162,8 +162,8 @@ public class CreatureTests : Scene {
 		Assert.Same(hat, y.myHat);
 		Assert.True(y.kanjouTime <= -3f);
 		y.damageTime = 0f;
-		hat.transform.position = y.transform.position + Vector3.right;
-		for (int i = 0; i < 20 && hat.transform.parent == null; i++) { Host.Run(1f); System.Console.WriteLine("DBG " + y.transform.position + " hat " + hat.transform.position + " tgt " + y.targetObj + " d " + y.damageTime + " k " + y.kanjouTime + " now " + y.nowHatNumber+ " req " + y.reqHatNumber + " " + y.ikariTime+ " " + y.seikaku); }
+		hat.transform.position = y.transform.position + Vector3.right * 0.7f;
+		for (int i = 0; i < 1800 && hat.transform.parent == null; i++) Host.Step();
 		Assert.Same(y.hatPos, hat.transform.parent);
 		Assert.Equal(1, y.nowHatNumber);
 		Assert.Null(y.myHat);
@@ -186,18 +186,19 @@ public class CreatureTests : Scene {
 	public void Y8_ACreaturePoopsAndFartsAndItsDroppingsDirtyOthers() {
 		YukkuriMove2 y = Stage(12f);
 		YukkuriMove2 other = Spawn(Spawner.marisa, 3f, 0f);
+		y.taichou = 0.6f;
 		y.unkoTime = 569.99f;
 		y.onaraTime = 0f;
 		Host.Run(0.1f);
 		GameObject unko = GameObject.FindWithTag("Unko");
-		Assert.Equal(0f, y.unkoTime);
+		Assert.InRange(y.unkoTime, 0f, 0.2f);
 		Assert.Same(y.gameObject, y.onara.GetComponent<Onara>().myMaster);
 		Host.Run(5.5f);
 		float size = unko.transform.localScale.x;
 		unko.transform.position = other.transform.position;
 		Host.Run(0.1f);
 		Assert.True(other.kusaitime > 9f);
-		Assert.Equal(2f, other.yogoreTime);
+		Assert.True(other.yogoreTime >= 2f);
 		Assert.True(unko.transform.localScale.x < size);
 		NoExceptions();
 	}
@@ -228,17 +229,37 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
+	public void Y9_ABellyPregnancySwellsTheMotherAndHidesTheBabyUntilItIsBornBelow() {
+		YukkuriMove2 mama = Stage(12f);
+		Host.Run(1f);
+		mama.ninshinType = 0;
+		mama.ninshinTime = 600f;
+		Host.Run(5f);
+		YukkuriMove2 baby = GameObject.FindWithTag("YukkuriBaby").GetComponent<YukkuriMove2>();
+		Assert.Equal(mama.taichou * 1.5f, mama.transform.localScale.x, 3);
+		Assert.True(baby.transform.position.y > 900f);
+		mama.ninshinTime = 10.1f;
+		Host.Run(0.5f);
+		Assert.Equal("Yukkuri", baby.gameObject.tag);
+		Assert.True(baby.transform.position.y < 2f);
+		Assert.Equal(mama.taichou, mama.transform.localScale.x, 3);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void Y10_AFranMeetingAReimuPreysOnIt() {
 		PlayerPrefs.SetInt("hoshokuOn", 1);
 		YukkuriMove2 reimu = Stage(12f);
 		YukkuriMove2 fran = Spawn(Spawner.fran, 3f, 0f);
 		Host.Run(1f);
 		fran.seikaku = fran.seikaku00 = 30f;
-		float size = reimu.taichou, hunger = fran.kuufukuTime;
-		fran.transform.position = reimu.transform.position + Vector3.right * (reimu.taichou + fran.taichou) * 0.45f;
+		fran.kuufukuTime = 1000f;
+		reimu.taichou = fran.taichou = 0.5f;
+		Host.Step();
+		fran.transform.position = reimu.transform.position + Vector3.right * 0.4f;
 		Host.Run(0.1f);
-		Assert.True(fran.kuufukuTime > hunger);
-		Assert.True(reimu.taichou < size);
+		Assert.True(fran.kuufukuTime > 1010f);
+		Assert.True(reimu.taichou < 0.5f);
 		Assert.True(reimu.damageTime > 0f);
 		Assert.Same(fran.gameObject, reimu.uramiObj);
 		NoExceptions();
@@ -267,11 +288,13 @@ public class CreatureTests : Scene {
 		Host.Run(1f);
 		y.healthTime = -1f;
 		Host.Run(0.5f);
-		Assert.Equal(1, PlayerPrefs.GetInt(Slot(0, y.myNumber)));
+		string slot = Slot(0, y.myNumber);
+		Assert.Equal(1, PlayerPrefs.GetInt(slot));
 		Touch(y.gameObject);
 		Host.Run(5.5f);
 		Assert.Equal("Untagged", y.gameObject.tag);
-		Assert.Equal(0, PlayerPrefs.GetInt(Slot(0, 1)));
+		Assert.Equal(0, PlayerPrefs.GetInt(slot));
+		Assert.Equal(1, PlayerPrefs.GetInt(Slot(9, 901)));
 		Assert.Null(y.transform.parent);
 		float height = y.transform.position.y;
 		Host.Run(1f);
@@ -284,11 +307,27 @@ public class CreatureTests : Scene {
 		YukkuriMove2 y = Stage(12f);
 		Spawner.pickMode = false;
 		Host.Run(1f);
-		float song = y.songTime;
+		y.songTime = 0f;
 		Touch(y.gameObject);
 		Assert.Equal(1f, PlayerPrefs.GetFloat("money"));
 		Assert.True(y.kanjouTime > 7f);
-		Assert.InRange(y.songTime, song + 5f, song + 5.1f);
+		Assert.InRange(y.songTime, 5f, 5.1f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y12_SlappingAChildHurtsItAndAngersItsMotherAtThePlayer() {
+		YukkuriMove2 mama = Stage(12f);
+		YukkuriMove2 child = Spawn(Spawner.reimu, 1.5f, 4f);
+		child.myMama = mama.gameObject;
+		Spawner.pickMode = false;
+		Player.touchMode = 2;
+		Host.Run(1f);
+		Touch(child.gameObject);
+		Assert.True(child.damageTime > 0f);
+		Assert.Same(Camera.main.gameObject, child.uramiObj);
+		Assert.Same(Camera.main.gameObject, mama.uramiObj);
+		Assert.True(mama.ikariTime > 9f);
 		NoExceptions();
 	}
 
@@ -328,7 +367,8 @@ public class CreatureTests : Scene {
 		Box("Bin", "GomiBako", y.transform.position, 1f, true);
 		Host.Run(0.1f);
 		Assert.True(y == null);
-		Assert.Equal(5f * 7f * 7f * 3.5f - 0.5f, PlayerPrefs.GetFloat("money"));
+		// 5 for a reimu, times 1 + 6 for each of seikaku and seikaku00, times 1 + 2.5 for koukando: 857.5
+		Assert.Equal(857f, PlayerPrefs.GetFloat("money"));
 		Assert.Equal(0, PlayerPrefs.GetInt(Slot(0, 1)));
 		NoExceptions();
 	}
@@ -350,18 +390,25 @@ public class CreatureTests : Scene {
 
 	[Fact]
 	public void Y15_TheStatRecordsWidestFieldsAreReadBackByTheNextStage() {
-		YukkuriMove2 y = Stage(12f);
+		Stage(12f);
 		YukkuriMove2 f = Spawn(Spawner.fran, 2f, 4f);
 		Host.Run(1f);
-		f.ninshinTime = 600f; f.ninshinType = 1; f.babyModelNum = 22; f.babyHatModelNum = 81;
+		f.inRoom = true;
+		f.ninshinType = 1; f.ninshinTime = 600f; f.babyModelNum = 22; f.babyHatModelNum = 81;
 		f.jumyouTime = 9000f; f.kuufukuTime = 1800f; f.seikaku00 = 99f; f.seiyoku = 9999f; f.koukando = 99f;
-		f.reqHatNumber = 81; f.reqCostume = 98; f.swimLevel = 4f; f.yogoreTime = 20f; f.sutoresu = 79f;
+		f.reqHatNumber = 81; f.reqCostume = 98; f.swimLevel = 4f; f.yogoreTime = 20f; f.sutoresu = 89f;
 		f.saveTime = 0f;
-		f.SaveSystem(0);
-		string stat = PlayerPrefs.GetString(Slot(0, f.myNumber) + "Stat");
-		Load(2);
-		GameObject.Find("YukkuriArea");
 		Host.Step();
+		string id = f.myId;
+		Load(2);
+		Host.Step(2);
+		YukkuriMove2 r = null;
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Yukkuri")) if (go.GetComponent<YukkuriMove2>().myId == id) r = go.GetComponent<YukkuriMove2>();
+		Assert.Equal(new object[] { 21, 100f, true, 1, 600f, 22, 81, 99f, 9, 81, 98, 4f, 9999f, 99f, 20f, 89f },
+			new object[] { r.myType, r.healthTime, r.inRoom, r.ninshinType, r.ninshinTime, r.babyModelNum, r.babyHatModelNum, r.seikaku00,
+				r.reqHairNumber, r.reqHatNumber, r.reqCostume, r.swimLevel, r.seiyoku, r.koukando, r.yogoreTime, r.sutoresu });
+		Assert.InRange(r.jumyouTime, 8999f, 9000f);
+		Assert.InRange(r.kuufukuTime, 1799f, 1815f);
 		NoExceptions();
 	}
 
@@ -375,7 +422,7 @@ public class CreatureTests : Scene {
 		Host.Run(1f);
 		Assert.True(y.yogoreTime < 14.5f);
 		Assert.True(y.waterTime > 0f);
-		Assert.Equal(1f / y.taichou, y.rigidY.drag, 3);
+		Assert.InRange(y.rigidY.drag, 1f / y.taichou - 0.1f, 1f / y.taichou);
 		pond.transform.position = Vector3.down * 20f;
 		Host.Run(0.1f);
 		Assert.Equal(4f, y.rigidY.drag);

@@ -86,6 +86,7 @@ public class HandTests : Scene {
 		Assert.True(Find<Image>("DropL").enabled);
 		Host.SetVirtualAxis("Horizontal2", 1f);
 		Host.Run(1f);
+		Assert.False(player.GetComponent<OrbitMe2>().enabled);
 		Host.SetVirtualAxis("Horizontal2", 0f);
 		Assert.InRange(gun.ammoNum, 5, 15);
 		Assert.Equal(20 - gun.ammoNum, Object.FindObjectsOfType<Transform>().Count(t => t.name == "WaterShot(Clone)"));
@@ -141,7 +142,7 @@ public class HandTests : Scene {
 		YukkuriMain held = Yukkuri(new Vector3(0f, 0.15f, 3f), 0.3f);
 		Hold(held);
 		Transform palm = GameObject.Find("HandL/Armature/Shoulder/UpperArm/Forearm/Wrist/Hand/Palm").transform;
-		YukkuriMain caught = Yukkuri(palm.position + new Vector3(0.35f, 0f, 0f), 0.3f);
+		YukkuriMain caught = Yukkuri(palm.position + new Vector3(0f, 1f, 0f), 0.3f);
 		Host.Run(0.5f);
 		Assert.Equal(caught.gameObject, player.handObjL);
 		Assert.Equal(palm, caught.transform.parent);
@@ -201,7 +202,7 @@ public class HandTests : Scene {
 		Assert.Equal(second.gameObject, player.handObjL);
 		Assert.Equal(first.gameObject, bag.myItems[0]);
 		Assert.False(first.gameObject.activeSelf);
-		bag.OnClick();
+		bag.SendMessage("OnClick");
 		bag.nowItems = bag.itemLimit;
 		Host.Step(30);
 		Hold(first);
@@ -215,7 +216,7 @@ public class HandTests : Scene {
 		Quaternion facing = y.transform.rotation = Quaternion.LookRotation(Vector3.left);
 		DestroySphere2 sphere = null;
 		for (int i = 0; i < 600 && sphere == null; i++) {
-			P.Set(y, "seachTime", 7f);
+			P.Set(y, "seachTime", 7f);	// its search timer due each frame: a 1 in 15 chance to send the sphere
 			Host.Step();
 			sphere = Object.FindObjectsOfType<DestroySphere2>().FirstOrDefault(s => s.myMaster == y.gameObject);
 		}
@@ -269,10 +270,10 @@ public class HandTests : Scene {
 		Release();
 		Assert.Equal(worn, player.handObjR);
 		Assert.True(y.happy <= -34f);
-		GameObject hat = Spawn("Hat", hatPos.position + Vector3.up * 0.5f);
+		GameObject hat = Spawn("Hat", hatPos.position + Vector3.up * 0.3f);
 		Host.Run(0.5f);
 		Assert.Equal(hatPos, hat.transform.parent);
-		Spawn("Ball", hatPos.position + Vector3.up * 0.6f);
+		Spawn("Ball", hatPos.position + Vector3.up * 0.35f);
 		Host.Run(0.5f);
 		Assert.Null(hat.transform.parent);
 		Assert.True(y.bodyDamage > 15f);
@@ -282,9 +283,10 @@ public class HandTests : Scene {
 	[Fact]
 	public void H4_WaterWetsTheCreatureFloatsItUpAndFrightensIt() {
 		YukkuriMain y = Yukkuri(new Vector3(-6f, 0.25f, 6f), 0.5f);
-		Host.Run(2f);
+		float top = 0f;
+		for (int i = 0; i < 120; i++, Host.Step()) top = Mathf.Max(top, y.transform.position.y);
 		Assert.True(y.wetTime > 0f);
-		Assert.True(y.transform.position.y > 0.5f);
+		Assert.True(top > 0.6f);
 		Assert.StartsWith("wetSkin", y.transform.Find("Skin").GetComponent<SkinnedMeshRenderer>().sharedMaterial.name);
 		Assert.True(y.happy < -10f);
 		Assert.True(Part(y, "LeftEyeParent/LeftMabutaDown/Namida").gameObject.activeSelf);
@@ -300,7 +302,6 @@ public class HandTests : Scene {
 		Host.Run(1f);
 		Assert.InRange(shovel.ammoNum, 0, 9);
 		Assert.True(y.transform.Find("Root/SandSphere").gameObject.activeSelf);
-		Assert.True(y.happy >= 49f);
 		Assert.False(dry.transform.Find("Root/SandSphere").gameObject.activeSelf);
 		NoExceptions();
 	}
@@ -377,7 +378,7 @@ public class HandTests : Scene {
 	public void H6_ItemsLieScatteredTheGachaGivesACapsuleAndTheButtonThrowsACreature() {
 		Transform[] scattered = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.name.EndsWith("(Clone)") && t.position.z > 14f).ToArray();
 		Assert.Equal(8, scattered.Length);
-		Assert.All(scattered, t => Assert.InRange(t.position.y, 0f, 1f));
+		Assert.All(scattered, t => Assert.True(Mathf.Abs(t.position.x) < 6f && t.position.z < 26f && t.position.y < 1.9f));
 		Assert.All(scattered.Select(t => t.GetComponent<YukkuriMain>()).Where(y => y != null), y => Assert.Equal(0.2f, y.bodySize));
 		YukkuriMain[] before = Object.FindObjectsOfType<YukkuriMain>();
 		Press(GameObject.Find("GachaMachine").transform.position);

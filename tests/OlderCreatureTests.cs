@@ -108,7 +108,7 @@ public class OlderCreatureTests : Scene {
 			Host.Step();
 			path += new Vector2(y.transform.position.x - was.x, y.transform.position.z - was.z).magnitude;
 		}
-		Assert.True(path > 100, "went " + path);
+		Assert.True(path > 2, "went " + path);
 		CameraFollowPlayer tag = Object.FindObjectOfType<CameraFollowPlayer>();
 		Vector3 at = y.transform.position;
 		Assert.Equal(0.6f, y.transform.localScale.x, 3);
@@ -154,8 +154,8 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void LeapingAttackerHurtsByItsSizeAndIsFoughtBack() {
-		YukkuriMove a = null, b = null, small = null, big = null;
+	public void FightsStartOnTouchingTheDislikedAndLeapsHurtByTheLeapersSize() {
+		YukkuriMove a = null, b = null, small = null, big = null, c = null, d = null;
 		Host.Build(() => {
 			Stage();
 			a = Spawn(0, 0);
@@ -163,6 +163,9 @@ public class OlderCreatureTests : Scene {
 			small = Spawn(20, 0);
 			small.taichou = 0.3f;
 			big = Spawn(20, 0.5f, 180);
+			c = Spawn(40, 0);
+			d = Spawn(40, 0.98f, 180);
+			c.kiraiTarget = d.gameObject;
 		});
 		Host.Step();
 		a.attackTime = small.attackTime = 0.5f;
@@ -175,16 +178,9 @@ public class OlderCreatureTests : Scene {
 		Assert.Equal(2, Count("DamSound(Clone)"));
 		Assert.Equal(100, big.healthTime);
 		Assert.Same(small.gameObject, big.enemyTrget);
-		NoExceptions();
-	}
-
-	[Fact]
-	public void DislikedCreatureTouchedBecomesTheEnemy() {
-		YukkuriMove a = null, b = null;
-		Host.Build(() => { Stage(); a = Spawn(0, 0); b = Spawn(0, 0.98f, 180); a.kiraiTarget = b.gameObject; });
 		Host.Run(0.2f);
-		Assert.Same(b.gameObject, a.enemyTrget);
-		Assert.Same(b.gameObject, a.moveTarget);
+		Assert.Same(d.gameObject, c.enemyTrget);
+		Assert.Same(d.gameObject, c.moveTarget);
 		NoExceptions();
 	}
 

@@ -3,15 +3,17 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
 using Xunit;
+using static PlayerStage;
 
-public class PlayerTests : Scene {
-	public static MoveRoom Player { get { return Find<MoveRoom>("Player"); } }
+// The shared set-up of PlayerTests and PropTests: the stage, creatures, touches and plain boxes.
+public static class PlayerStage {
+	public static MoveRoom Player { get { return GameObject.Find("Player").GetComponent<MoveRoom>(); } }
 	public static YukkuriSpawn Spawn { get { return Camera.main.GetComponent<YukkuriSpawn>(); } }
-	public static float Money { get { return PlayerPrefs.GetFloat("money"); } }
+	public static float Wallet { get { return PlayerPrefs.GetFloat("money"); } }
 
 	// The stage with its spawn area off, its scripts started.
 	public static void Stage() {
-		Load(2);
+		Host.LoadLevel(2);
 		GameObject.Find("YukkuriArea").SetActive(false);
 		Host.Step();
 	}
@@ -31,14 +33,17 @@ public class PlayerTests : Scene {
 
 	public static void Touch(Component c) { Touch(c.transform.position); }
 
+	// A cube with its sound, as the stage's doors, bins, zones and crates are.
 	public static GameObject Box(string name, Vector3 at, float size, bool trigger = false, string tag = null) {
 		GameObject go = P.Obj(name, null, tag);
 		go.transform.position = at;
 		P.Add<BoxCollider>(go, c => { c.size = Vector3.one * size; c.isTrigger = trigger; });
-		P.Add<AudioSource>(go);
+		P.Add<AudioSource>(go).clip = P.Clip(name);
 		return go;
 	}
+}
 
+public class PlayerTests : Scene {
 	// A button of the stage's canvas as the scene wires it: its image, its sound and its handler.
 	static T Button<T>(string name, System.Action<T> set = null, GameObject parent = null) where T : Component {
 		GameObject b = P.Obj(name, parent ?? GameObject.Find("Canvas"));
@@ -173,7 +178,7 @@ public class PlayerTests : Scene {
 		Touch(y);
 		Assert.Equal(y.gameObject, Player.carryObj);
 		Assert.Equal(Camera.main.transform, y.transform.parent);
-		Assert.Equal(y.kanjouTime < 0f ? "voiceShinpai" : "voicePick", Voice());
+		Assert.Equal("voiceShinpai", Voice());
 		NoExceptions();
 	}
 
@@ -309,7 +314,7 @@ public class PlayerTests : Scene {
 		ItemChoice buy = ItemButton(c => { c.myItem = Spawn.orangeObj; c.cost = 30; });
 		Host.Step();
 		buy.SendMessage("OnClick");
-		Assert.Equal(70f, Money);
+		Assert.Equal(70f, Wallet);
 		GameObject first = GameObject.FindWithTag("Food");
 		Assert.Equal(Camera.main.transform.forward * 8f, first.GetComponent<Rigidbody>().velocity);
 		Assert.Equal("voiceTakai", Voice());
@@ -317,7 +322,7 @@ public class PlayerTests : Scene {
 		buy.SendMessage("OnClick");
 		buy.SendMessage("OnClick");
 		Host.Step();
-		Assert.Equal(10f, Money);
+		Assert.Equal(10f, Wallet);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Food").Length);
 		Assert.True(first == null);
 		NoExceptions();
@@ -333,7 +338,7 @@ public class PlayerTests : Scene {
 		buy.SendMessage("OnClick");
 		Host.Step();
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Food"));
-		Assert.Equal(20f, Money);
+		Assert.Equal(20f, Wallet);
 		Assert.True(GameObject.Find("MoneyIcon").transform.localScale.x > 2f);
 		Assert.True(GameObject.Find("MoneyIcon").GetComponent<AudioSource>().isPlaying);
 		NoExceptions();
@@ -362,19 +367,20 @@ public class PlayerTests : Scene {
 		Host.MouseDown(0);
 		gun.SendMessage("PointerDown");
 		Host.Run(1f);
-		Assert.Equal(97f, Money);
+		Assert.Equal(97f, Wallet);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Ball").Length);
 		Assert.True(Player.transform.position.z < 0.1f);
 		Host.MouseUp(0);
 		Host.Run(0.5f);
-		Assert.Equal(97f, Money);
+		Assert.Equal(97f, Wallet);
 		NoExceptions();
 	}
 
 	[Fact]
 	public void P6_TheControlButtonsSteerTheCarriedCreature() {
 		Stage();
-		ItemChoice take = ItemButton(c => c.controll = true), angry = ItemButton(c => c.controllActionNum = 3);
+		ItemChoice take = ItemButton(c => c.controll = true), come = ItemButton(c => c.controllActionNum = 1);
+		ItemChoice angry = ItemButton(c => c.controllActionNum = 3);
 		ItemChoice off = ItemButton(c => { c.controll = true; c.controllOff = true; });
 		YukkuriMove2 y = Creature(1f, 3f);
 		Touch(y);
@@ -386,6 +392,8 @@ public class PlayerTests : Scene {
 		Host.Run(0.5f);
 		Assert.Equal(Player.camTarget, y.targetObj);
 		Assert.True(Vector3.Distance(Player.transform.position, y.transform.position) < 1f);
+		come.SendMessage("OnClick");
+		Assert.True(y.pressControllA);
 		angry.SendMessage("OnClick");
 		Assert.Equal(16f, y.ikariTime);
 		Assert.Equal(Player.camTarget, y.uramiObj);
@@ -520,7 +528,7 @@ public class PlayerTests : Scene {
 		Assert.True(GameObject.Find("MoneyIcon").transform.localScale.x > 1.5f);
 		PlayerPrefs.SetFloat("money", -10000f);
 		Host.Step();
-		Assert.Equal(-9999999f, Money);
+		Assert.Equal(-9999999f, Wallet);
 		NoExceptions();
 	}
 
@@ -538,7 +546,7 @@ public class PlayerTests : Scene {
 		Assert.Equal(price, text.text);
 		sale.SendMessage("OnClick");
 		Host.Step();
-		Assert.Equal(price, "+" + Money);
+		Assert.Equal(price, "+" + Wallet);
 		Assert.True(y == null);
 		NoExceptions();
 	}

@@ -17,8 +17,8 @@ public class WorldTests : Scene {
 		return GameObject.FindWithTag("Sky").GetComponent<TOD_Sky>();
 	}
 
-	static GameObject Obj(string name, Vector3 position, GameObject parent = null) {
-		GameObject go = P.Obj(name, parent);
+	static GameObject Obj(string name, Vector3 position) {
+		GameObject go = P.Obj(name);
 		go.transform.position = position;
 		return go;
 	}
@@ -192,7 +192,7 @@ public class WorldTests : Scene {
 		LayerMask ground = 1 << P.Ground;
 		GameObject trees = P.Obj("Trees"), grass = P.Obj("Grass"), plant = Obj("Plant", new Vector3(3f, 0f, 3f));
 		P.Set(P.Add<CreateTrees>(trees, c => c.tree01 = P.Prefab("Tree")), "ground", ground);
-		P.Set(P.Add<CreateGrassRock>(grass, c => { c.trees = new[] { P.Prefab("Rock") }; c.limiter = 5; c.rockCreater = true; }), "ground", ground);
+		P.Set(P.Add<CreateGrassRock>(grass, c => { c.trees = new[] { P.Prefab("Rock") }; c.limiter = 5; }), "ground", ground);
 		plant.transform.localScale = new Vector3(2f, 1f, 2f);
 		P.Set(P.Add<Plant>(plant, c => c.plantObj = new[] { P.Prefab("Flower") }), "ground", ground);
 		GameObject items = Obj("ItemSpawn", new Vector3(-5f, 0.5f, 5f));
@@ -219,6 +219,23 @@ public class WorldTests : Scene {
 		Host.Run(1f);
 		Assert.Equal(10, trees.transform.childCount);
 		foreach (Transform t in trees.transform) Assert.InRange(Flat(t.position, Camera.main.transform.position), 6.9f, 30f);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void WildCreatureIsDroppedOnlyFarFromTheCamera() {
+		Stage(5, 12f);
+		YukkuriSpawn spawn = Camera.main.GetComponent<YukkuriSpawn>();
+		foreach (float z in new[] { 50f, -30f }) {
+			CreateTrees creator = P.Add<CreateTrees>(Obj("Creator", new Vector3(0f, 0f, z)), c => { c.yukkuriCreator = true; c.reimu = spawn.reimu; c.marisa = spawn.marisa; });
+			P.Set(creator, "ground", (LayerMask)(1 << P.Ground));
+		}
+		Host.Run(2.9f);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Yukkuri"));
+		Host.Run(1f);
+		GameObject wild = GameObject.FindWithTag("Yukkuri");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Yukkuri"));
+		Assert.True(wild.transform.position.z > 45f);
 		NoExceptions();
 	}
 
@@ -350,7 +367,7 @@ public class WorldTests : Scene {
 	public void W5_BugAndFrogHopTurningTowardsTheirTarget() {
 		Stage(5, 12f);
 		Mushi bug = Bug("Bug", new Vector3(8f, 0.1f, 8f), false), frog = Bug("Frog", new Vector3(-8f, 0.1f, 8f), true);
-		GameObject pond = Obj("Pond", frog.transform.position, null);
+		GameObject pond = Obj("Pond", frog.transform.position);
 		pond.tag = "Water";
 		P.Add<BoxCollider>(pond, c => { c.isTrigger = true; c.size = new Vector3(3f, 1f, 3f); });
 		Host.Run(2f);
@@ -390,6 +407,113 @@ public class WorldTests : Scene {
 		Assert.InRange(sound.volume, 0.1f, 0.3f);
 		Host.Run(1f);
 		Assert.True(sound == null);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void W7_SpheresGrowAndVanishTimersEndThingsAndJointsFollowTheBodyScale() {
+		Stage(5, 12f);
+		GameObject sphere = Camera.main.GetComponent<YukkuriSpawn>().reimu.GetComponent<YukkuriMove2>().kyoufuSphereObj;
+		GameObject bell = P.Obj("Bell"), help = P.Obj("Help"), bomb = P.Obj("Bomb"), smoke = P.Obj("Smoke"), slice = P.Obj("Slice");
+		P.Add<EventSphere>(bell, e => { e.sphereObj = sphere; e.tagName = "Voice"; e.size = 50f; e.yukkuriSize = 0.5f; e.maxSphereTime = 0.5f; });
+		P.Add<HelpSphere>(help, h => h.size = 2f);
+		DestroySphere kept = Object.Instantiate(sphere).GetComponent<DestroySphere>();
+		kept.dontDestroy = true;
+		kept.limitSize = 2f;
+		bomb.transform.localScale = Vector3.one * 0.1f;
+		P.Add<DestroyTime>(bomb, d => { d.desTime = 1f; d.dynamite = true; });
+		P.Add<DestroyTime>(smoke, d => d.desTime = 1f);
+		AudioSource flash = P.Add<AudioSource>(P.Obj("Flash"), a => a.clip = P.Clip("flash"));
+		P.Add<DestroyTime>(flash.gameObject, d => d.dontDestroyTime = 0.5f);
+		AudioSource cry = P.Add<AudioSource>(P.Obj("Cry"), a => a.clip = P.Clip("cry"));
+		P.Add<DestroySound>(cry.gameObject, d => d.pitchChange = true);
+		P.Add<DranoRia.TurboSlicer.Examples.Fate>(slice, f => f.lifetime = 0.5f);
+		GameObject body = P.Obj("Body"), bone = body;
+		for (int i = 0; i < 7; i++) bone = P.Obj("Bone" + i, bone);
+		P.Add<Rigidbody>(bone, r => r.isKinematic = true);
+		CharacterJoint joint = P.Add<CharacterJoint>(bone, j => j.connectedAnchor = Vector3.up);
+		P.Add<JointControll>(bone);
+		P.Add<Cloth>(bone);
+		P.Add<HairPhysics>(bone);
+		Host.Step();
+		Assert.True(flash.isPlaying);
+		Assert.InRange(cry.pitch, 0.5f, 1.2f);
+		Host.Run(0.6f);
+		DestroySphere voice = GameObject.FindWithTag("Voice").GetComponent<DestroySphere>();
+		Assert.True(voice.myMaster == bell && voice.limitSize == 50f && voice.yukkuriSize == 0.5f);
+		Assert.True(!kept.gameObject.activeSelf && kept.transform.localScale == Vector3.one * 0.1f);
+		Assert.True(slice == null && bomb == null && smoke != null && help != null && cry != null);
+		Assert.False(flash.gameObject.activeSelf);
+		body.transform.localScale = Vector3.one * 2f;
+		Host.Run(1f);
+		Assert.True(smoke == null && help == null && cry == null);
+		Assert.Equal(Vector3.up * 2f, joint.connectedAnchor);
+		NoExceptions();
+	}
+
+	// GAPS 6: a hat emits its sphere lying alone or held by the camera, but not worn.
+	[Fact]
+	public void HatHeldByTheCameraEmitsItsSphereAndAWornOneDoesNot() {
+		Stage(5, 12f);
+		GameObject sphere = Camera.main.GetComponent<YukkuriSpawn>().reimu.GetComponent<YukkuriMove2>().kyoufuSphereObj;
+		GameObject held = P.Obj("Held", Camera.main.gameObject, "Hat"), worn = P.Obj("Worn", P.Obj("Head"), "Hat");
+		foreach (GameObject hat in new[] { held, worn }) P.Add<EventSphere>(hat, e => { e.sphereObj = sphere; e.tagName = "Voice"; e.size = 50f; e.maxSphereTime = 0.5f; });
+		Host.Run(0.6f);
+		GameObject[] voices = GameObject.FindGameObjectsWithTag("Voice");
+		Assert.Single(voices);
+		Assert.True(voices[0].GetComponent<DestroySphere>().myMaster == held);
+		NoExceptions();
+	}
+
+	// GAPS 7: a balloon turns towards its wandering target, and a firework faces forward, wherever
+	// they are.
+	[Fact]
+	public void BalloonTurnsTowardsItsTargetAndAFireworkFacesForward() {
+		Stage(5, 12f);
+		GameObject balloon = Obj("Balloon", new Vector3(20f, 1f, 0f)), firework = Obj("Firework", new Vector3(-20f, 1f, 0f));
+		P.Add<Rigidbody>(balloon, r => r.useGravity = false);
+		P.Add<SphereCollider>(balloon, c => c.radius = 0.3f);
+		P.Obj("Basket", balloon);
+		Hanabi kikyuu = P.Add<Hanabi>(balloon, h => h.kikyuu = true);
+		P.Set(kikyuu, "ground", (LayerMask)(1 << P.Ground));
+		P.Add<Hanabi>(firework);
+		Host.Step();
+		P.Set(kikyuu, "kikyuuRotTime", 100f);
+		kikyuu.kikyuuTargetPos = balloon.transform.position + new Vector3(0f, 0f, 10f);
+		Host.Run(1f);
+		Assert.True(Vector3.Dot(balloon.transform.forward, (kikyuu.kikyuuTargetPos - balloon.transform.position).normalized) > 0.95f);
+		Assert.True(Vector3.Dot(firework.transform.forward, Vector3.forward) > 0.99f);
+		NoExceptions();
+	}
+
+	// GAPS 7: a rocket stuck in a creature turns it to look the way the camera looks.
+	[Fact]
+	public void RocketStuckInACreatureTurnsItTheWayTheCameraLooks() {
+		Stage(5, 12f);
+		Camera.main.GetComponent<YukkuriSpawn>().fogDist = 1500f;
+		YukkuriMove2 creature = Creature(new Vector3(60f, 0.25f, 60f));
+		GameObject rocket = Obj("Rocket", creature.transform.position + Vector3.up);
+		P.Add<Rigidbody>(rocket, r => r.velocity = Vector3.down * 5f);
+		P.Add<SphereCollider>(rocket, c => c.radius = 0.1f);
+		P.Add<Rcket>(rocket, r => { r.fireBall = P.Prefab("FireBall"); r.fireBallLove = P.Prefab("FireBallLove"); });
+		for (int i = 0; i < 60 && rocket.transform.parent == null; i++) Host.Step();
+		Assert.True(rocket.transform.parent == creature.onaraPos);
+		Assert.True(Vector3.Dot(creature.transform.forward, Camera.main.transform.forward) > 0.95f, creature.transform.forward + " " + Camera.main.transform.forward);
+		NoExceptions();
+	}
+
+	// GAPS 7: the water surface flips over when seen from below and keeps its heading.
+	[Fact]
+	public void WaterSurfaceFlipsWhenSeenFromBelowAndKeepsItsHeading() {
+		Stage(5, 12f);
+		GameObject water = Obj("WaterSurface", new Vector3(0f, 3f, 0f));
+		water.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+		P.Add<WaterRotate>(water);
+		Host.Step(3);
+		Assert.True(Vector3.Dot(water.transform.forward, Vector3.right) > 0.99f && water.transform.up.y < -0.99f);
+		water.transform.position = new Vector3(0f, -1f, 0f);
+		Host.Step(3);
+		Assert.True(Vector3.Dot(water.transform.forward, Vector3.right) > 0.99f && water.transform.up.y > 0.99f);
 		NoExceptions();
 	}
 }

@@ -9,6 +9,13 @@ namespace UnityEngine {
 			SensorHelper.rotationReading = rotation;
 		}
 
+		// A fresh engine: no reading yet (zero / identity), no forced rotation source.
+		internal static void ResetSensors() {
+			Sensor.linearAccelerationReading = Vector3.zero;
+			SensorHelper.rotationReading = Quaternion.identity;
+			SensorHelper.fallback = RotationFallbackType.RotationQuaternion;
+		}
+
 		public static RotationFallbackType SensorRotationFallback {
 			get { return SensorHelper.fallback; }
 		}

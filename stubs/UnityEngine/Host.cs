@@ -17,6 +17,7 @@ namespace UnityEngine {
 			Engine.Reset();
 			Physics.ResetState();
 			ResetState();
+			ResetSensors();
 			scenes.Clear();
 			exceptions.Clear();
 			quitRequested = false;
