@@ -62,14 +62,14 @@ public class Jouro : MonoBehaviour
                             if (yukkuri == null)
                             {
                                 yukkuri = (GameObject)Instantiate(Camera.main.GetComponent<YukkuriSpawn>().reimu, hat.transform.position, hat.transform.rotation);
-                                yukkuri.GetComponent<YukkuriMove2>().taichou = 0.01f;
+                                yukkuri.GetComponent<YukkuriMove2>().taichou = 0.05f;
                                 yukkuri.transform.rotation = Quaternion.Euler(0, 135, 0);
                                 Destroy(hat);
                             }
                             else
                             {
-                                // taichou rises 0.005 per second from 0.01, so finishing takes
-                                // about 18 s of holding (0.09 / 0.005).
+                                // taichou rises 0.005 per second from 0.05, so finishing takes
+                                // about 10 s of holding (0.05 / 0.005).
                                 yukkuri.GetComponent<YukkuriMove2>().taichou += Time.deltaTime * 0.005f;
                                 if (yukkuri.GetComponent<YukkuriMove2>().taichou > 0.1f)
                                 {

@@ -107,7 +107,7 @@ public class PlayerTests : Scene {
 	[Fact]
 	public void P1_AtTheMapEdgeTheWalkIsTurnedBack() {
 		Stage();
-		Box("Edge", new Vector3(930f, -5f, 0f), 10f).layer = P.Ground;
+		Box("Edge", new Vector3(930f, -5f, 0f), 10f).layer = P.Ground; // ground out at the map's edge
 		Player.transform.position = new Vector3(931f, 1f, 0f);
 		Host.KeyDown(KeyCode.W);
 		Host.Run(1.5f);
@@ -170,6 +170,7 @@ public class PlayerTests : Scene {
 		NoExceptions();
 	}
 
+	// A newborn is uneasy (kanjouTime below 0), so the player's pick-up line is the worried one.
 	[Fact]
 	public void P2_ATouchPicksUpTheCreatureUnderThePointerAndThePlayerSpeaks() {
 		PlayerPrefs.SetInt("boy", 1);
@@ -629,9 +630,11 @@ public class PlayerTests : Scene {
 		NoExceptions();
 	}
 
+	// Off the ground's edge the player falls onto a pit floor far below; the heaven scene (loaded by
+	// name, its index unknown) is a tiny one of this test's own.
 	[Fact]
 	public void P12_FallingOffTheWorldEndsInHeaven() {
-		Host.RegisterScene(14, "YukkuriHeaven", () => P.Obj("Heaven"));
+		Host.RegisterScene(15, "YukkuriHeaven", () => P.Obj("Heaven"));
 		Stage();
 		Box("PitFloor", new Vector3(150f, -21f, 0f), 10f);
 		Player.transform.position = new Vector3(150f, 1f, 0f);

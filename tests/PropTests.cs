@@ -267,7 +267,7 @@ public class PropTests : Scene {
 
 	// In the room the can stands in, the player does not walk (MoveRoom.playerMove off).
 	[Fact]
-	public void P16_WateringThePlantGrowsACreature() {
+	public void P16_WateringGrowsThePlantIntoACreature() {
 		Stage();
 		Player.playerMove = false;
 		GameObject plant = P.Obj("Plant");
@@ -292,6 +292,10 @@ public class PropTests : Scene {
 		Host.MouseUp(0);
 		Host.Step(2);
 		Assert.True(can.GetComponent<MeshRenderer>().enabled);
+		Assert.Null(GameObject.Find("Rain(Clone)"));
+		Host.MouseDown(0);
+		Host.Run(11f);
+		Assert.True(GameObject.Find("Reimu(Clone)").GetComponent<YukkuriMove2>().taichou > 0.1f);
 		Assert.Null(GameObject.Find("Rain(Clone)"));
 		NoExceptions();
 	}
