@@ -10,8 +10,7 @@ namespace UnityEngine {
 		// Typed text reaches the next GUI.TextField; '\b' deletes a character.
 		public static void TypeText(string text) { GUI.typed += text; }
 
-		// The keyboard last opened by TouchScreenKeyboard.Open, or null.
-		public static TouchScreenKeyboard Keyboard { get { return TouchScreenKeyboard.last; } }
+		// The user finishes the keyboard last opened by TouchScreenKeyboard.Open.
 		public static void FinishKeyboard(string text) {
 			TouchScreenKeyboard k = TouchScreenKeyboard.last;
 			if (k == null) return;

@@ -57,7 +57,6 @@ namespace UnityEngine {
 
 		public bool useGUILayout { get; set; } = true;
 
-		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
@@ -65,7 +64,6 @@ namespace UnityEngine {
 		}
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			Coroutine c = new Coroutine(routine);

@@ -20,7 +20,6 @@ namespace UnityEngine {
 			m_Center = min + m_Extents;
 		}
 
-		public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
 
 		public bool Contains(Vector3 p) {
 			Vector3 lo = min, hi = max;

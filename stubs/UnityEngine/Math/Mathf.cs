@@ -29,7 +29,6 @@ namespace UnityEngine {
 		public static float Atan(float f) { return MathF.Atan(f); }
 		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
 		public static float Floor(float f) { return MathF.Floor(f); }
-		public static float Ceil(float f) { return MathF.Ceiling(f); }
 		public static float Round(float f) { return MathF.Round(f); }
 		public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
 		public static int CeilToInt(float f) { return (int)MathF.Ceiling(f); }
@@ -42,7 +41,6 @@ namespace UnityEngine {
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-		public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
 		public static float LerpAngle(float a, float b, float t) {
 			float d = Repeat(b - a, 360f);
 			if (d > 180f) d -= 360f;
@@ -62,9 +60,6 @@ namespace UnityEngine {
 		public static float MoveTowards(float current, float target, float maxDelta) {
 			if (MathF.Abs(target - current) <= maxDelta) return target;
 			return current + Sign(target - current) * maxDelta;
-		}
-		public static bool Approximately(float a, float b) {
-			return MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), Epsilon * 8f);
 		}
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime) {

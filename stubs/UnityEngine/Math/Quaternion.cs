@@ -166,12 +166,6 @@ namespace UnityEngine {
 			return d > 1f - kEpsilon ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
 		}
 
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta) {
-			float angle = Angle(from, to);
-			if (angle == 0f) return to;
-			return SlerpUnclamped(from, to, MathF.Min(1f, maxDegreesDelta / angle));
-		}
-
 		public override bool Equals(object o) {
 			if (!(o is Quaternion)) return false;
 			Quaternion q = (Quaternion)o;

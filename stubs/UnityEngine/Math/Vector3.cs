@@ -56,7 +56,6 @@ namespace UnityEngine {
 			if (sq < Mathf.Epsilon) return zero;
 			return onNormal * (Dot(v, onNormal) / sq);
 		}
-		public static Vector3 ProjectOnPlane(Vector3 v, Vector3 planeNormal) { return v - Project(v, planeNormal); }
 
 		public static float Angle(Vector3 from, Vector3 to) {
 			float d = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);

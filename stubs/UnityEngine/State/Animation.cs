@@ -35,14 +35,8 @@ namespace UnityEngine {
 		public int GetInteger(string name) { return Get(ints, name); }
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { return Get(bools, name); }
-		public void SetTrigger(string name) { bools[name] = true; }
-		public void ResetTrigger(string name) { bools[name] = false; }
 
 		public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
-		public float GetLayerWeight(int layerIndex) {
-			float w;
-			return layerWeights.TryGetValue(layerIndex, out w) ? w : layerIndex == 0 ? 1f : 0f;
-		}
 
 		static T Get<T>(Dictionary<string, T> values, string name) {
 			T v;
