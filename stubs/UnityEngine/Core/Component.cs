@@ -57,7 +57,6 @@ namespace UnityEngine {
 
 		public bool useGUILayout { get; set; } = true;
 
-
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			invokes.Add(new Engine.Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
