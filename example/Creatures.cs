@@ -76,6 +76,7 @@ public static class Creatures {
 		y.ikareVoice = new AudioClip[6];
 		for (int i = 0; i < 6; i++) y.ikareVoice[i] = P.Clip("ikareVoice");
 		P.Sounds(y);
+		y.kakegoeClip = null;	// the voice it picks as it goes
 		y.kyoufuSphereObj = effects["Sphere"];
 		y.punchObj = y.heartObj = y.flowerObj = y.starObj = effects["Sound"];
 		y.momiageObj = effects["Momiage"];

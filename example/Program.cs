@@ -44,7 +44,7 @@ public static class Program {
 				YukkuriMove2 y = go.GetComponent<YukkuriMove2>();
 				AudioClip voice = go.GetComponent<AudioSource>().clip;
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} type {1} at {2} hunger {3:0} sleep {4:0} mood {5:0} says \"{6}\"",
-					go.name, y.myType, go.transform.position, y.kuufukuTime, y.sleepTime, y.kanjouTime, y.serifu ?? (voice != null ? voice.name : "")));
+					go.name, y.myType, go.transform.position, y.kuufukuTime, y.sleepTime, y.kanjouTime, y.serifu != "" ? y.serifu : voice != null ? voice.name : ""));
 			}
 		}
 		Console.WriteLine(Host.exceptions.Count + " exceptions");

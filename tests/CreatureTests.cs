@@ -252,7 +252,7 @@ public class CreatureTests : Scene {
 		YukkuriMove2 reimu = Stage(12f);
 		YukkuriMove2 fran = Spawn(Spawner.fran, 3f, 0f);
 		Host.Run(1f);
-		fran.seikaku = fran.seikaku00 = 30f;
+		fran.seikaku = fran.seikaku00 = 10f;
 		fran.kuufukuTime = 1000f;
 		reimu.taichou = fran.taichou = 0.5f;
 		Host.Step();

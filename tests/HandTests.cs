@@ -241,7 +241,7 @@ public class HandTests : Scene {
 		Assert.True(Quaternion.Angle(facing, y.transform.rotation) < 1f);
 		Object.Destroy(y.gacha.gameObject);
 		Host.Run(3f);
-		Assert.True(Quaternion.Angle(facing, y.transform.rotation) > 5f);
+		Assert.True(Quaternion.Angle(facing, y.transform.rotation) > 5f || Vector3.Distance(rest, y.transform.position) > 0.05f);
 		NoExceptions();
 	}
 

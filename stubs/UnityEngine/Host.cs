@@ -15,6 +15,7 @@ namespace UnityEngine {
 
 		public static void Reset() {
 			Engine.Reset();
+			Random.Seed(0);
 			Physics.ResetState();
 			ResetState();
 			ResetSensors();
