@@ -43,7 +43,7 @@ public static class StageScene {
 		P.Set(orbit, "whatIsGround", (LayerMask)(1 << P.Ground));
 
 		GameObject area = P.Obj("YukkuriArea");
-		P.Add<CreateYukkuri>(area, c => c.maxYukkuri = 3);
+		P.Add<CreateYukkuri>(area, c => { c.minYukkuri = 1; c.maxYukkuri = 3; });
 		GameObject spawn = P.Obj("Spawn0", area);
 		spawn.transform.position = new Vector3(0f, 0.5f, 6f);
 		spawn.transform.localScale = new Vector3(4f, 1f, 4f);

@@ -1,8 +1,8 @@
 // Stand-in for Unity's Random: int Range excludes max, float Range includes it (either order);
-// backed by one System.Random, which the host's Reset seeds anew so that a run repeats.
+// backed by one System.Random, which the host's Reset seeds anew so that a test repeats.
 namespace UnityEngine {
 	public static class Random {
-		static System.Random rng = new System.Random(0);
+		static System.Random rng = new System.Random();
 
 		internal static void Seed(int seed) { rng = new System.Random(seed); }
 
