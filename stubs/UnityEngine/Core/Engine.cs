@@ -53,7 +53,6 @@ namespace UnityEngine {
 			methodCache[key] = found;
 			return found;
 		}
-		internal static bool Has(Component c, string name) { return Methods(c.GetType(), name).Length > 0; }
 
 		// Calls the named method with the argument (or with none if it takes none); starts a
 		// coroutine if it returns one. An exception is logged and the frame goes on.

@@ -51,12 +51,6 @@ namespace UnityEngine {
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y), MathF.Max(a.z, b.z)); }
 
-		public static Vector3 Project(Vector3 v, Vector3 onNormal) {
-			float sq = Dot(onNormal, onNormal);
-			if (sq < Mathf.Epsilon) return zero;
-			return onNormal * (Dot(v, onNormal) / sq);
-		}
-
 		public static float Angle(Vector3 from, Vector3 to) {
 			float d = MathF.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
 			if (d < 1e-15f) return 0f;
