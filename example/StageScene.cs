@@ -21,7 +21,12 @@ public static class StageScene {
 		P.Add<SphereCollider>(cam, c => c.isTrigger = true);
 		P.Add<OLDTVScreen>(cam);
 		P.Add<OLDTVTube>(cam);
-		Creatures.Fill(cam.GetComponent<YukkuriSpawn>());
+		YukkuriSpawn spawner = cam.GetComponent<YukkuriSpawn>();
+		Creatures.Fill(spawner);
+		spawner.joystick = P.Prefab("Joystick");
+		spawner.basic = Shader.Find("Basic");
+		spawner.lighted = Shader.Find("Lighted");
+		spawner.lighted00 = Shader.Find("Lighted00");
 		P.Obj("LookMe", player, "LookMe").transform.localPosition = Vector3.forward;
 		foreach (string hand in new[] { "HandRParent", "HandRParent02", "ToyGun", "HandPower", "Binta" }) P.Obj(hand, player);
 

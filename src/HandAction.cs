@@ -336,7 +336,7 @@ public class HandAction : MonoBehaviour {
 								}
 								if(hit.collider.gameObject.name=="LeftEyeParent"
 								   || hit.collider.gameObject.name=="RightEyeParent"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
+									handObj2=hit.collider.gameObject.transform.parent.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="Bero1"){
 									handObj2=hit.collider.gameObject.transform.parent.parent.parent.parent.parent.gameObject;

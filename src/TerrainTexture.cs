@@ -62,7 +62,7 @@ public class TerrainTexture : MonoBehaviour {
 				}
 			}
 			// 地殻を増やす
-			if(groundPower >= 10 || groundPower <= -10) {
+			if(groundPower >= 10) {
 				groundPower = 0;
 				subLevel++;
 				if(subLevel > 5) {

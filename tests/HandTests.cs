@@ -174,6 +174,24 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
+	public void H2_AnEyeFollowsTheRightHandAndSnapsBackAlsoWhileTheCreatureHangsOverhead() {
+		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
+		Hold(y);
+		Transform eye = Part(y, "LeftEyeParent");
+		foreach (bool overhead in new[] { false, true }) {
+			if (overhead) Drag(0f, 100f);
+			Host.Step(10);
+			Assert.Equal(overhead, y.osoraFlag);
+			Vector3 rest = eye.localPosition;
+			Pull(eye, -80f);
+			Assert.True(Vector3.Distance(rest, eye.localPosition) > 0.05f, "the eye stays at " + eye.localPosition);
+			Release();
+			Assert.Equal(rest, eye.localPosition);
+		}
+		NoExceptions();
+	}
+
+	[Fact]
 	public void H3_TheBagStoresTheHeldCreatureAndEjectsIt() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
 		Hold(y);

@@ -242,14 +242,13 @@ public class StageTests : Scene {
 		PlayerPrefs.SetInt("shadow", 1);
 		QuietStage();
 		YukkuriSpawn s = Spawn;
-		P.Materials(s);
-		s.lighted = Shader.Find("Lighted");
 		s.lightedColor = Color.gray;
 		Host.Step();
 		Assert.Equal(new[] { 0, 2, 1, 25 }, new[] { s.stageNum, s.controllType, s.language, s.maxYukkuriNum });
 		TOD_Cycle c = s.todSky.Cycle;
 		Assert.Equal(new[] { 2003, 7, 28 }, new[] { c.Year, c.Month, c.Day });
 		Assert.InRange(c.Hour, 15.5f, 15.6f);
+		Assert.NotNull(s.lighted);
 		Assert.Equal(s.lighted, s.normal01.shader);
 		Assert.Equal(Color.gray, s.yogore01Old.color);
 		NoExceptions();
@@ -260,7 +259,6 @@ public class StageTests : Scene {
 		Host.SetPlatform(RuntimePlatform.Android);
 		PlayerPrefs.SetInt("controll", 1);
 		QuietStage();
-		Spawn.joystick = P.Prefab("Joystick");
 		GameObject tutorial = P.Obj("Tutorial", null, "Tutorial");
 		Host.Step();
 		Assert.Equal(1, Spawn.controllType);

@@ -384,7 +384,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W6_HoldingTheMouseRainsAndRaisesTheSoilAndTheRainFadesOnRelease() {
+	public void W6_HoldingTheMouseRainsAndRaisesTheSoilTheRainFadesOnReleaseAndTheSoilWearsBackDown() {
 		Stage(5, 12f);
 		Terrain terrain = Ground(6);
 		Texture2D[] soil = Textures(6);
@@ -407,6 +407,11 @@ public class WorldTests : Scene {
 		Assert.InRange(sound.volume, 0.1f, 0.3f);
 		Host.Run(1f);
 		Assert.True(sound == null);
+		Host.Run(21f);
+		Assert.Equal(new[] { 0, 0 }, new[] { sandbox.groundLevel, sandbox.subLevel });
+		Assert.Equal(soil[0], terrain.terrainData.splatPrototypes[5].texture);
+		Host.Run(21f);
+		Assert.Equal(new[] { 0, 0 }, new[] { sandbox.groundLevel, sandbox.subLevel });
 		NoExceptions();
 	}
 
