@@ -41,6 +41,15 @@ public static class PlayerStage {
 		P.Add<AudioSource>(go).clip = P.Clip(name);
 		return go;
 	}
+
+	public static GameObject Rocket(Vector3 at) {
+		GameObject rocket = P.Obj("Rocket", null, "Rocket");
+		rocket.transform.position = at;
+		P.Add<SphereCollider>(rocket, c => c.radius = 0.1f);
+		P.Add<Rigidbody>(rocket);
+		P.Add<Rcket>(rocket, r => { r.fireBall = P.Prefab("Blast"); r.fireBallLove = P.Prefab("Puff"); });
+		return rocket;
+	}
 }
 
 public class PlayerTests : Scene {

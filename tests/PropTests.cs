@@ -16,6 +16,14 @@ public class PropTests : Scene {
 		return P.Add<MoveLimitter>(go, set);
 	}
 
+	// A part that a click works: a box of the size given on the thing it moves, with its DoorOpen.
+	static GameObject Handle(string name, GameObject holder, float size, System.Action<DoorOpen> set = null) {
+		GameObject go = Box(name, holder.transform.position, size);
+		go.transform.SetParent(holder.transform);
+		P.Add<DoorOpen>(go, set);
+		return go;
+	}
+
 	[Fact]
 	public void P14_APropIsPickedUpSwungWithThePointerAndFlung() {
 		Stage();
@@ -171,9 +179,7 @@ public class PropTests : Scene {
 		Stage();
 		GameObject frame = P.Obj("Door");
 		frame.transform.position = new Vector3(0f, 1f, 4f);
-		GameObject door = Box("Panel", frame.transform.position, 1f);
-		door.transform.SetParent(frame.transform);
-		P.Add<DoorOpen>(door);
+		GameObject door = Handle("Panel", frame, 1f);
 		Host.Step();
 		Touch(door.transform);
 		Assert.Equal(new Vector3(1.25f, 1f, 4f), frame.transform.position);
@@ -188,9 +194,7 @@ public class PropTests : Scene {
 		Stage();
 		GameObject frame = P.Obj("Frame");
 		frame.transform.position = new Vector3(0f, 1f, 6f);
-		GameObject door = Box("AutoDoor", frame.transform.position, 1f);
-		door.transform.SetParent(frame.transform);
-		P.Add<DoorOpen>(door, d => d.auto = true);
+		Handle("AutoDoor", frame, 1f, d => d.auto = true);
 		GameObject gate = Box("Gate", new Vector3(3f, 1f, 6f), 1f);
 		P.Add<DoorOpen>(gate, d => d.jinja = true);
 		Host.Step();
@@ -212,16 +216,12 @@ public class PropTests : Scene {
 		lid.transform.position = new Vector3(-1f, 0.5f, 4f);
 		P.Add<Rigidbody>(lid, r => r.isKinematic = true);
 		HingeJoint hinge = P.Add<HingeJoint>(lid);
-		GameObject knob = Box("Knob", lid.transform.position, 0.4f);
-		knob.transform.SetParent(lid.transform);
-		P.Add<DoorOpen>(knob, d => d.futa = true);
+		GameObject knob = Handle("Knob", lid, 0.4f, d => d.futa = true);
 		GameObject can = P.Obj("Can");
 		can.transform.position = new Vector3(1f, 0.5f, 4f);
 		GameObject cap = P.Obj("Cap", can);
 		GameObject inside = P.Obj("can_collider", can);
-		GameObject grip = Box("Grip", new Vector3(1f, 0.5f, 4f), 0.4f);
-		grip.transform.SetParent(cap.transform);
-		P.Add<DoorOpen>(grip, d => { d.gomibako = true; d.rotateDoor = true; });
+		GameObject grip = Handle("Grip", cap, 0.4f, d => { d.gomibako = true; d.rotateDoor = true; });
 		Host.Step();
 		Touch(knob.transform);
 		Assert.Equal(new[] { -90f, -80f }, new[] { hinge.limits.min, hinge.limits.max });
@@ -308,15 +308,6 @@ public class PropTests : Scene {
 		Host.Run(2f);
 		Assert.Equal(12, Application.loadedLevel);
 		NoExceptions();
-	}
-
-	static GameObject Rocket(Vector3 at) {
-		GameObject rocket = P.Obj("Rocket", null, "Rocket");
-		rocket.transform.position = at;
-		P.Add<SphereCollider>(rocket, c => c.radius = 0.1f);
-		P.Add<Rigidbody>(rocket);
-		P.Add<Rcket>(rocket, r => { r.fireBall = P.Prefab("Blast"); r.fireBallLove = P.Prefab("Puff"); });
-		return rocket;
 	}
 
 	[Fact]

@@ -497,10 +497,8 @@ public class WorldTests : Scene {
 		Stage(5, 12f);
 		Camera.main.GetComponent<YukkuriSpawn>().fogDist = 1500f;
 		YukkuriMove2 creature = Creature(new Vector3(60f, 0.25f, 60f));
-		GameObject rocket = Obj("Rocket", creature.transform.position + Vector3.up);
-		P.Add<Rigidbody>(rocket, r => r.velocity = Vector3.down * 5f);
-		P.Add<SphereCollider>(rocket, c => c.radius = 0.1f);
-		P.Add<Rcket>(rocket, r => { r.fireBall = P.Prefab("FireBall"); r.fireBallLove = P.Prefab("FireBallLove"); });
+		GameObject rocket = PlayerStage.Rocket(creature.transform.position + Vector3.up);
+		rocket.GetComponent<Rigidbody>().velocity = Vector3.down * 5f;
 		for (int i = 0; i < 60 && rocket.transform.parent == null; i++) Host.Step();
 		Assert.True(rocket.transform.parent == creature.onaraPos);
 		Assert.True(Vector3.Dot(creature.transform.forward, Camera.main.transform.forward) > 0.95f, creature.transform.forward + " " + Camera.main.transform.forward);
