@@ -20,7 +20,6 @@ namespace UnityEngine {
 			m_Center = min + m_Extents;
 		}
 
-
 		public bool Contains(Vector3 p) {
 			Vector3 lo = min, hi = max;
 			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
