@@ -364,7 +364,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 											{
 												talkObj = null;
 											}
-											if ((targetObj != null && targetObj.tag == "Food") || (targetObj != null && targetObj.tag == "Yukkuri" && targetObj.transform.GetChild(0).childCount > childcount))
+											if (targetObj != null && targetObj.tag == "Yukkuri" && targetObj.transform.GetChild(0).childCount > childcount)
 											{
 												int num39 = UnityEngine.Random.Range(0, gohanda.Length);
 												kakegoeClip = gohanda[num39];
@@ -682,7 +682,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 	void VoicePlay()
 	{
-		if (healthTime <= 50f)
+		if (healthTime <= 50f && Array.IndexOf(sekiVoice, voiceClip) < 0)
 		{
 			return;
 		}

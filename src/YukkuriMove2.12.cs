@@ -254,7 +254,7 @@ public partial class YukkuriMove2 : MonoBehaviour
         if (hairNumber == 0) { price /= 10; }
         if (yogoreTime > 10) { price *= 1 - yogoreTime * 0.04f; }
         if (sutoresu >= 85) { price /= 2; }
-        price *= healthTime / 100;
+        price *= Mathf.Max(0, healthTime) / 100;
     }
 
     public void Sale()

@@ -94,7 +94,7 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						if(myTakara != null){
 							if(myTakara.transform.parent == null || myTakara.transform.parent == carryPos){
 								myTakara.transform.parent = null;
-								if(myTakara.tag != "BallVip" && myTakara.tag != "Enemy"){
+								if(myTakara.tag != "BallVip" && myTakara.tag != "Enemy" && myTakara.tag != "Yukkuri"){
 									Destroy(myTakara);
 								}
 							}

@@ -86,7 +86,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                         }
                         if (babyHatModelNum == 0)
                         {
-                            babyHatModelNum = myKoibito.GetComponent<YukkuriMove2>().myType + 1;
+                            babyHatModelNum = (myKoibito != null ? myKoibito.GetComponent<YukkuriMove2>().myType : myType) + 1;
                         }
                     }
                     myPlantBaby.GetComponent<YukkuriMove2>().reqHatNumber = babyHatModelNum;
@@ -339,7 +339,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                     }
                     if (babyHatModelNum == 0)
                     {
-                        babyHatModelNum = myKoibito.GetComponent<YukkuriMove2>().myType + 1;
+                        babyHatModelNum = (myKoibito != null ? myKoibito.GetComponent<YukkuriMove2>().myType : myType) + 1;
                     }
                 }
                 myPlantBaby.GetComponent<YukkuriMove2>().reqHatNumber = babyHatModelNum;

@@ -44,6 +44,10 @@ public partial class YukkuriMove2 : MonoBehaviour
 			if (reqCostume == 0)
 			{
 				transform.Find("Yukkuri").Find("Okurumi").GetComponent<SkinnedMeshRenderer>().enabled = false;
+				if (donut != null)
+				{
+					Destroy(donut);
+				}
 			}
 			else
 			{

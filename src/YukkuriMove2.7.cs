@@ -388,6 +388,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			else
 			{
 				this.nowHatNumber = this.reqHatNumber;
+				this.rich = false;
 				bool flag49 = this.hatPos.childCount > 0;
 				if (flag49)
 				{

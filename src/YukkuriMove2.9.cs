@@ -842,6 +842,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			else
 			{
 				sphereVoice.transform.position = base.transform.position;
+				sphereVoice.GetComponent<DestroySphere>().voiceType = type;
 				sphereVoice.SetActive(true);
 			}
 		}

@@ -150,6 +150,22 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
+	public void Y5_ACreatureEyeingACakeCallsForItAndCalmsDown() {
+		YukkuriMove2 y = Stage(12f);
+		Host.Run(1f);
+		GameObject cake = Food(y.transform.position + Vector3.forward);
+		cake.name = "Food_Cake(Clone)";
+		for (int i = 0; i < 300 && y.kakegoeClip == null; i++) {
+			y.targetObj = cake;
+			y.korokoroTime = 0f;
+			y.KakegoeSelect();
+		}
+		Assert.Equal("gohanda_Cake", y.kakegoeClip.name);
+		Assert.Equal(999f, y.kanjouTime);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void Y6_ACreatureWearsItsHatMissesItWhenLostAndPutsItBackOn() {
 		YukkuriMove2 y = Stage(12f);
 		y.seikaku = y.seikaku00 = 80f;
@@ -243,6 +259,24 @@ public class CreatureTests : Scene {
 		Assert.Equal("Yukkuri", baby.gameObject.tag);
 		Assert.True(baby.transform.position.y < 2f);
 		Assert.Equal(mama.taichou, mama.transform.localScale.x, 3);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y9_AHatlessCreaturePregnantWithNoPartnerBearsABabyInItsKindsHat() {
+		YukkuriMove2 belly = Stage(12f), head = Spawn(Spawner.reimu, 3f, 4f);
+		Host.Run(1f);
+		foreach (YukkuriMove2 mama in new[] { belly, head }) {
+			mama.reqHatNumber = 0;
+			mama.ninshinType = mama == belly ? 0 : 1;
+			mama.ninshinTime = 600f;
+		}
+		Host.Run(5f);
+		foreach (GameObject baby in GameObject.FindGameObjectsWithTag("YukkuriBaby")) {
+			Assert.True(baby.GetComponent<YukkuriMove2>().iamBaby);
+			Assert.Equal(1, baby.GetComponent<YukkuriMove2>().reqHatNumber);
+		}
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("YukkuriBaby").Length);
 		NoExceptions();
 	}
 
@@ -370,6 +404,16 @@ public class CreatureTests : Scene {
 		// 5 for a reimu, times 1 + 6 for each of seikaku and seikaku00, times 1 + 2.5 for koukando: 857.5
 		Assert.Equal(857f, PlayerPrefs.GetFloat("money"));
 		Assert.Equal(0, PlayerPrefs.GetInt(Slot(0, 1)));
+		// One killed by the throw that lands it in the bin is sold before its health reads 0: for nothing.
+		YukkuriMove2 dead = Spawn(Spawner.reimu, 3f, 0f);
+		GameObject bin = Box("Bin", "GomiBako", Vector3.one * 20f, 1f, true);
+		Host.Run(1f);
+		Time.fixedDeltaTime = 0.01f; // a physics step in every frame, before its Update
+		dead.healthTime = -20f;
+		bin.transform.position = dead.transform.position;
+		Host.Run(0.1f);
+		Assert.True(dead == null);
+		Assert.Equal(857f, PlayerPrefs.GetFloat("money"));
 		NoExceptions();
 	}
 
@@ -426,6 +470,26 @@ public class CreatureTests : Scene {
 		pond.transform.position = Vector3.down * 20f;
 		Host.Run(0.1f);
 		Assert.Equal(4f, y.rigidY.drag);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void Y16_AVipBallReplacesTheTreasureButLeavesAFriendCarriedAsOne() {
+		YukkuriMove2 y = Stage(12f), friend = Spawn(Spawner.marisa, 3f, 0f);
+		GameObject ball = Box("VipBall", "BallVip", Vector3.up * 50f, 0.3f, false);
+		P.Add<Rigidbody>(ball);
+		Host.Run(1f);
+		bool taken = false;
+		for (int i = 0; i < 200 && !taken; i++) {
+			y.myTakara = friend.gameObject;
+			ball.transform.position = y.transform.position;
+			Host.Step(2);
+			taken = y.myTakara == ball;
+			ball.transform.position = Vector3.up * 50f;
+			Host.Step();
+		}
+		Assert.True(taken);
+		Assert.True(friend != null);
 		NoExceptions();
 	}
 

@@ -291,6 +291,13 @@ public class PlayerTests : Scene {
 		Assert.Equal(1, y.hatPos.childCount);
 		costume.SendMessage("OnClick");
 		Assert.InRange(y.reqCostume, 1, 6);
+		y.reqCostume = 98; // the donut, as DonutScript puts it on
+		Host.Step();
+		Transform donut = y.transform.Find("Yukkuri/Effect(Clone)");
+		Assert.NotNull(donut);
+		costume.SendMessage("OnClick");
+		Host.Step();
+		Assert.True(donut == null);
 		song.SendMessage("OnClick");
 		Assert.Equal(3f, y.songTime);
 		close.SendMessage("OnClick");
