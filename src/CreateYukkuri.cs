@@ -385,7 +385,7 @@ public class CreateYukkuri : MonoBehaviour {
 				for(checkNumber2 = 1;checkNumber2 <= 6;checkNumber2 ++)
 				{	if(PlayerPrefs.GetInt("Carry"+string.Format("{0, 3}",checkNumber2)) != 0)
 					{	j = GameObject.FindGameObjectsWithTag("Yukkuri").Length;
-						if(j >= k)
+						if(j >= k-kend+1)
 						{	//何か適当な場所から出して先に移し
 							yEva = "yukkuri" + sceneNumber + string.Format("{0, 3}",k - carryNum);
 							if(PlayerPrefs.GetInt(yEva) != 0)
@@ -984,7 +984,7 @@ public class CreateYukkuri : MonoBehaviour {
 							if(jumyou > 9000)
 							{	jumyou = 9000;
 							}
-							yMove.jumyouTime = float.Parse(yStat.Substring(12,4));
+							yMove.jumyouTime = jumyou;
 						}
 						if(yStatLength >= 20)
 						{	yMove.kuufukuTime = float.Parse(yStat.Substring(16,4));

@@ -12,7 +12,6 @@ public class MinimalSensorCamera : MonoBehaviour
 
 	void Start()
     {
-        PlayerPrefs.SetInt("gyroMode", 0);
         // Update reads this every frame, so the object needs an OrbitMe component.
         orbit = GetComponent<OrbitMe>();
 

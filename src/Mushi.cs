@@ -120,6 +120,7 @@ public class Mushi : MonoBehaviour
             else
             {
                 myAnimator.SetInteger("action", 2);
+                waterTime -= Time.deltaTime;
             }
 
         }

@@ -127,7 +127,7 @@ public class TerrainTexture : MonoBehaviour {
 		// The layer index counts down, so groundLevel 0 draws on layer 5 and groundLevel 5 on
 		// layer 0; groundTextures needs an entry for each subLevel 0 to 5.
 		spl[5-groundLevel].texture = groundTextures[subLevel];
-		spl[5-groundLevel].tileOffset = new Vector2(-100,-100);
+		spl[5-groundLevel].tileOffset = Vector2.zero;
 		Terrain.activeTerrain.terrainData.splatPrototypes = spl;
 	}
 }

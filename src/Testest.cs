@@ -1,7 +1,7 @@
 /*
  * On Android the first tap fetches the current activity; from then on each frame posts a task to
- * its UI thread that adds Time.deltaTime to castTime and, at 2 seconds, resets it and calls the
- * static castTestTest on a native class.
+ * its UI thread that adds the frame's Time.deltaTime (read on the main thread) to castTime and, at
+ * 2 seconds, resets it and calls the static castTestTest on a native class.
  */
 using UnityEngine;
 
@@ -29,6 +29,7 @@ public class Testest : MonoBehaviour {
 			}
 		}
 		// 中身
+		float deltaTime = Time.deltaTime;
 		if(activity != null)
 			activity.Call("runOnUiThread", new AndroidJavaRunnable(() =>
 		{
@@ -37,7 +38,7 @@ public class Testest : MonoBehaviour {
 				castTime = 0;
 				gameClass.CallStatic("castTestTest");
 			} else {
-				castTime += Time.deltaTime;
+				castTime += deltaTime;
 			}
 		}));
 	}

@@ -470,7 +470,9 @@ public class YukkuriSpawn : MonoBehaviour {
 	 /// hour 10 gives temp 2 and roomTempPlus 15, while hour 20 gives -10 and 10.
 	 /// </summary>
 	 void TempSystem () {
-		 month = todSky.Cycle.Month;
+		 if(stageNum != 10){
+			 month = todSky.Cycle.Month;
+		 }
 		 
 		 if(stageNum != 2){
 			// Month 0, which an unset date reads as, falls into this winter branch; a month above

@@ -438,6 +438,21 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
+	public void G5_ASavedGyroModeForcesItsSourceAndTurnsTheView() {
+		PlayerPrefs.SetInt("gyroMode", 2);
+		OrbitMe orbit = null;
+		Host.Build(() => {
+			TitleScenes.SkyAndCamera();
+			orbit = P.Add<OrbitMe>(P.Obj("Player", null, "Player"), o => o.thisIsRotation = true);
+			P.Add<MinimalSensorCamera>(orbit.gameObject);
+		});
+		Host.Run(0.5f);
+		Assert.Equal(RotationFallbackType.OrientationAndAcceleration, Host.SensorRotationFallback);
+		Assert.True(orbit.youCantRotate);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void FiltersFollowTheirInputByFrameTimeTimesHardness() {
 		Host.Step();
 		FloatFilter f = new FloatFilter(6);

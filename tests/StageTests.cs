@@ -150,6 +150,18 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
+	public void S4_OnAFullLaterStageTheCarriedCreatureTakesItsLastSlot() {
+		for (int i = 201; i <= 220; i++) Saved("yukkuri 2" + i, (4000 + i) + Ids.Substring(4));
+		Saved("Carry  1", Ids);
+		Host.RegisterScene(4, "Stage4", StageScene.Build);
+		Load(4);
+		Host.Step();
+		Assert.Equal(220, WithId("1234").myNumber);
+		Assert.Null(WithId("4220"));
+		NoExceptions();
+	}
+
+	[Fact]
 	public void NameField_KeepsTheTypedNameUnderTheCreaturesSlot() {
 		QuietStage();
 		GameObject field = P.Obj("NameField", GameObject.Find("Canvas"));
@@ -296,6 +308,17 @@ public class StageTests : Scene {
 		Host.Run(1f);
 		Assert.Equal(new[] { 3, 1 }, new[] { Spawn.todSky.Cycle.Month, Spawn.todSky.Cycle.Day });
 		Assert.Equal(new[] { 1f, 15f }, new[] { Spawn.temp, Spawn.roomTempPlus });
+		NoExceptions();
+	}
+
+	[Fact]
+	public void S2_StageTenKeepsItsSummerTemperatureInWinter() {
+		Date(1, 12f);
+		Host.RegisterScene(12, "Summer", StageScene.Build);
+		Load(12);
+		GameObject.Find("YukkuriArea").SetActive(false);
+		Host.Run(1f);
+		Assert.Equal(new[] { 20f, 20f }, new[] { Spawn.temp, Spawn.roomTempPlus });
 		NoExceptions();
 	}
 

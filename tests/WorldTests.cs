@@ -380,6 +380,9 @@ public class WorldTests : Scene {
 		}
 		Assert.Equal(1, bug.transform.GetChild(0).GetComponent<Animator>().GetInteger("action"));
 		Assert.Equal(2, frog.transform.GetChild(0).GetComponent<Animator>().GetInteger("action"));
+		pond.SetActive(false);
+		Host.Run(1f);
+		Assert.NotEqual(2, frog.transform.GetChild(0).GetComponent<Animator>().GetInteger("action"));
 		NoExceptions();
 	}
 
@@ -393,7 +396,9 @@ public class WorldTests : Scene {
 		P.Add<RainSound>(rain);
 		TerrainTexture sandbox = P.Add<TerrainTexture>(P.Obj("Sandbox"), t => { t.groundTextures = soil; t.waterObj = water; t.rainObj = rain; });
 		Host.Step();
-		Assert.All(terrain.terrainData.splatPrototypes, l => Assert.True(l.texture == soil[0] && l.tileOffset == new Vector2(-100f, -100f)));
+		Assert.All(terrain.terrainData.splatPrototypes, l => Assert.True(l.texture == soil[0]));
+		Assert.All(terrain.terrainData.splatPrototypes.Take(5), l => Assert.True(l.tileOffset == new Vector2(-100f, -100f)));
+		Assert.True(terrain.terrainData.splatPrototypes[5].tileOffset == Vector2.zero);
 		Host.MouseDown(0);
 		Host.Run(10.1f);
 		AudioSource sound = GameObject.Find("Rain(Clone)").GetComponent<AudioSource>();
