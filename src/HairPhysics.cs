@@ -12,9 +12,9 @@ public class HairPhysics : MonoBehaviour
 
     void Update()
     {
-        if(myParent == null && transform.parent.parent != null)
+        if(myParent == null && transform.parent?.parent != null)
         {
-            myParent = transform.parent.parent.parent.parent.parent.parent;
+            myParent = transform.parent.parent.parent?.parent?.parent?.parent;
         }
     }
 }

@@ -4,7 +4,7 @@ public class Hat : MonoBehaviour {
 
 	public int myNumber;
 	public GameObject myMaster;
-	private bool osoraFlag;
+	private bool osoraFlag, sold;
 
 	// Use this for initialization
 	void Start () {
@@ -49,7 +49,8 @@ public class Hat : MonoBehaviour {
 	}
 
 	void OnTriggerStay(Collider col) {
-		if (col.gameObject.tag == "GomiBako") {
+		if (col.gameObject.tag == "GomiBako" && !sold) {
+			sold = true;
 			PlayerPrefs.SetFloat ("money", PlayerPrefs.GetFloat ("money") + 2);
 			GameObject summonObj = Instantiate (Camera.main.transform.GetComponent<YukkuriSpawn> ().DeathSound01, transform.position, transform.rotation) as GameObject;
 			summonObj.transform.position = summonObj.transform.position;

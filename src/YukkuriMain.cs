@@ -452,7 +452,7 @@ public class YukkuriMain : MonoBehaviour
 						{
 							if (wadaiActionTime > 0.0f)
 							{
-								wadaiActionTime -= Time.deltaTime;
+								wadaiActionTime -= 6.0f - seachTime;
 							}
 							if (wadai < 100)
 							{
@@ -493,7 +493,7 @@ public class YukkuriMain : MonoBehaviour
 					miushinatta = true;
 					if (darekaYonderu > 0.0f)
 					{
-						darekaYonderu-= Time.deltaTime;
+						darekaYonderu-= 6.0f - seachTime;
 						if (darekaYonderu <= 0.0f)
 						{
 							if (darekaKoukando <= 10.0f)
@@ -1006,7 +1006,7 @@ public class YukkuriMain : MonoBehaviour
 				bodyDamage = 99.0f;
 			if (bodyTemp >= 20.0f)
 			{
-				if (happy < wetTime && bodyDamage < 30.0f && damageTime >= 0.0f && happy >= 0.0F)
+				if (happy < wetTime && bodyDamage < 30.0f && damageTime <= 0.0f && happy >= 0.0F)
 				{
 					happy = wetTime + 10.0F;
 					ikari = 0.0f;
@@ -1241,7 +1241,7 @@ public class YukkuriMain : MonoBehaviour
 						{
 							if (sandTime > 0f)
 							{
-								transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.5f /(10.0f - sandTime)));
+								transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.5f /(1.0f + sandTime * 0.1f)));
 							} else {
 								transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * 1f);
 							}
@@ -1290,7 +1290,7 @@ public class YukkuriMain : MonoBehaviour
 											Vector3 upVector = Vector3.up * (30.0f * bodySize);
 											if (sandTime > 0.0f)
 											{
-												upVector /= (12.0f - sandTime);
+												upVector /= (1.0f + sandTime * 0.1f);
 											}
 											myRigid.AddForce(upVector * (0.01f * (101.0f - bodyDamage)));
 										}
@@ -1302,7 +1302,7 @@ public class YukkuriMain : MonoBehaviour
 										Vector3 upVector = Vector3.up * (30.0f * bodySize) + transform.forward *(30.0f * bodySize);
 										if (sandTime > 0.0f)
 										{
-											upVector /= (12.0f - sandTime);
+											upVector /= (1.0f + sandTime * 0.1f);
 										}
 										myRigid.AddForce(upVector * (0.01f * (100.0f - bodyDamage)));
 									}
@@ -1333,7 +1333,7 @@ public class YukkuriMain : MonoBehaviour
 					moveTiming += Time.deltaTime;
 					if (sandTime > 0f)
 					{
-						transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.03f * (100.0f -bodyDamage) /(10.0f - sandTime)));
+						transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.03f * (100.0f -bodyDamage) /(1.0f + sandTime * 0.1f)));
 					} else {
 						transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.03f * (100.0f - bodyDamage)));
 					}
@@ -1348,7 +1348,7 @@ public class YukkuriMain : MonoBehaviour
 				}
 				if (sandTime > 0.0f)
 				{
-					transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.03f * (100.0f -bodyDamage)/ (10.0f - sandTime)));
+					transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.03f * (100.0f -bodyDamage)/ (1.0f + sandTime * 0.1f)));
 				} else {
 					transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (targetPos - transform.position), Time.deltaTime * (0.03f * (100.0f - bodyDamage)));
 				}

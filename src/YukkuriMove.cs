@@ -195,7 +195,7 @@ public class YukkuriMove : MonoBehaviour {
 			if (namidaScaleR > 2.5){
 				GameObject namidaObj3 = Instantiate(namidaObj);
 				namidaObj3.transform.position = namidaBallR.transform.position;
-				namidaObj3.transform.parent = mabutaDownL;
+				namidaObj3.transform.parent = mabutaDownR;
 				namidaObj3.transform.localScale = new Vector3(namidaScaleR, namidaScaleR, namidaScaleR);
 				namidaObj3.transform.parent = null;
 				namidaScaleR = Random.Range(0, 0.1f);
@@ -271,6 +271,11 @@ public class YukkuriMove : MonoBehaviour {
 				healthTime = maxHealth;
 			}
 			if (healthTime <= 0){
+				Destroy(nameY);
+				if (baby01 != null){
+					Destroy(baby01.GetComponent<YukkuriMove>().nameY);
+					Destroy(baby01);
+				}
 				Destroy(this.gameObject);
 			}
 			if (kyoufuTime > 0){
@@ -828,7 +833,7 @@ public class YukkuriMove : MonoBehaviour {
 							audioS.clip = kowagaru01;
 						}
 						else{
-							audioS.clip = kowagaru01;
+							audioS.clip = kowagaru02;
 						}
 					}
 					
@@ -1093,7 +1098,7 @@ public class YukkuriMove : MonoBehaviour {
 			handCatchTime = 0.5f;
 			handObj = col.gameObject;
 		}
-		else if (damageTime >= 0){
+		else if (damageTime <= 0){
 			if (col.gameObject.tag == "Flower"){
 				if (carryObj == null){
 					if (actionNumber == 4){
@@ -1150,7 +1155,7 @@ public class YukkuriMove : MonoBehaviour {
 			
 	}
 	void OnTriggerEnter(Collider col) {
-		if (damageTime >= 0){
+		if (damageTime <= 0){
 			if (col.gameObject.tag == "Help"){
 				if (col.gameObject.GetComponent<HelpSphere>().owner != gameObject){
 					if (col.gameObject.GetComponent<HelpSphere>().owner != enemyTrget && col.gameObject.GetComponent<HelpSphere>().owner != kiraiTarget){

@@ -76,9 +76,7 @@ public class YukkuriMove003 : MonoBehaviour
 				gearSpeed += Time.deltaTime * 0.2f;
 			}
 
-			// gearSpeed is added per frame, not per second: at 0.5, moveTiming passes 4 within
-			// about 8 frames.
-			moveTiming += Time.deltaTime + gearSpeed;
+			moveTiming += Time.deltaTime + gearSpeed * Time.deltaTime;
 
 			//カメラ方向へ旋回する計算
 

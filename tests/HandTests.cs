@@ -248,6 +248,25 @@ public class HandTests : Scene {
 		NoExceptions();
 	}
 
+	// The partner's answer (Anser) starts a joint activity of 20 to 40 s; a caller carried out of
+	// sight is given up some seconds later.
+	[Fact]
+	public void H4_AJointActivityRunsOutAndACallerCarriedOutOfSightIsForgotten() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), other = Yukkuri(new Vector3(0f, 0.25f, 5f), 0.5f);
+		for (int i = 0; i < 600 && y.callingYukkuri == null; i++) {
+			P.Set(y, "seachTime", 7f);
+			Host.Step();
+		}
+		System.Reflection.FieldInfo wadai = typeof(YukkuriMain).GetField("wadai", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		y.Anser(9);
+		Host.Run(45f);
+		Assert.True((int)wadai.GetValue(y) < 100);
+		other.transform.position = new Vector3(40f, 0.25f, 40f);
+		Host.Run(30f);
+		Assert.Null(y.callingYukkuri);
+		NoExceptions();
+	}
+
 	[Fact]
 	public void H4_ACreatureInItsCapsuleStaysPutUntilTheCapsuleIsGone() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f, true);
@@ -312,6 +331,18 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
+	public void H4_WetOnAFairDayTheCreatureIsPleasedAlsoAfterAnOldHurt() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
+		Host.Run(1f);
+		y.damageTime = -0.01f;	// hurt once before: its damage timer ran out just below zero
+		y.happy = 0f;
+		y.wetTime = 10f;	// as a water shot leaves it
+		Host.Run(0.5f);
+		Assert.True(y.happy > 10f, "happy " + y.happy);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void H4_SandFromAShovelCoversTheCreatureUntilTheShovelIsEmpty() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), dry = Yukkuri(new Vector3(1f, 0.25f, 6f), 0.5f);
 		CatchItem shovel = Spawn("Shovel", y.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>();
@@ -321,6 +352,19 @@ public class HandTests : Scene {
 		Assert.InRange(shovel.ammoNum, 0, 9);
 		Assert.True(y.transform.Find("Root/SandSphere").gameObject.activeSelf);
 		Assert.False(dry.transform.Find("Root/SandSphere").gameObject.activeSelf);
+		NoExceptions();
+	}
+
+	// Five loads of sand (10, then 0.5 more each) slow the creature but leave it on the ground and turning.
+	[Fact]
+	public void H4_FiveLoadsOfSandLeaveTheCreatureOnTheGroundAndTurning() {
+		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
+		Spawn("Shovel", y.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>().ammoNum = 5;
+		Host.Run(1f);
+		Quaternion covered = y.transform.rotation;
+		Host.Run(9f);
+		Assert.InRange(y.transform.position.y, 0f, 1f);
+		Assert.True(Quaternion.Angle(covered, y.transform.rotation) > 5f);
 		NoExceptions();
 	}
 

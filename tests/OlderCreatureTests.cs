@@ -188,6 +188,7 @@ public class OlderCreatureTests : Scene {
 	public void HurtCreatureCriesAndCallsForHelp() {
 		YukkuriMove hurt = null, friend = null;
 		Host.Build(() => { Stage(); hurt = Spawn(0, 0); friend = Spawn(1.5f, 0); Spawn(2.7f, 0); hurt.damageTime = 5; });
+		friend.damageTime = -0.01f;	// hurt once before: its damage timer ran out just below zero
 		Act(friend, 1, 30);
 		Host.Run(2.5f);
 		Assert.Same(hurt.gameObject, friend.moveTarget);
@@ -213,6 +214,7 @@ public class OlderCreatureTests : Scene {
 			y = Spawn(0, 0.8f);
 		});
 		GameObject house = door.transform.parent.parent.gameObject;
+		y.damageTime = -0.01f;	// hurt once before
 		Act(y, 5, 30);
 		Host.Step(4);
 		Assert.Same(house, y.moveTarget);
@@ -262,14 +264,18 @@ public class OlderCreatureTests : Scene {
 			P.Add<YukkuriMove003>(h);
 		});
 		float top = 0;
-		for (int i = 0; i < 180; i++) {
+		int hops = 0;
+		for (int i = 0; i < 240; i++) {
+			float was = hopper.velocity.y;
 			Host.Step();
 			top = Mathf.Max(top, hopper.position.y);
+			if (was < 1 && hopper.velocity.y > 1) hops++;
 		}
 		Vector3 toCamera = cam.position - hopper.position, facing = hopper.transform.forward;
 		toCamera.y = facing.y = 0;
 		Assert.True(Vector3.Angle(facing, toCamera) < 10, "facing " + facing);
 		Assert.True(top > 0.55f, "top " + top);
+		Assert.Equal(1, hops);	// the first push comes after about 3 s
 		NoExceptions();
 	}
 

@@ -440,6 +440,8 @@ public class WorldTests : Scene {
 		P.Add<JointControll>(bone);
 		P.Add<Cloth>(bone);
 		P.Add<HairPhysics>(bone);
+		P.Add<HairPhysics>(P.Obj("LooseHair"));
+		P.Add<HairPhysics>(P.Obj("ShortHair", body.transform.GetChild(0).gameObject));
 		Host.Step();
 		Assert.True(flash.isPlaying);
 		Assert.InRange(cry.pitch, 0.5f, 1.2f);
