@@ -54,6 +54,7 @@ public class GUIs : MonoBehaviour {
 				buttonMode.transform.localScale=new Vector3(1f,1f,1f);
 			}else{
 				myImage.sprite=sprite02Obj;
+				buttonMode=transform.parent.Find("ButtonMode").gameObject;
 			}
 		}
 	}

@@ -276,6 +276,7 @@ public class HandAction : MonoBehaviour {
 #if UNITY_2017_2_OR_NEWER
 							carryCol.isTrigger=false;
 #endif
+							carryCol.enabled=true;
 							catchType=2;
 							if(thiIsHandR==false){
 								handObj.transform.localRotation=Quaternion.Euler(20f,180f,270f);
@@ -504,6 +505,7 @@ public class HandAction : MonoBehaviour {
 #if UNITY_2017_2_OR_NEWER
 							carryCol.isTrigger=false;
 #endif
+							carryCol.enabled=true;
 							catchType=2;
 							if(thiIsHandR==false){
 								handObj.transform.localRotation=Quaternion.Euler(20f,180f,270f);
@@ -542,6 +544,7 @@ public class HandAction : MonoBehaviour {
 #if UNITY_2017_2_OR_NEWER
 						carryCol.isTrigger=false;
 #endif
+						carryCol.enabled=true;
 						catchType=2;
 						if(thiIsHandR==false){
 							handObj.transform.localRotation=Quaternion.Euler(20f,180f,270f);

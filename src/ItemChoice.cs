@@ -158,64 +158,63 @@ public class ItemChoice : MonoBehaviour
                         {
                             if (!thisIsKick)
                             {
-                                if (balloons[nowBalloon] != null)
-                                {
-                                    // For a rope whose first child holds more than two children,
-                                    // the object at child index 2 is freed before the rope is
-                                    // destroyed, so it survives the rope. Its HingeJoint is
-                                    // removed, its YukkuriMove2.rope flag is cleared and it is
-                                    // unparented.
-                                    if (myItem.tag == "Rope" && balloons[nowBalloon].transform.GetChild(0).childCount > 2)
-                                    {
-                                        Destroy(balloons[nowBalloon].transform.GetChild(0).GetChild(2).GetComponent<HingeJoint>());
-                                        balloons[nowBalloon].transform.GetChild(0).GetChild(2).GetComponent<YukkuriMove2>().rope = false;
-                                        balloons[nowBalloon].transform.GetChild(0).GetChild(2).parent = null;
-                                    }
-                                    Destroy(balloons[nowBalloon]);
-                                }
-                                // Ropes spawn 0.2 higher than other items; both start 0.5 in front
-                                // of the camera with its rotation.
-                                if (myItem.tag == "Rope")
-                                {
-                                    balloons[nowBalloon] = (GameObject)Instantiate(myItem, Camera.main.transform.position + Camera.main.transform.forward * 0.5f + Vector3.up * 0.2f, Camera.main.transform.rotation);
-                                }
-                                else
-                                {
-                                    balloons[nowBalloon] = (GameObject)Instantiate(myItem, Camera.main.transform.position + Camera.main.transform.forward * 0.5f + Vector3.up * 0, Camera.main.transform.rotation);
-                                }
-                                // The object is already spawned at this point. With enough money,
-                                // the cost is deducted and this button's sound plays. Otherwise
-                                // the money icon plays its sound and is scaled to 3.
+                                // Only a paid throw spawns anything; with too little money the money
+                                // icon plays its sound and is scaled to 3, as in OnClick.
                                 if (PlayerPrefs.GetFloat("money") >= cost)
                                 {
+                                    if (balloons[nowBalloon] != null)
+                                    {
+                                        // For a rope whose first child holds more than two children,
+                                        // the object at child index 2 is freed before the rope is
+                                        // destroyed, so it survives the rope. Its HingeJoint is
+                                        // removed, its YukkuriMove2.rope flag is cleared and it is
+                                        // unparented.
+                                        if (myItem.tag == "Rope" && balloons[nowBalloon].transform.GetChild(0).childCount > 2)
+                                        {
+                                            Destroy(balloons[nowBalloon].transform.GetChild(0).GetChild(2).GetComponent<HingeJoint>());
+                                            balloons[nowBalloon].transform.GetChild(0).GetChild(2).GetComponent<YukkuriMove2>().rope = false;
+                                            balloons[nowBalloon].transform.GetChild(0).GetChild(2).parent = null;
+                                        }
+                                        Destroy(balloons[nowBalloon]);
+                                    }
+                                    // Ropes spawn 0.2 higher than other items; both start 0.5 in front
+                                    // of the camera with its rotation.
+                                    if (myItem.tag == "Rope")
+                                    {
+                                        balloons[nowBalloon] = (GameObject)Instantiate(myItem, Camera.main.transform.position + Camera.main.transform.forward * 0.5f + Vector3.up * 0.2f, Camera.main.transform.rotation);
+                                    }
+                                    else
+                                    {
+                                        balloons[nowBalloon] = (GameObject)Instantiate(myItem, Camera.main.transform.position + Camera.main.transform.forward * 0.5f + Vector3.up * 0, Camera.main.transform.rotation);
+                                    }
                                     GetComponent<AudioSource>().Play();
                                     PlayerPrefs.SetFloat("money", PlayerPrefs.GetFloat("money") - cost);
+                                    // Velocity is the camera's forward times throwSpeed, plus twice
+                                    // the player's Rigidbody velocity, plus a random spread of up to 2
+                                    // along the camera's right and up axes. The click path uses the
+                                    // same formula without the spread.
+                                    balloons[nowBalloon].GetComponent<Rigidbody>().velocity = Camera.main.transform.forward * throwSpeed + GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().velocity * 2 + Camera.main.transform.right * Random.Range(-2f, 2f) + Camera.main.transform.up * Random.Range(-2f, 2f);
+                                    // The first two children of this prefab get their own forward
+                                    // velocity and are detached. GetChild(0) is used twice because
+                                    // detaching the first child moves the former second child to index
+                                    // 0.
+                                    if (myItem.name == "Food_Hambuger")
+                                    {
+                                        balloons[nowBalloon].transform.GetChild(0).GetComponent<Rigidbody>().velocity = Camera.main.transform.forward * throwSpeed;
+                                        balloons[nowBalloon].transform.GetChild(1).GetComponent<Rigidbody>().velocity = Camera.main.transform.forward * throwSpeed;
+                                        balloons[nowBalloon].transform.GetChild(0).parent = null;
+                                        balloons[nowBalloon].transform.GetChild(0).parent = null;
+                                    }
+                                    nowBalloon++;
+                                    if (nowBalloon >= balloons.Length)
+                                    {
+                                        nowBalloon = 0;
+                                    }
                                 }
                                 else
                                 {
                                     GameObject.FindGameObjectWithTag("MoneyIcon").GetComponent<AudioSource>().Play();
                                     GameObject.FindGameObjectWithTag("MoneyIcon").GetComponent<RectTransform>().localScale = new Vector3(3, 3, 3);
-                                }
-                                // Velocity is the camera's forward times throwSpeed, plus twice
-                                // the player's Rigidbody velocity, plus a random spread of up to 2
-                                // along the camera's right and up axes. The click path uses the
-                                // same formula without the spread.
-                                balloons[nowBalloon].GetComponent<Rigidbody>().velocity = Camera.main.transform.forward * throwSpeed + GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().velocity * 2 + Camera.main.transform.right * Random.Range(-2f, 2f) + Camera.main.transform.up * Random.Range(-2f, 2f);
-                                // The first two children of this prefab get their own forward
-                                // velocity and are detached. GetChild(0) is used twice because
-                                // detaching the first child moves the former second child to index
-                                // 0.
-                                if (myItem.name == "Food_Hambuger")
-                                {
-                                    balloons[nowBalloon].transform.GetChild(0).GetComponent<Rigidbody>().velocity = Camera.main.transform.forward * throwSpeed;
-                                    balloons[nowBalloon].transform.GetChild(1).GetComponent<Rigidbody>().velocity = Camera.main.transform.forward * throwSpeed;
-                                    balloons[nowBalloon].transform.GetChild(0).parent = null;
-                                    balloons[nowBalloon].transform.GetChild(0).parent = null;
-                                }
-                                nowBalloon++;
-                                if (nowBalloon >= balloons.Length)
-                                {
-                                    nowBalloon = 0;
                                 }
                             }
                             else
@@ -333,7 +332,7 @@ public class ItemChoice : MonoBehaviour
             if (!controllOff)
             {
                 // Taking control needs a carried object tagged Yukkuri; anything else is ignored.
-                if (moveRoom.carryObj.tag == "Yukkuri")
+                if (moveRoom.carryObj != null && moveRoom.carryObj.tag == "Yukkuri")
                 {
                     // Up to four sub-carried objects are released first, each set back to mass 1
                     // and unparented, so they stay behind when the creature is taken over.

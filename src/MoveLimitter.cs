@@ -308,13 +308,17 @@ public class MoveLimitter : MonoBehaviour {
 
 							if (!plane) {
 
-								randomTargetPos = transform.position + new Vector3 (UnityEngine.Random.Range (-10f, 10f), transform.position.y, UnityEngine.Random.Range (-10f, 10f));
+								randomTargetPos = transform.position + new Vector3 (UnityEngine.Random.Range (-10f, 10f), 0f, UnityEngine.Random.Range (-10f, 10f));
 
 							} else {
 
 								randomTargetPos = transform.position + new Vector3 (UnityEngine.Random.Range (-10f, 10f), UnityEngine.Random.Range (-1f, 3f), UnityEngine.Random.Range (-10f, 10f));
 								
 							}
+
+						} else {
+
+							targetTime -= Time.deltaTime;
 
 						}
 

@@ -1024,7 +1024,7 @@ public class MoveRoom : MonoBehaviour {
 													FootSoundPlay();
 													footTimeScale = footScale;
 													if(waterTime <= 0){
-														if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+														if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 															moveDirection = transform.forward*(moveSpeed*footScale) * i;
 															moveDirection += transform.right*(moveSpeed*footScale) * h ;
 															moveDirection +=Vector3.up*2f;
@@ -1035,7 +1035,7 @@ public class MoveRoom : MonoBehaviour {
 															moveDirection += Vector3.up*0.1f;
 														}
 													}else{
-														if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+														if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 															moveDirection = transform.forward*(moveSpeed*1) * i;
 															moveDirection += transform.right*(moveSpeed*1) * h ;
 															moveDirection +=Vector3.up*2f;
@@ -1056,7 +1056,7 @@ public class MoveRoom : MonoBehaviour {
 													
 														FootSoundPlay();
 														footTimeScale = footScale;
-														if(footScale>1.1f  && transform.rotation.x<80 || footScale>1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+														if(footScale>1.1f  && transform.eulerAngles.x<80 || footScale>1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 															moveDirection = transform.forward*(moveSpeed*1) * i;
 															moveDirection += transform.right*(moveSpeed*1) * h ;
 															moveDirection +=Vector3.up*2f;
@@ -1087,7 +1087,7 @@ public class MoveRoom : MonoBehaviour {
 													FootSoundPlay();
 													footTimeScale = footScale;
 													if(waterTime <= 0){
-														if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+														if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 															moveDirection = transform.forward*(moveSpeed*footScale);		
 															moveDirection +=Vector3.up*2f;
 															moveDirection += Vector3.up*0.2f;
@@ -1096,7 +1096,7 @@ public class MoveRoom : MonoBehaviour {
 															moveDirection += Vector3.up*0.1f;
 														}
 													}else{
-														if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+														if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 															moveDirection = transform.forward*(moveSpeed*1);
 															moveDirection +=Vector3.up*2f;
 															moveDirection += Vector3.up*0.2f;
@@ -1113,7 +1113,7 @@ public class MoveRoom : MonoBehaviour {
 														float footScale = transform.position.y - hit.point.y;
 														FootSoundPlay();
 														footTimeScale = footScale;
-														if(footScale>1.1f  && transform.rotation.x<80 || footScale>1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+														if(footScale>1.1f  && transform.eulerAngles.x<80 || footScale>1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 															moveDirection = transform.forward*(moveSpeed*1);
 															moveDirection +=Vector3.up*2f;
 															moveDirection += Vector3.up*0.2f;
@@ -1175,7 +1175,7 @@ public class MoveRoom : MonoBehaviour {
 												footTimeScale = footScale;
 												FootSoundPlay();
 												if(waterTime <= 0){
-													if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+													if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 														moveDirection = -transform.forward*(moveSpeed*footScale);
 														moveDirection +=Vector3.up*2f;
 														moveDirection += Vector3.up*0.2f;
@@ -1184,7 +1184,7 @@ public class MoveRoom : MonoBehaviour {
 														moveDirection += Vector3.up*0.1f;
 													}
 												}else{
-													if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+													if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 														moveDirection = -transform.forward*(moveSpeed*1);
 														moveDirection +=Vector3.up*2f;
 														moveDirection += Vector3.up*0.2f;
@@ -1202,7 +1202,7 @@ public class MoveRoom : MonoBehaviour {
 													float footScale = transform.position.y - hit.point.y;
 													FootSoundPlay();
 													footTimeScale = footScale;
-													if(footScale > 1.1f  && transform.rotation.x<80 || footScale > 1.1f &&  transform.rotation.x <= 340 && transform. rotation.x >= 270f){ 
+													if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
 														moveDirection = -transform.forward*(moveSpeed*1);
 														moveDirection += Vector3.up*1f;
 														moveDirection += Vector3.up*0.2f;

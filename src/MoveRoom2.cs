@@ -77,7 +77,7 @@ public class MoveRoom2 : MonoBehaviour
 						{
 							float luJyanpTime = transform.position.y - hit.point.y + 0.2f;
 							footTimeScale = luJyanpTime;
-							if (luJyanpTime > 1.1f && transform.rotation.x < 80 || luJyanpTime > 1.1f && transform.rotation.x <= 340 && transform.rotation.x >= 270)
+							if (luJyanpTime > 1.1f && transform.eulerAngles.x < 80 || luJyanpTime > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
 							{
 								moveDirection = Camera.main.transform.forward * (moveSpeed * luJyanpTime) * luV + transform.right * (moveSpeed * luJyanpTime) * luH + Vector3.up * 1 + Vector3.up * 0.2f;
 
@@ -100,7 +100,7 @@ public class MoveRoom2 : MonoBehaviour
 						{
 							float luJyanpTime = transform.position.y - hit.point.y + 0.2f;
 							footTimeScale = luJyanpTime;
-							if (luJyanpTime > 1.1f && transform.rotation.x < 80 || luJyanpTime > 1.1f && transform.rotation.x <= 340 && transform.rotation.x >= 270)
+							if (luJyanpTime > 1.1f && transform.eulerAngles.x < 80 || luJyanpTime > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
 							{
 								moveDirection = Camera.main.transform.forward * (moveSpeed * luJyanpTime) + Vector3.up * 1 + Vector3.up * 0.2f;
 							}
@@ -131,7 +131,7 @@ public class MoveRoom2 : MonoBehaviour
 					{
 						float luJyanpTime = transform.position.y - hit.point.y + 0.2f;
 						footTimeScale = luJyanpTime;
-						if (luJyanpTime > 1.1f && transform.rotation.x < 80|| luJyanpTime > 1.1f && transform.rotation.x <= 340 && transform.rotation.x >= 270)
+						if (luJyanpTime > 1.1f && transform.eulerAngles.x < 80|| luJyanpTime > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
 						{
 							moveDirection = -Camera.main.transform.forward * (moveSpeed * luJyanpTime) + Vector3.up * 1 + Vector3.up * 0.2f;
 						}

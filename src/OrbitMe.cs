@@ -137,7 +137,7 @@ public class OrbitMe : MonoBehaviour
 					// end point of the ground check.
 					Vector3 wallDis = new Vector3(0 , 0 , -originalDistance + 0.001f);
 					Camera.main.transform.localPosition = wallDis;
-					Camera.main.transform.localPosition += transform.right * PositionX;
+					Camera.main.transform.localPosition += Vector3.right * PositionX;
 					wallDis = Camera.main.transform.position;
 						// && binds tighter than ||, so this reads (x moved and held) or (y moved
 						// and held).
@@ -184,7 +184,7 @@ public class OrbitMe : MonoBehaviour
 							rotationY += vertSpeed * -rotSpeed * 1.2f;
 						} else if (screenHeight <= 800) {
 							rotationY += vertSpeed * -rotSpeed * 1.4f;
-						} else if (screenHeight <= 1000) {
+						} else {
 							rotationY += vertSpeed * -rotSpeed * 1.5f;
 						}
 					} else {
@@ -196,7 +196,7 @@ public class OrbitMe : MonoBehaviour
 							rotationY += vertSpeed * -rotSpeed * 0.5f;
 						} else if (screenHeight <= 800) {
 							rotationY += vertSpeed * -rotSpeed * 0.7f;
-						} else if (screenHeight <= 1000) {
+						} else {
 							rotationY += vertSpeed * -rotSpeed * 0.8f;
 						}
 					}
@@ -233,7 +233,7 @@ public class OrbitMe : MonoBehaviour
 					// axis version.
 					Vector3 wallDis = new Vector3(0 , 0 , -originalDistance + 0.001f);
 					Camera.main.transform.localPosition = wallDis;
-					Camera.main.transform.localPosition += transform.right * PositionX;
+					Camera.main.transform.localPosition += Vector3.right * PositionX;
 					wallDis = Camera.main.transform.position;
 						
 						if (Input.GetMouseButton(0) && holdTimer > 3 && !Input.GetMouseButton(1)) {

@@ -1,6 +1,7 @@
 /*
- * Eats food placed on an offering spot. Food that touches the trigger plays a sound and shrinks.
- * Once small, its kuufuku is added and level 12 loads if the total is positive.
+ * Eats food placed on an offering spot, one at a time. Food that touches the trigger while none
+ * is being eaten plays a sound and shrinks. Once small, its kuufuku is added and level 12 loads if
+ * the total is positive.
  */
 using UnityEngine;
 using UnityStandardAssets.ImageEffects;
@@ -32,7 +33,7 @@ public class Osonae : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider col) {
-		if (col.gameObject.tag == "Food") {
+		if (col.gameObject.tag == "Food" && myFood == null) {
 			GetComponent<AudioSource>().Play();
 			myFood = col.gameObject;
 		}

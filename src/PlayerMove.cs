@@ -39,6 +39,7 @@ public class PlayerMove : MonoBehaviour {
     float houseTime;
     float waterTime = 0;
     bool started;
+    bool dropClicked;
 
     void Awake() {
         if (moveMode == 0) {
@@ -89,7 +90,7 @@ public class PlayerMove : MonoBehaviour {
                 hlpos = handL.transform.Find("CarryPos").position;
                 hlpos.y += carryTarget.transform.localScale.x / 2f;
                 rigidbodyCarry.velocity = (hlpos - carryTarget.transform.position) * 20;
-                if (Input.GetMouseButtonDown(1) || Vector3.Distance(this.transform.position, carryTarget.transform.position) > 5) {
+                if (dropClicked || Vector3.Distance(this.transform.position, carryTarget.transform.position) > 5) {
                     carryTarget = null;
                 }
             }
@@ -102,6 +103,7 @@ public class PlayerMove : MonoBehaviour {
                 Destroy(canvasGUIcarry);
             }
         }
+        dropClicked = false;
     }
 
     void Update() {
@@ -109,6 +111,10 @@ public class PlayerMove : MonoBehaviour {
             if (Input.GetMouseButtonDown(0)) {
                 started = true;
             }
+        }
+        // The right-button press is read here, per frame, and handed to the next FixedUpdate.
+        if (Input.GetMouseButtonDown(1)) {
+            dropClicked = true;
         }
         WeatherCheck();
 
@@ -121,7 +127,7 @@ public class PlayerMove : MonoBehaviour {
 
             chara.localPosition = new Vector3(0, -99.5f, -1);
             if (fview == 0) {
-                fview = 0;
+                fview = Camera.main.fieldOfView;
                 orbitMe.originalDistance = 5.1f;
                 orbitMe.minimumTilt = 0;
                 orbitMe.maximumTilt = 80;

@@ -71,10 +71,11 @@ public class PlayerTests : Scene {
 		return s;
 	}
 
-	// The pick-up/action button and the touch-mode button (with its kick and fire-ball buttons).
-	static GUIs[] ModeButtons() {
+	// The pick-up/action button (set as either) and the touch-mode button (with its kick and
+	// fire-ball buttons).
+	static GUIs[] ModeButtons(bool action = false) {
 		System.Action<GUIs> sprites = g => { g.sprite01Obj = Icon("1"); g.sprite02Obj = Icon("2"); g.sprite03Obj = Icon("3"); };
-		GUIs pick = Button<GUIs>("ButtonPickUp", g => { g.pickUp = true; sprites(g); });
+		GUIs pick = Button<GUIs>("ButtonPickUp", g => { g.pickUp = !action; g.action = action; sprites(g); });
 		GUIs mode = Button<GUIs>("ButtonMode", sprites);
 		P.Obj("Kick", mode.gameObject);
 		P.Obj("FireBall", mode.gameObject);
@@ -140,6 +141,7 @@ public class PlayerTests : Scene {
 	[Fact]
 	public void P1_DraggingTurnsTheViewWithoutWalking() {
 		Stage();
+		Player.GetComponent<OrbitMe>().PositionX = 0.5f;
 		Host.MovePointer(new Vector3(640f, 360f, 0f));
 		Host.MouseDown(0);
 		Host.Step(5);
@@ -151,13 +153,36 @@ public class PlayerTests : Scene {
 		Host.Run(1f);
 		Assert.InRange(Player.transform.eulerAngles.y, 30f, 90f);
 		Assert.True(Vector3.Distance(new Vector3(0f, 1f, 0f), Player.transform.position) < 0.1f);
+		Assert.True(Vector3.Distance(new Vector3(0.5f, 0f, 0f), Camera.main.transform.localPosition) < 0.01f);
 		NoExceptions();
 	}
 
-	// The other walker as its scene holds it: a body with its model, the view target and an orbit.
+	// Touch controls on a 1080-pixel-high screen: a swipe tilts the view; the camera keeps its
+	// sideways offset.
+	[Fact]
+	public void P1_OnTouchControlsASwipeTiltsTheViewOnATallScreen() {
+		Host.SetPlatform(RuntimePlatform.Android);
+		Host.SetScreen(1920, 1080);
+		PlayerPrefs.SetInt("controll", 1);
+		Stage();
+		Player.GetComponent<OrbitMe>().PositionX = 0.5f;
+		Host.SetVirtualAxis("Mouse X", 1f);
+		Host.SetVirtualAxis("Mouse Y", 1f);
+		Host.Step(10);
+		Host.SetVirtualAxis("Mouse X", 0f);
+		Host.SetVirtualAxis("Mouse Y", 0f);
+		Host.Step();
+		Assert.InRange(Player.transform.eulerAngles.x, 300f, 359f);
+		Assert.True(Vector3.Distance(new Vector3(0.5f, 0f, 0f), Camera.main.transform.localPosition) < 0.01f);
+		NoExceptions();
+	}
+
+	// The other walker as its scene holds it: a body with its model, the view target and an orbit;
+	// each right click drops what it carries.
 	[Fact]
 	public void P1_PlayerMoveWalksWhileTheButtonIsHeldStill() {
 		GameObject body = null;
+		PlayerMove walker = null;
 		Host.Build(() => {
 			Box("Ground", new Vector3(0f, -5f, 0f), 10f).layer = P.Ground;
 			body = P.Obj("Walker", null, "Player", P.Player);
@@ -168,7 +193,10 @@ public class PlayerTests : Scene {
 			P.Obj("LookMe", body, "LookMe").transform.localPosition = Vector3.forward;
 			TitleScenes.SkyAndCamera(body);
 			P.Add<OrbitMe>(P.Obj("Orbit", null, "Orbit"), o => o.thisIsRotation = true);
-			P.Set(P.Add<PlayerMove>(body, m => m.moveMode = 1), "whatIsGround", (LayerMask)(1 << P.Ground));
+			walker = P.Add<PlayerMove>(body, m => { m.moveMode = 1; m.handLObj = P.Prefab("HandL"); m.canvasGUIcarryobj = P.Prefab("CarryGUI"); });
+			P.Obj("CarryPos", walker.handLObj);
+			P.Add<Canvas>(walker.canvasGUIcarryobj);
+			P.Set(walker, "whatIsGround", (LayerMask)(1 << P.Ground));
 		});
 		Host.MouseDown(0);
 		Host.Run(1f);
@@ -176,6 +204,14 @@ public class PlayerTests : Scene {
 		Host.MouseUp(0);
 		Host.Step();
 		Assert.Equal(Vector3.zero, body.GetComponent<Rigidbody>().velocity);
+		P.Add<Rigidbody>(Box("Crate", body.transform.position + Vector3.forward, 0.3f));
+		for (int i = 0; i < 6; i++) {
+			walker.carryTarget = GameObject.Find("Crate");
+			Host.Step(2);
+			Host.Click(1);
+			Host.Step();
+			Assert.Null(walker.carryTarget);
+		}
 		NoExceptions();
 	}
 
@@ -226,6 +262,18 @@ public class PlayerTests : Scene {
 		Assert.Equal("ButtonPickUp", a.kakegoeClip.name);
 		Host.Step(2);
 		Assert.Equal(b.gameObject, Player.carryObj);
+		NoExceptions();
+	}
+
+	[Fact]
+	public void P3_AButtonSetAsTheActionButtonThrowsTheCarriedOne() {
+		Stage();
+		YukkuriMove2 y = Creature(1f, 4f);
+		Touch(y);
+		GUIs pick = ModeButtons(true)[0];
+		pick.SendMessage("OnClick");
+		Assert.Null(y.transform.parent);
+		Assert.True(Spawn.pickMode);
 		NoExceptions();
 	}
 
@@ -383,6 +431,12 @@ public class PlayerTests : Scene {
 		Host.MouseUp(0);
 		Host.Run(0.5f);
 		Assert.Equal(97f, Wallet);
+		PlayerPrefs.SetFloat("money", 0f);
+		Host.MouseDown(0);
+		gun.SendMessage("PointerDown");
+		Host.Run(1f);
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Ball").Length);
+		Assert.Equal(0f, Wallet);
 		NoExceptions();
 	}
 

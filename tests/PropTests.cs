@@ -124,7 +124,8 @@ public class PropTests : Scene {
 		NoExceptions();
 	}
 
-	// Held in place, each toy car turns to the point it picked around itself (GAPS 7).
+	// Held in place, each toy car turns to the point it picked around itself (GAPS 7), and picks
+	// another once its 5 to 10 seconds are up.
 	[Fact]
 	public void P14_AToyCarTurnsTowardThePointItPicked() {
 		Stage();
@@ -141,6 +142,9 @@ public class PropTests : Scene {
 			Vector3 to = (Vector3)picked.GetValue(car) - car.transform.position;
 			Assert.InRange(Vector3.Angle(car.transform.forward, to), 0f, 15f);
 		}
+		object first = picked.GetValue(cars[0]);
+		Host.Run(6f);
+		Assert.NotEqual(first, picked.GetValue(cars[0]));
 		NoExceptions();
 	}
 
@@ -300,12 +304,15 @@ public class PropTests : Scene {
 		NoExceptions();
 	}
 
+	// A second, bigger food offered while the first is being eaten does not take its place.
 	[Fact]
 	public void P16_FoodOfferedAtTheAltarOpensLevel12() {
 		Stage();
 		P.Add<Osonae>(Box("Altar", new Vector3(3f, 0.5f, 3f), 1f, true));
 		Prop("Food", new Vector3(3f, 0.3f, 3f), f => f.food = true).transform.localScale = Vector3.one * 0.3f;
-		Host.Run(2f);
+		Host.Run(0.5f);
+		Prop("Food", new Vector3(3f, 0.5f, 3f), f => f.food = true).transform.localScale = Vector3.one;
+		Host.Run(1.5f);
 		Assert.Equal(12, Application.loadedLevel);
 		NoExceptions();
 	}
