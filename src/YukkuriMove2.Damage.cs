@@ -240,7 +240,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						gameObject4.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 					}
 				}
-				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleL > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomiStyleL > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomiStyleL > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomiStyleL > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomiStyleL > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 				{
 					if (myType != 2 && myType != 3 && myType != 4)
 					{
@@ -266,7 +266,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						kanjouTime = -60f;
 					}
 				}
-				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleR > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomiStyleR > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomiStyleR > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomiStyleR > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomiStyleR > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 				{
 					if (myType != 1 && myType != 2 && myType != 3 && myType != 4)
 					{

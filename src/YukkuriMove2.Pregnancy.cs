@@ -583,7 +583,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 
     private void Momi()
     {
-        if (nowMomizdtyleR != reqMomiStyleR)
+        if (nowMomiStyleR != reqMomiStyleR)
         {
             if (myType == 5)
             {
@@ -600,7 +600,7 @@ public partial class YukkuriMove2 : MonoBehaviour
             {
                 reqMomiStyleR = 3;
             }
-            nowMomizdtyleR = reqMomiStyleR;
+            nowMomiStyleR = reqMomiStyleR;
             if (reqMomiStyleR == 0)
             {
                 momiageSizeR00 = 0f;
@@ -651,7 +651,7 @@ public partial class YukkuriMove2 : MonoBehaviour
             arm0R.localScale = new Vector3(momiageSizeR01, momiageSizeR01, momiageSizeR01);
             arm2R.localScale = new Vector3(momiageSizeR03, momiageSizeR03, momiageSizeR03);
         }
-        if (!(nowMomizdtyleL != reqMomiStyleL))
+        if (!(nowMomiStyleL != reqMomiStyleL))
         {
             return;
         }
@@ -670,7 +670,7 @@ public partial class YukkuriMove2 : MonoBehaviour
         {
             reqMomiStyleL = 3;
         }
-        nowMomizdtyleL = reqMomiStyleL;
+        nowMomiStyleL = reqMomiStyleL;
         if (reqMomiStyleL == 0)
         {
             momiageSizeL00 = 0f;

@@ -346,9 +346,9 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 }
                 if (!this.iamBaby)
                 {
-                    if (this.ymoveB != null)
+                    if (this.mamaMove != null)
                     {
-                        this.ymoveB = null;
+                        this.mamaMove = null;
                     }
                     if ((double)this.startTime > 0.0)
                     {
@@ -438,14 +438,14 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             {
                                 if ((double)Vector3.Distance(this.transform.position, this.myMama.transform.position) <= (double)this.myMama.transform.localScale.x * 2.0)
                                 {
-                                    if (this.ymoveB == null)
+                                    if (this.mamaMove == null)
                                     {
-                                        this.ymoveB = this.myMama.GetComponent<YukkuriMove2>();
+                                        this.mamaMove = this.myMama.GetComponent<YukkuriMove2>();
                                     }
-                                    this.taichou = 0.05f + (600f - this.ymoveB.ninshinTime) * 0.00012f;
-                                    this.inRoom = this.ymoveB.inRoom;
-                                    this.temp = this.ymoveB.temp;
-                                    this.bodyTemp = this.ymoveB.bodyTemp;
+                                    this.taichou = 0.05f + (600f - this.mamaMove.ninshinTime) * 0.00012f;
+                                    this.inRoom = this.mamaMove.inRoom;
+                                    this.temp = this.mamaMove.temp;
+                                    this.bodyTemp = this.mamaMove.bodyTemp;
                                     this.rigidY.velocity = 10f * (this.myPlant.transform.GetChild(0).position - this.transform.position);
                                 }
                                 else
@@ -457,11 +457,11 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             {
                                 if (this.myMama != null)
                                 {
-                                    if (this.ymoveB == null)
+                                    if (this.mamaMove == null)
                                     {
-                                        this.ymoveB = this.myMama.GetComponent<YukkuriMove2>();
+                                        this.mamaMove = this.myMama.GetComponent<YukkuriMove2>();
                                     }
-                                    this.ymoveB.ninshinTime = 0f;
+                                    this.mamaMove.ninshinTime = 0f;
                                 }
                                 UnityEngine.Object.Destroy(this.myPlant);
                             }

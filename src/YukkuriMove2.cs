@@ -109,7 +109,7 @@ public partial class YukkuriMove2 : MonoBehaviour
     Rigidbody takaraRigid;
     AudioSource audioS;
     YukkuriSpawn yukkuriSpawn;
-    YukkuriMove2 ymoveB;
+    YukkuriMove2 mamaMove;
 
     float osoraGroundTime;
     public float moveSpeed = 0.5f;
@@ -206,8 +206,8 @@ public partial class YukkuriMove2 : MonoBehaviour
     public int reqHairNumber;
     public int hairNumber;
     public int myType;
-    int nowMomizdtyleR = -1;
-    int nowMomizdtyleL = -1;
+    int nowMomiStyleR = -1;
+    int nowMomiStyleL = -1;
     public int nowCostume;
     public int reqCostume;
     public int osu;
