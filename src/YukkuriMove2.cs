@@ -513,8 +513,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                 }
             }
 
-            int myNumber1 = Random.Range(1, 9999);
-            myId = string.Format("{0, 4}", myNumber1);
+            myId = string.Format("{0, 4}", Random.Range(1, 9999));
         }
     }
     void Start()
@@ -723,9 +722,9 @@ public partial class YukkuriMove2 : MonoBehaviour
 
                 float xMoveRet = 1f * Input.GetAxis("Mouse X");
                 float zMoveRet = 1f * Input.GetAxis("Mouse Y");
-                float ret = xMoveRet * zMoveRet;
+                float shake = xMoveRet * zMoveRet;
 
-                if (ret < -4.0f || ret > 4.0f)
+                if (shake < -4.0f || shake > 4.0f)
                 {
                     sleepTime *= 0.9f;
                     if (rigidY.velocity.magnitude > taichou * 5)
@@ -767,16 +766,16 @@ public partial class YukkuriMove2 : MonoBehaviour
                 }
                 else
                 {
-                    Vector3 mousePos1 = Input.mousePosition;
-                    mousePos1.z++;
+                    Vector3 mousePos = Input.mousePosition;
+                    mousePos.z++;
 
                     if (sceneNum != 11)
                     {
-                        rigidY.velocity = 10.0f * (Camera.main.ScreenToWorldPoint(mousePos1) - hatPos.position + Camera.main.transform.forward * (taichou * 0.5f));
+                        rigidY.velocity = 10.0f * (Camera.main.ScreenToWorldPoint(mousePos) - hatPos.position + Camera.main.transform.forward * (taichou * 0.5f));
                     }
                     else
                     {
-                        rigidY.velocity = 10.0f * (Camera.main.ScreenToWorldPoint(mousePos1) - hatPos.position + Camera.main.transform.forward * (taichou * 5f));
+                        rigidY.velocity = 10.0f * (Camera.main.ScreenToWorldPoint(mousePos) - hatPos.position + Camera.main.transform.forward * (taichou * 5f));
                     }
 
                     rigidY.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
