@@ -128,57 +128,57 @@ public partial class YukkuriMove2 : MonoBehaviour
 						string strName = null;
 						if (myNumber == 0)
 						{
-							int forNum = 1;
-							int forNum2 = 0;
-							int forNum3 = 1;
+							int slot = 1;
+							int lastSlot = 0;
+							int firstSlot = 1;
 
 							if (saveScene != 0) {
-								forNum3 = (saveScene * 100)+1;
-								forNum2 = (saveScene * 100) + 20;
+								firstSlot = (saveScene * 100)+1;
+								lastSlot = (saveScene * 100) + 20;
 							} else if (sceneNum == 0) {
-								forNum2 = 20;
+								lastSlot = 20;
 							} else if (sceneNum == 1) {
-								forNum3 = 101;
-								forNum2 = 120;
+								firstSlot = 101;
+								lastSlot = 120;
 							} else if (sceneNum == 2) {
-								forNum3 = 201;
-								forNum2 = 220;
+								firstSlot = 201;
+								lastSlot = 220;
 							} else if (sceneNum == 3) {
-								forNum3 = 301;
-								forNum2 = 320;
+								firstSlot = 301;
+								lastSlot = 320;
 							} else if (sceneNum == 4) {
-								forNum3 = 401;
-								forNum2 = 420;
+								firstSlot = 401;
+								lastSlot = 420;
 							} else if (sceneNum == 5) {
-								forNum3 = 501;
-								forNum2 = 520;
+								firstSlot = 501;
+								lastSlot = 520;
 							} else if (sceneNum == 6) {
-								forNum3 = 601;
-								forNum2 = 620;
+								firstSlot = 601;
+								lastSlot = 620;
 							} else if (sceneNum == 7) {
-								forNum3 = 701;
-								forNum2 = 720;
+								firstSlot = 701;
+								lastSlot = 720;
 							} else if (sceneNum == 8) {
-								forNum3 = 801;
-								forNum2 = 820;
+								firstSlot = 801;
+								lastSlot = 820;
 							} else if (sceneNum == 9) {
-								forNum3 = 901;
-								forNum2 = 920;
+								firstSlot = 901;
+								lastSlot = 920;
 							}
 
-							forNum2 += yukkuriSpawn.yukkuriPlusNumber;
+							lastSlot += yukkuriSpawn.yukkuriPlusNumber;
 
 							bool found = false;
-							for (forNum = forNum3; forNum <= forNum2 && !found; forNum++) {
-								strName = "yukkuri" + sceneNumStr + string.Format ("{0, 3}", forNum);
+							for (slot = firstSlot; slot <= lastSlot && !found; slot++) {
+								strName = "yukkuri" + sceneNumStr + string.Format ("{0, 3}", slot);
 								if (PlayerPrefs.GetInt (strName) == 0) {
-									myNumber = forNum;
+									myNumber = slot;
 									PlayerPrefs.SetInt (strName, 1);
 									found = true;
-								}else if(saveScene != 0 && forNum == forNum2){
-									forNum = UnityEngine.Random.Range(forNum3, forNum2+1);
-									PlayerPrefs.SetInt ("yukkuri" + sceneNumStr + string.Format ("{0, 3}", forNum), 0);
-									forNum = forNum - 1;
+								}else if(saveScene != 0 && slot == lastSlot){
+									slot = UnityEngine.Random.Range(firstSlot, lastSlot+1);
+									PlayerPrefs.SetInt ("yukkuri" + sceneNumStr + string.Format ("{0, 3}", slot), 0);
+									slot = slot - 1;
 								}
 							}
 						}
@@ -209,18 +209,14 @@ public partial class YukkuriMove2 : MonoBehaviour
 							}
 
 							string stat3 = string.Format ("{0, 1}", ninshinType);
-							int forNum;
 							string stat4;
 							if (ninshinTime >= 10 && ninshinTime < 60) {
-								forNum = 60;
-								stat4 = string.Format ("{0, 3}", forNum);
+								stat4 = string.Format ("{0, 3}", 60);
 							} else {
-								forNum = Mathf.FloorToInt(ninshinTime);
-								stat4 = string.Format ("{0, 3}", forNum);
+								stat4 = string.Format ("{0, 3}", Mathf.FloorToInt(ninshinTime));
 							}
 
-							int forNum2 = babyModelNum;
-							string stat5 = string.Format ("{0, 2}", forNum2);
+							string stat5 = string.Format ("{0, 2}", babyModelNum);
 
 							if (saveScene != 0) {
 								jumyouTime = UnityEngine.Random.Range (5000, 9000);
@@ -228,62 +224,46 @@ public partial class YukkuriMove2 : MonoBehaviour
 								if (jumyouTime < 0) { jumyouTime = 0; }
 								if (jumyouTime > 9000) { jumyouTime = 9000; }
 							}
-							float forNum3 = (float)(Mathf.FloorToInt(jumyouTime));
-							string stat6 = string.Format("{0, 4}", forNum3);
+							string stat6 = string.Format("{0, 4}", Mathf.FloorToInt(jumyouTime));
 
 							if (saveScene != 0) {
 								kuufukuTime = 60 * 60;
 							}else if(kuufukuTime < 0){ kuufukuTime = 0; }
-							float forNum4 = (float)(Mathf.FloorToInt(kuufukuTime));
-							string stat7 = string.Format ("{0, 4}", forNum4);
+							string stat7 = string.Format ("{0, 4}", Mathf.FloorToInt(kuufukuTime));
 
 							if (seikaku00 > 99) { seikaku00 = 99; }
 							else if (seikaku00 < 0) { seikaku00 = 0; }
-							float forNum5 = (float)(Mathf.FloorToInt(seikaku00));
-							string stat8 = string.Format ("{0, 2}", forNum5);
+							string stat8 = string.Format ("{0, 2}", Mathf.FloorToInt(seikaku00));
 
 							if (reqHairNumber > 2) {
 								if (!newType) { reqHairNumber = 2; }else if(reqHairNumber > 99){reqHairNumber = 99;}
 							}
-							int forNum6 = reqHairNumber;
-							string stat9 = string.Format ("{0, 2}", forNum6);
+							string stat9 = string.Format ("{0, 2}", reqHairNumber);
 
-							int forNum7 = reqHatNumber;
-							string stat10 = string.Format ("{0, 2}", forNum7);
-							int forNum8 = reqCostume;
-							string stat11 = string.Format ("{0, 2}", forNum8);
+							string stat10 = string.Format ("{0, 2}", reqHatNumber);
+							string stat11 = string.Format ("{0, 2}", reqCostume);
 
 							if (swimLevel < 0) { swimLevel = 0; }
-							float forNum9 = (float)(Mathf.FloorToInt(swimLevel));
-							string stat12 = string.Format ("{0, 1}", forNum9);
+							string stat12 = string.Format ("{0, 1}", Mathf.FloorToInt(swimLevel));
 
-							float forNum11 = (float)(Mathf.FloorToInt(seiyoku));
-							string stat13 = string.Format ("{0, 4}", forNum11);
+							string stat13 = string.Format ("{0, 4}", Mathf.FloorToInt(seiyoku));
 
 							if (koukando < 0) { koukando = 0; }else if(koukando > 99){koukando = 99;}
-							float forNum12 = (float)(Mathf.FloorToInt(koukando));
-							string stat14 = string.Format ("{0, 2}", forNum12);
+							string stat14 = string.Format ("{0, 2}", Mathf.FloorToInt(koukando));
 
-							int forNum13 = orijinalMomiStyleR;
-							string stat15 = string.Format ("{0, 1}", forNum13);
-							int forNum14 = orijinalMomiStyleL;
-							string stat16 = string.Format ("{0, 1}", forNum14);
+							string stat15 = string.Format ("{0, 1}", orijinalMomiStyleR);
+							string stat16 = string.Format ("{0, 1}", orijinalMomiStyleL);
 
-							int forNum15 = reqMomiStyleR;
-							string stat17 = string.Format ("{0, 1}", forNum15);
-							int forNum16 = reqMomiStyleL;
-							string stat18 = string.Format ("{0, 1}", forNum16);
+							string stat17 = string.Format ("{0, 1}", reqMomiStyleR);
+							string stat18 = string.Format ("{0, 1}", reqMomiStyleL);
 
-							int forNum17 = babyHatModelNum;
-							string stat19 = string.Format ("{0, 2}", forNum17);
+							string stat19 = string.Format ("{0, 2}", babyHatModelNum);
 							if (yogoreTime > 20) { yogoreTime = 20; } else if (yogoreTime < 0) { yogoreTime = 0; }
-							float forNum18 = (float)(Mathf.FloorToInt(yogoreTime));
-							string stat20 = string.Format ("{0, 2}", forNum18);
+							string stat20 = string.Format ("{0, 2}", Mathf.FloorToInt(yogoreTime));
 
 							if (sutoresu < 0) { sutoresu = 0; }
 							if (sutoresu > 99) { sutoresu = 99; }
-							float forNum19 = (float)(Mathf.FloorToInt(sutoresu));
-							string stat21 = string.Format ("{0, 2}", forNum19);
+							string stat21 = string.Format ("{0, 2}", Mathf.FloorToInt(sutoresu));
 
 							string statEnd = stat0 + stat1 + stat2 + stat3 + stat4 + stat5 + stat6 + stat7 + stat8 + stat9 + stat10 + stat11 + stat12 + 
 								stat13 + stat14 + stat15 + stat16 + stat17 + stat18 + stat19 + stat20 + stat21;
@@ -297,7 +277,6 @@ public partial class YukkuriMove2 : MonoBehaviour
 								PlayerPrefs.SetFloat (strName + "Taichou", taichou);
 							}
 
-							yukkuries = new GameObject[GameObject.FindGameObjectsWithTag("Yukkuri").Length];
 							yukkuries = GameObject.FindGameObjectsWithTag("Yukkuri");
 							if (yukkuries.Length > 0) {
 								KazokuSearch(0);
@@ -334,85 +313,85 @@ public partial class YukkuriMove2 : MonoBehaviour
 	{
 		if (!sliced)
 		{
-			int forNum = 0;
+			int index = 0;
 			bool found = false;
-			GameObject strYukino = null;
-			string StrName = null;
+			GameObject kazokuObj = null;
+			string kazokuId = null;
 
 			if (type == 0) {
-				strYukino = myKoibito;
-				StrName = koibitoId;
+				kazokuObj = myKoibito;
+				kazokuId = koibitoId;
 			}else if(type == 1){
-				strYukino = myMama;
-				StrName = mamaId;
+				kazokuObj = myMama;
+				kazokuId = mamaId;
 			}else if(type == 2){
-				strYukino = myPapa;
-				StrName = papaId;
+				kazokuObj = myPapa;
+				kazokuId = papaId;
 			}else if(type == 3){
-				strYukino = myChild1;
-				StrName = child1Id;
+				kazokuObj = myChild1;
+				kazokuId = child1Id;
 			}else if(type == 4){
-				strYukino = myChild2;
-				StrName = child2Id;
+				kazokuObj = myChild2;
+				kazokuId = child2Id;
 			}else if(type == 5){
-				strYukino = myChild3;
-				StrName = child3Id;
+				kazokuObj = myChild3;
+				kazokuId = child3Id;
 			}else if(type == 6){
-				strYukino = myAne1;
-				StrName = ane1Id;
+				kazokuObj = myAne1;
+				kazokuId = ane1Id;
 			}else if(type == 7){
-				strYukino = myAne2;
-				StrName = ane2Id;
+				kazokuObj = myAne2;
+				kazokuId = ane2Id;
 			}else if(type == 8){
-				strYukino = myAne3;
-				StrName = ane3Id;
+				kazokuObj = myAne3;
+				kazokuId = ane3Id;
 			}else if(type == 9){
-				strYukino = myImo1;
-				StrName = imo1Id;
+				kazokuObj = myImo1;
+				kazokuId = imo1Id;
 			}else if(type == 10){
-				strYukino = myImo2;
-				StrName = imo2Id;
+				kazokuObj = myImo2;
+				kazokuId = imo2Id;
 			}else{
-				strYukino = myImo3;
-				StrName = imo3Id;
+				kazokuObj = myImo3;
+				kazokuId = imo3Id;
 			}
 		
-			if (StrName != "   0" && StrName != "    " && strYukino == null)
+			if (kazokuId != "   0" && kazokuId != "    " && kazokuObj == null)
 			{
-				forNum = 0;
+				index = 0;
 				while (yukkuries.Length > 0 && GameObject.FindGameObjectsWithTag("Yukkuri").Length > 0 &&
-					forNum < GameObject.FindGameObjectsWithTag ("Yukkuri").Length && !found) {
+					index < GameObject.FindGameObjectsWithTag ("Yukkuri").Length && !found) {
 
-					if (yukkuries [forNum] != null && yukkuries [forNum].GetComponent<YukkuriMove2> ().myId != null && 
-						yukkuries [forNum].GetComponent<YukkuriMove2> ().myId != string.Empty && StrName == yukkuries [forNum].
+					if (yukkuries [index] != null && yukkuries [index].GetComponent<YukkuriMove2> ().myId != null && 
+						yukkuries [index].GetComponent<YukkuriMove2> ().myId != string.Empty && kazokuId == yukkuries [index].
 						GetComponent<YukkuriMove2> ().myId) {
 						if (type == 0) {
-							myKoibito = yukkuries [forNum];
+							myKoibito = yukkuries [index];
 						} else if (type == 1) {
-							myMama = yukkuries [forNum];
+							myMama = yukkuries [index];
 						} else if (type == 2) {
-							myPapa = yukkuries [forNum];
+							myPapa = yukkuries [index];
 						} else if (type == 3) {
-							myChild1 = yukkuries [forNum];
+							myChild1 = yukkuries [index];
 						} else if (type == 4) {
-							myChild2 = yukkuries [forNum];
+							myChild2 = yukkuries [index];
 						} else if (type == 5) {
-							myChild3 = yukkuries [forNum];
+							myChild3 = yukkuries [index];
 						} else if (type == 6) {
-							myAne1 = yukkuries [forNum];
+							myAne1 = yukkuries [index];
 						} else if (type == 7) {
-							myAne2 = yukkuries [forNum];
+							myAne2 = yukkuries [index];
 						} else if (type == 8) {
-							myAne3 = yukkuries [forNum];
+							myAne3 = yukkuries [index];
 						} else if (type == 9) {
-							myImo1 = yukkuries [forNum];
+							myImo1 = yukkuries [index];
 						} else if (type == 10) {
-							myImo2 = yukkuries [forNum];
+							myImo2 = yukkuries [index];
 						} else {
-							myImo3 = yukkuries [forNum];
+							myImo3 = yukkuries [index];
 						}
 						found = true;
-					} else if (forNum == yukkuries.Length - 1) {
+					} else if (index == yukkuries.Length - 1) {
 						if (type == 0) {
 							koibitoId = string.Format ("{0,4}", 0);
 						} else if (type == 1) {
@@ -439,7 +418,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 							imo3Id = string.Format ("{0,4}", 0);
 						}
 					}
-					forNum += 1;
+					index += 1;
 				}
 			}
 		}
