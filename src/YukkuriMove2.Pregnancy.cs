@@ -17,7 +17,7 @@ public partial class YukkuriMove2 : MonoBehaviour
                 }
                 else if (myPlantBaby == null)
                 {
-                    GameObject original = null;
+                    GameObject babyPrefab = null;
                     if (babyModelNum == 0)
                     {
                         if (myKoibito == null || myKoibito != null && UnityEngine.Random.Range(0, 2) == 1)
@@ -31,41 +31,41 @@ public partial class YukkuriMove2 : MonoBehaviour
                     }
                     if (babyModelNum == 1)
                     {
-                        original = yukkuriSpawn.reimu;
+                        babyPrefab = yukkuriSpawn.reimu;
                     }
                     else if (babyModelNum == 2)
                     {
-                        original = yukkuriSpawn.marisa;
+                        babyPrefab = yukkuriSpawn.marisa;
                     }
                     else if (babyModelNum == 3)
                     {
-                        original = yukkuriSpawn.alice;
+                        babyPrefab = yukkuriSpawn.alice;
                     }
                     else if (babyModelNum == 4)
                     {
-                        original = yukkuriSpawn.pachu;
+                        babyPrefab = yukkuriSpawn.pachu;
                     }
                     else if (babyModelNum == 5)
                     {
-                        original = yukkuriSpawn.myon;
+                        babyPrefab = yukkuriSpawn.myon;
                     }
                     else if (babyModelNum == 6)
                     {
-                        original = yukkuriSpawn.sakuya;
+                        babyPrefab = yukkuriSpawn.sakuya;
                     }
                     else if (babyModelNum == 11)
                     {
-                        original = yukkuriSpawn.chirno;
+                        babyPrefab = yukkuriSpawn.chirno;
                     }
                     else if (babyModelNum == 21)
                     {
-                        original = yukkuriSpawn.remi;
+                        babyPrefab = yukkuriSpawn.remi;
                     }
                     else if (babyModelNum == 22)
                     {
-                        original = yukkuriSpawn.fran;
+                        babyPrefab = yukkuriSpawn.fran;
                     }
-                    myPlantBaby = Instantiate(original, plantPos.position, transform.rotation);
+                    myPlantBaby = Instantiate(babyPrefab, plantPos.position, transform.rotation);
                     myPlantBaby.tag = "YukkuriBaby";
                     myPlantBaby.GetComponent<YukkuriMove2>().iamBaby = true;
                     myPlantBaby.GetComponent<YukkuriMove2>().taichou = 0.05f;
@@ -131,97 +131,97 @@ public partial class YukkuriMove2 : MonoBehaviour
                                 UnityEngine.Object.Destroy(plant);
                                 myPlantBaby.tag = "Yukkuri";
                                 targetObj = myPlantBaby;
-                                YukkuriMove2 component = myPlantBaby.GetComponent<YukkuriMove2>();
-                                component.sleepTime = 0f;
+                                YukkuriMove2 babyMove = myPlantBaby.GetComponent<YukkuriMove2>();
+                                babyMove.sleepTime = 0f;
                                 myPlantBaby.transform.position = onaraPos.position;
                                 if (inRoom)
                                 {
-                                    component.inRoom = true;
+                                    babyMove.inRoom = true;
                                 }
-                                component.kanjouTime = 999f;
-                                component.aijouTime = 999f;
-                                component.saveTime = 0f;
+                                babyMove.kanjouTime = 999f;
+                                babyMove.aijouTime = 999f;
+                                babyMove.saveTime = 0f;
                                 if (UnityEngine.Random.Range(0, 6) == 1)
                                 {
                                     if (UnityEngine.Random.Range(0, 4) == 2)
                                     {
-                                        component.seikaku00 += seikaku00;
+                                        babyMove.seikaku00 += seikaku00;
                                     }
                                     else
                                     {
-                                        component.seikaku00 += seikaku00 / 2f;
+                                        babyMove.seikaku00 += seikaku00 / 2f;
                                     }
                                 }
                                 else if (UnityEngine.Random.Range(0, 4) == 1)
                                 {
-                                    component.seikaku00 /= 2f;
+                                    babyMove.seikaku00 /= 2f;
                                 }
                                 if (myKoibito != null && UnityEngine.Random.Range(0, 6) == 1)
                                 {
                                     if (UnityEngine.Random.Range(0, 4) == 2)
                                     {
-                                        component.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00;
+                                        babyMove.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00;
                                     }
                                     else
                                     {
-                                        component.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00 / 2f;
+                                        babyMove.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00 / 2f;
                                     }
                                 }
                                 else if (UnityEngine.Random.Range(0, 4) == 1)
                                 {
-                                    component.seikaku00 /= 2f;
+                                    babyMove.seikaku00 /= 2f;
                                 }
-                                component.seikaku = component.seikaku00;
-                                component.SaveSystem(0);
-                                component.iamBaby = false;
+                                babyMove.seikaku = babyMove.seikaku00;
+                                babyMove.SaveSystem(0);
+                                babyMove.iamBaby = false;
                                 if (ikareFlag)
                                 {
-                                    component.reqHairNumber = 0;
-                                    component.sutoresu = 95f;
-                                    component.ikareFlag = true;
+                                    babyMove.reqHairNumber = 0;
+                                    babyMove.sutoresu = 95f;
+                                    babyMove.ikareFlag = true;
                                 }
                                 else if (myKoibito != null && UnityEngine.Random.Range(0, 2) == 0)
                                 {
-                                    component.reqHairNumber = myKoibito.GetComponent<YukkuriMove2>().reqHairNumber;
+                                    babyMove.reqHairNumber = myKoibito.GetComponent<YukkuriMove2>().reqHairNumber;
                                 }
                                 else
                                 {
-                                    component.reqHairNumber = reqHairNumber;
+                                    babyMove.reqHairNumber = reqHairNumber;
                                 }
                                 sceneNum = yukkuriSpawn.stageNum;
-                                string text = string.Format("{0, 2}", sceneNum);
-                                string str = "yukkuri" + text + string.Format("{0, 3}", component.myNumber);
-                                string str2 = "yukkuri" + text + string.Format("{0, 3}", myNumber);
-                                PlayerPrefs.SetFloat(str + "posRange", PlayerPrefs.GetFloat(str2 + "posRange"));
-                                PlayerPrefs.SetFloat(str + "posX", PlayerPrefs.GetFloat(str2 + "posX"));
-                                PlayerPrefs.SetFloat(str + "posY", PlayerPrefs.GetFloat(str2 + "posY"));
-                                PlayerPrefs.SetFloat(str + "posZ", PlayerPrefs.GetFloat(str2 + "posZ"));
+                                string sceneNumStr = string.Format("{0, 2}", sceneNum);
+                                string babyKey = "yukkuri" + sceneNumStr + string.Format("{0, 3}", babyMove.myNumber);
+                                string myKey = "yukkuri" + sceneNumStr + string.Format("{0, 3}", myNumber);
+                                PlayerPrefs.SetFloat(babyKey + "posRange", PlayerPrefs.GetFloat(myKey + "posRange"));
+                                PlayerPrefs.SetFloat(babyKey + "posX", PlayerPrefs.GetFloat(myKey + "posX"));
+                                PlayerPrefs.SetFloat(babyKey + "posY", PlayerPrefs.GetFloat(myKey + "posY"));
+                                PlayerPrefs.SetFloat(babyKey + "posZ", PlayerPrefs.GetFloat(myKey + "posZ"));
                                 if (myChild1 == null)
                                 {
                                     myChild1 = myPlantBaby;
-                                    child1Id = component.myId;
+                                    child1Id = babyMove.myId;
                                     Ane(2);
                                     Ane(3);
-                                    component.saveTime = 0f;
-                                    component.SaveSystem(0);
+                                    babyMove.saveTime = 0f;
+                                    babyMove.SaveSystem(0);
                                 }
                                 else if (myChild2 == null)
                                 {
                                     myChild2 = myPlantBaby;
-                                    child2Id = component.myId;
+                                    child2Id = babyMove.myId;
                                     Ane(1);
                                     Ane(3);
-                                    component.saveTime = 0f;
-                                    component.SaveSystem(0);
+                                    babyMove.saveTime = 0f;
+                                    babyMove.SaveSystem(0);
                                 }
                                 else if (myChild3 == null)
                                 {
                                     myChild3 = myPlantBaby;
-                                    child3Id = component.myId;
+                                    child3Id = babyMove.myId;
                                     Ane(1);
                                     Ane(2);
-                                    component.saveTime = 0f;
-                                    component.SaveSystem(0);
+                                    babyMove.saveTime = 0f;
+                                    babyMove.SaveSystem(0);
                                 }
                                 else
                                 {
@@ -230,11 +230,11 @@ public partial class YukkuriMove2 : MonoBehaviour
                                     myChild2 = myChild1;
                                     child2Id = child1Id;
                                     myChild1 = myPlantBaby;
-                                    child1Id = component.myId;
+                                    child1Id = babyMove.myId;
                                     Ane(2);
                                     Ane(3);
-                                    component.saveTime = 0f;
-                                    component.SaveSystem(0);
+                                    babyMove.saveTime = 0f;
+                                    babyMove.SaveSystem(0);
                                 }
                                 if (myKoibito != null)
                                 {
@@ -274,7 +274,7 @@ public partial class YukkuriMove2 : MonoBehaviour
             }
             else if (myPlantBaby == null)
             {
-                GameObject original2 = null;
+                GameObject babyPrefab = null;
                 if (babyModelNum == 0)
                 {
                     if (myKoibito == null || myKoibito != null && UnityEngine.Random.Range(0, 2) == 1)
@@ -288,41 +288,41 @@ public partial class YukkuriMove2 : MonoBehaviour
                 }
                 if (babyModelNum == 1)
                 {
-                    original2 = yukkuriSpawn.reimu;
+                    babyPrefab = yukkuriSpawn.reimu;
                 }
                 else if (babyModelNum == 2)
                 {
-                    original2 = yukkuriSpawn.marisa;
+                    babyPrefab = yukkuriSpawn.marisa;
                 }
                 else if (babyModelNum == 3)
                 {
-                    original2 = yukkuriSpawn.alice;
+                    babyPrefab = yukkuriSpawn.alice;
                 }
                 else if (babyModelNum == 4)
                 {
-                    original2 = yukkuriSpawn.pachu;
+                    babyPrefab = yukkuriSpawn.pachu;
                 }
                 else if (babyModelNum == 5)
                 {
-                    original2 = yukkuriSpawn.myon;
+                    babyPrefab = yukkuriSpawn.myon;
                 }
                 else if (babyModelNum == 6)
                 {
-                    original2 = yukkuriSpawn.sakuya;
+                    babyPrefab = yukkuriSpawn.sakuya;
                 }
                 else if (babyModelNum == 11)
                 {
-                    original2 = yukkuriSpawn.chirno;
+                    babyPrefab = yukkuriSpawn.chirno;
                 }
                 else if (babyModelNum == 21)
                 {
-                    original2 = yukkuriSpawn.remi;
+                    babyPrefab = yukkuriSpawn.remi;
                 }
                 else if (babyModelNum == 22)
                 {
-                    original2 = yukkuriSpawn.fran;
+                    babyPrefab = yukkuriSpawn.fran;
                 }
-                myPlantBaby = Instantiate(original2, plantPos.position, transform.rotation);
+                myPlantBaby = Instantiate(babyPrefab, plantPos.position, transform.rotation);
                 myPlantBaby.tag = "YukkuriBaby";
                 if (babyHatModelNum == 0)
                 {
@@ -382,96 +382,96 @@ public partial class YukkuriMove2 : MonoBehaviour
                             UnityEngine.Object.Destroy(plant);
                             myPlantBaby.tag = "Yukkuri";
                             targetObj = myPlantBaby;
-                            YukkuriMove2 component2 = myPlantBaby.GetComponent<YukkuriMove2>();
-                            component2.sleepTime = 0f;
+                            YukkuriMove2 babyMove = myPlantBaby.GetComponent<YukkuriMove2>();
+                            babyMove.sleepTime = 0f;
                             if (inRoom)
                             {
-                                component2.inRoom = true;
+                                babyMove.inRoom = true;
                             }
-                            component2.kanjouTime = 999f;
-                            component2.aijouTime = 999f;
-                            component2.saveTime = 0f;
+                            babyMove.kanjouTime = 999f;
+                            babyMove.aijouTime = 999f;
+                            babyMove.saveTime = 0f;
                             if (UnityEngine.Random.Range(0, 6) == 1)
                             {
                                 if (UnityEngine.Random.Range(0, 4) == 2)
                                 {
-                                    component2.seikaku00 += seikaku00;
+                                    babyMove.seikaku00 += seikaku00;
                                 }
                                 else
                                 {
-                                    component2.seikaku00 += seikaku00 / 2f;
+                                    babyMove.seikaku00 += seikaku00 / 2f;
                                 }
                             }
                             else if (UnityEngine.Random.Range(0, 4) == 1)
                             {
-                                component2.seikaku00 /= 2f;
+                                babyMove.seikaku00 /= 2f;
                             }
                             if (myKoibito != null && UnityEngine.Random.Range(0, 6) == 1)
                             {
                                 if (UnityEngine.Random.Range(0, 4) == 2)
                                 {
-                                    component2.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00;
+                                    babyMove.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00;
                                 }
                                 else
                                 {
-                                    component2.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00 / 2f;
+                                    babyMove.seikaku00 += myKoibito.GetComponent<YukkuriMove2>().seikaku00 / 2f;
                                 }
                             }
                             else if (UnityEngine.Random.Range(0, 4) == 1)
                             {
-                                component2.seikaku00 /= 2f;
+                                babyMove.seikaku00 /= 2f;
                             }
-                            component2.seikaku = component2.seikaku00;
-                            component2.SaveSystem(0);
-                            component2.iamBaby = false;
+                            babyMove.seikaku = babyMove.seikaku00;
+                            babyMove.SaveSystem(0);
+                            babyMove.iamBaby = false;
                             if (ikareFlag)
                             {
-                                component2.reqHairNumber = 0;
-                                component2.sutoresu = 95f;
-                                component2.ikareFlag = true;
+                                babyMove.reqHairNumber = 0;
+                                babyMove.sutoresu = 95f;
+                                babyMove.ikareFlag = true;
                             }
                             else if (myKoibito != null && UnityEngine.Random.Range(0, 2) == 0)
                             {
-                                component2.reqHairNumber = myKoibito.GetComponent<YukkuriMove2>().reqHairNumber;
+                                babyMove.reqHairNumber = myKoibito.GetComponent<YukkuriMove2>().reqHairNumber;
                             }
                             else
                             {
-                                component2.reqHairNumber = reqHairNumber;
+                                babyMove.reqHairNumber = reqHairNumber;
                             }
                             sceneNum = yukkuriSpawn.stageNum;
-                            string text2 = string.Format("{0, 2}", sceneNum);
-                            string str3 = "yukkuri" + text2 + string.Format("{0, 3}", component2.myNumber);
-                            string str4 = "yukkuri" + text2 + string.Format("{0, 3}", myNumber);
-                            PlayerPrefs.SetFloat(str3 + "posRange", PlayerPrefs.GetFloat(str4 + "posRange"));
-                            PlayerPrefs.SetFloat(str3 + "posX", PlayerPrefs.GetFloat(str4 + "posX"));
-                            PlayerPrefs.SetFloat(str3 + "posY", PlayerPrefs.GetFloat(str4 + "posY"));
-                            PlayerPrefs.SetFloat(str3 + "posZ", PlayerPrefs.GetFloat(str4 + "posZ"));
+                            string sceneNumStr = string.Format("{0, 2}", sceneNum);
+                            string babyKey = "yukkuri" + sceneNumStr + string.Format("{0, 3}", babyMove.myNumber);
+                            string myKey = "yukkuri" + sceneNumStr + string.Format("{0, 3}", myNumber);
+                            PlayerPrefs.SetFloat(babyKey + "posRange", PlayerPrefs.GetFloat(myKey + "posRange"));
+                            PlayerPrefs.SetFloat(babyKey + "posX", PlayerPrefs.GetFloat(myKey + "posX"));
+                            PlayerPrefs.SetFloat(babyKey + "posY", PlayerPrefs.GetFloat(myKey + "posY"));
+                            PlayerPrefs.SetFloat(babyKey + "posZ", PlayerPrefs.GetFloat(myKey + "posZ"));
                             if (myChild1 == null)
                             {
                                 myChild1 = myPlantBaby;
-                                child1Id = component2.myId;
+                                child1Id = babyMove.myId;
                                 Ane(2);
                                 Ane(3);
-                                component2.saveTime = 0f;
-                                component2.SaveSystem(0);
+                                babyMove.saveTime = 0f;
+                                babyMove.SaveSystem(0);
                             }
                             else if (myChild2 == null)
                             {
                                 myChild2 = myPlantBaby;
-                                child2Id = component2.myId;
+                                child2Id = babyMove.myId;
                                 Ane(1);
                                 Ane(3);
-                                component2.saveTime = 0f;
-                                component2.SaveSystem(0);
+                                babyMove.saveTime = 0f;
+                                babyMove.SaveSystem(0);
                             }
                             else if (myChild3 == null)
                             {
                                 myChild3 = myPlantBaby;
-                                child3Id = component2.myId;
+                                child3Id = babyMove.myId;
                                 Ane(1);
                                 Ane(2);
-                                component2.saveTime = 0f;
-                                component2.SaveSystem(0);
+                                babyMove.saveTime = 0f;
+                                babyMove.SaveSystem(0);
                             }
                             else
                             {
@@ -480,11 +480,11 @@ public partial class YukkuriMove2 : MonoBehaviour
                                 myChild2 = myChild1;
                                 child2Id = child1Id;
                                 myChild1 = myPlantBaby;
-                                child1Id = component2.myId;
+                                child1Id = babyMove.myId;
                                 Ane(2);
                                 Ane(3);
-                                component2.saveTime = 0f;
-                                component2.SaveSystem(0);
+                                babyMove.saveTime = 0f;
+                                babyMove.SaveSystem(0);
                             }
                             if (myKoibito != null)
                             {
@@ -518,65 +518,64 @@ public partial class YukkuriMove2 : MonoBehaviour
 
     private void Ane(int aneNum)
     {
-        YukkuriMove2 component = myPlantBaby.GetComponent<YukkuriMove2>();
-        bool flag = false;
-        GameObject gameObject = null;
-        string text = null;
+        YukkuriMove2 babyMove = myPlantBaby.GetComponent<YukkuriMove2>();
+        bool added = false;
+        GameObject ane = null;
+        string aneId = null;
         if (aneNum == 1)
         {
-            gameObject = myChild1;
-            text = child1Id;
+            ane = myChild1;
+            aneId = child1Id;
         }
         else if (aneNum == 2)
         {
-            gameObject = myChild2;
-            text = child2Id;
+            ane = myChild2;
+            aneId = child2Id;
         }
         else
         {
-            gameObject = myChild3;
-            text = child3Id;
+            ane = myChild3;
+            aneId = child3Id;
         }
-        if (gameObject != null)
+        if (ane != null)
         {
-            flag = false;
-            if (component.myAne1 == null)
+            if (babyMove.myAne1 == null)
             {
-                component.myAne1 = gameObject;
-                component.ane1Id = text;
-                flag = true;
+                babyMove.myAne1 = ane;
+                babyMove.ane1Id = aneId;
+                added = true;
             }
-            else if (component.myAne2 == null)
+            else if (babyMove.myAne2 == null)
             {
-                component.myAne2 = gameObject;
-                component.ane2Id = text;
-                flag = true;
+                babyMove.myAne2 = ane;
+                babyMove.ane2Id = aneId;
+                added = true;
             }
-            else if (component.myAne3 == null)
+            else if (babyMove.myAne3 == null)
             {
-                component.myAne3 = gameObject;
-                component.ane3Id = text;
-                flag = true;
+                babyMove.myAne3 = ane;
+                babyMove.ane3Id = aneId;
+                added = true;
             }
-            if (flag)
+            if (added)
             {
-                if (gameObject.GetComponent<YukkuriMove2>().myImo1 == null)
+                if (ane.GetComponent<YukkuriMove2>().myImo1 == null)
                 {
-                    gameObject.GetComponent<YukkuriMove2>().myImo1 = myPlantBaby;
-                    gameObject.GetComponent<YukkuriMove2>().imo1Id = component.myId;
+                    ane.GetComponent<YukkuriMove2>().myImo1 = myPlantBaby;
+                    ane.GetComponent<YukkuriMove2>().imo1Id = babyMove.myId;
                 }
-                else if (gameObject.GetComponent<YukkuriMove2>().myImo2 == null)
+                else if (ane.GetComponent<YukkuriMove2>().myImo2 == null)
                 {
-                    gameObject.GetComponent<YukkuriMove2>().myImo2 = myPlantBaby;
-                    gameObject.GetComponent<YukkuriMove2>().imo2Id = component.myId;
+                    ane.GetComponent<YukkuriMove2>().myImo2 = myPlantBaby;
+                    ane.GetComponent<YukkuriMove2>().imo2Id = babyMove.myId;
                 }
-                else if (gameObject.GetComponent<YukkuriMove2>().myImo3 == null)
+                else if (ane.GetComponent<YukkuriMove2>().myImo3 == null)
                 {
-                    gameObject.GetComponent<YukkuriMove2>().myImo3 = myPlantBaby;
-                    gameObject.GetComponent<YukkuriMove2>().imo3Id = component.myId;
+                    ane.GetComponent<YukkuriMove2>().myImo3 = myPlantBaby;
+                    ane.GetComponent<YukkuriMove2>().imo3Id = babyMove.myId;
                 }
-                gameObject.GetComponent<YukkuriMove2>().saveTime = 0f;
-                gameObject.GetComponent<YukkuriMove2>().SaveSystem(0);
+                ane.GetComponent<YukkuriMove2>().saveTime = 0f;
+                ane.GetComponent<YukkuriMove2>().SaveSystem(0);
             }
         }
     }
@@ -651,7 +650,7 @@ public partial class YukkuriMove2 : MonoBehaviour
             arm0R.localScale = new Vector3(momiageSizeR01, momiageSizeR01, momiageSizeR01);
             arm2R.localScale = new Vector3(momiageSizeR03, momiageSizeR03, momiageSizeR03);
         }
-        if (!(nowMomiStyleL != reqMomiStyleL))
+        if (nowMomiStyleL == reqMomiStyleL)
         {
             return;
         }
@@ -777,23 +776,23 @@ public partial class YukkuriMove2 : MonoBehaviour
         KakegoeSelect();
         if (reqCostume == 0 && onaraPos.childCount == 0)
         {
-            GameObject gameObject = Instantiate(unko);
-            gameObject.transform.position = transform.position - transform.up * taichou / 2f;
-            gameObject.transform.rotation = transform.rotation;
-            if (base.gameObject.tag == "Food")
+            GameObject newUnko = Instantiate(unko);
+            newUnko.transform.position = transform.position - transform.up * taichou / 2f;
+            newUnko.transform.rotation = transform.rotation;
+            if (gameObject.tag == "Food")
             {
-                gameObject.tag = "Food";
-                gameObject.GetComponent<MoveLimitter>().happy = 2f;
+                newUnko.tag = "Food";
+                newUnko.GetComponent<MoveLimitter>().happy = 2f;
             }
             if (kanjouTime < 0f)
             {
-                gameObject.transform.localScale = new Vector3(taichou * UnityEngine.Random.Range(0.8f, 2f), -taichou * UnityEngine.Random.Range(0.8f, 2f), taichou * UnityEngine.Random.Range(0.8f, 2f));
+                newUnko.transform.localScale = new Vector3(taichou * UnityEngine.Random.Range(0.8f, 2f), -taichou * UnityEngine.Random.Range(0.8f, 2f), taichou * UnityEngine.Random.Range(0.8f, 2f));
             }
             else
             {
-                gameObject.transform.localScale = new Vector3(taichou * UnityEngine.Random.Range(0.8f, 2f), taichou * UnityEngine.Random.Range(0.8f, 2f), taichou * UnityEngine.Random.Range(0.8f, 2f));
+                newUnko.transform.localScale = new Vector3(taichou * UnityEngine.Random.Range(0.8f, 2f), taichou * UnityEngine.Random.Range(0.8f, 2f), taichou * UnityEngine.Random.Range(0.8f, 2f));
             }
-            gameObject.GetComponent<Rigidbody>().velocity = Vector3.up * taichou * UnityEngine.Random.Range(4f, 8f) - transform.forward * taichou * UnityEngine.Random.Range(1f, 8f) + Vector3.forward * taichou * UnityEngine.Random.Range(-4f, 4f) + Vector3.right * taichou * UnityEngine.Random.Range(-4f, 4f);
+            newUnko.GetComponent<Rigidbody>().velocity = Vector3.up * taichou * UnityEngine.Random.Range(4f, 8f) - transform.forward * taichou * UnityEngine.Random.Range(1f, 8f) + Vector3.forward * taichou * UnityEngine.Random.Range(-4f, 4f) + Vector3.right * taichou * UnityEngine.Random.Range(-4f, 4f);
         }
         else
         {
