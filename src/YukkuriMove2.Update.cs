@@ -733,10 +733,10 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         this.temp = this.yukkuriSpawn.roomTempPlus;
                     }
                 }
-                float num = 0f;
+                float warmth = 0f;
                 if ((this.nowCostume > 0 && this.reqCostume != 98) || this.nowHatNumber == 54)
                 {
-                    num = 11f;
+                    warmth = 11f;
                 }
                 if ((double)this.hotTime != 0.0)
                 {
@@ -760,35 +760,35 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     {
                         this.hotTime = 0f;
                     }
-                    num += this.hotTime;
+                    warmth += this.hotTime;
                 }
                 if ((double)this.iceCollTime < 0.0)
                 {
-                    num += this.iceCollTime;
+                    warmth += this.iceCollTime;
                     this.iceCollTime += Time.deltaTime;
                 }
-                if ((double)this.bodyTemp > (double)this.temp + (double)num)
+                if ((double)this.bodyTemp > (double)this.temp + (double)warmth)
                 {
-                    if ((double)this.bodyTemp > ((double)this.temp + (double)num) * 2.0 && (double)this.temp + (double)num < -5.0)
+                    if ((double)this.bodyTemp > ((double)this.temp + (double)warmth) * 2.0 && (double)this.temp + (double)warmth < -5.0)
                     {
-                        this.bodyTemp = (float)(((double)this.temp + (double)num) * 2.0);
+                        this.bodyTemp = (float)(((double)this.temp + (double)warmth) * 2.0);
                         if ((double)this.bodyTemp > 40.0)
                         {
                             this.bodyTemp = 40f;
                         }
                     }
-                    float num2 = this.temp+num;
-                    if (num2 < 0f)
+                    float feltTempAbs = this.temp+warmth;
+                    if (feltTempAbs < 0f)
                     {
-                        num2 *= -1f;
+                        feltTempAbs *= -1f;
                     }
-                    this.bodyTemp -= Time.deltaTime * 0.05f+ num2 * 0.001f;
+                    this.bodyTemp -= Time.deltaTime * 0.05f+ feltTempAbs * 0.001f;
                 }
                 else
                 {
                     if (this.nowCostume > 0 && this.reqCostume != 98)
                     {
-                        num = 20f;
+                        warmth = 20f;
                     }
                     if ((double)this.hotTime != 0.0)
                     {
@@ -812,22 +812,22 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         {
                             this.hotTime = 0f;
                         }
-                        num += this.hotTime;
+                        warmth += this.hotTime;
                     }
-                    if ((double)this.bodyTemp < ((double)this.temp + (double)num) / 2.0)
+                    if ((double)this.bodyTemp < ((double)this.temp + (double)warmth) / 2.0)
                     {
-                        this.bodyTemp = (float)(((double)this.temp + (double)num) / 2.0);
+                        this.bodyTemp = (float)(((double)this.temp + (double)warmth) / 2.0);
                         if ((double)this.bodyTemp < -20.0)
                         {
                             this.bodyTemp = -20f;
                         }
                     }
-                    float num2 = this.temp+num;
-                    if (num2 < 0f)
+                    float feltTempAbs = this.temp+warmth;
+                    if (feltTempAbs < 0f)
                     {
-                        num2 *= -1f;
+                        feltTempAbs *= -1f;
                     }
-                    this.bodyTemp += Time.deltaTime * 0.01f + num2 * 0.001f;
+                    this.bodyTemp += Time.deltaTime * 0.01f + feltTempAbs * 0.001f;
                 }
                 if ((double)this.temp < 20.0)
                 {
@@ -865,22 +865,22 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             this.bero.GetChild(0).transform.localPosition = Vector3.zero;
                             if (this.bero.GetChild(0).gameObject.tag == "Yukkuri" && (double)this.eatTime <= 0.0)
                             {
-                                YukkuriMove2 component = this.bero.GetChild(0).gameObject.GetComponent<YukkuriMove2>();
+                                YukkuriMove2 eaten = this.bero.GetChild(0).gameObject.GetComponent<YukkuriMove2>();
                                 this.targetObj = base.gameObject;
                                 this.lastFood = this.gameObject.name;
                                 this.eatTime += UnityEngine.Random.Range(2f, 4f);
-                                this.kuufukuTime += (float)((double)component.taichou * 0.5);
-                                this.healthTime += (float)((double)component.taichou * 0.5);
-                                this.kanjouTime += (float)((double)component.taichou * 0.5);
+                                this.kuufukuTime += (float)((double)eaten.taichou * 0.5);
+                                this.healthTime += (float)((double)eaten.taichou * 0.5);
+                                this.kanjouTime += (float)((double)eaten.taichou * 0.5);
                                 this.seichouEiyou = 0.0001f;
-                                component.damageTime += 4f;
-                                component.kanjouTime -= 8f;
-                                component.healthTime -= 1f;
-                                component.KakegoeSelect();
-                                component.CreateKazokuHelp();
-                                component.taichou -= 0.05f;
-                                component.taichou *= 0.9f;
-                                component.Damage(base.gameObject);
+                                eaten.damageTime += 4f;
+                                eaten.kanjouTime -= 8f;
+                                eaten.healthTime -= 1f;
+                                eaten.KakegoeSelect();
+                                eaten.CreateKazokuHelp();
+                                eaten.taichou -= 0.05f;
+                                eaten.taichou *= 0.9f;
+                                eaten.Damage(base.gameObject);
                             }
                         }
                         else if (this.bero.childCount > 1 && this.bero.GetChild(1) != null)
@@ -906,7 +906,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     if ((double)this.healthTime > (double)this.maxHealth)
                     {
-                        this.healthTime = (float)this.maxHealth;
+                        this.healthTime = this.maxHealth;
                     }
                     if ((double)this.eatTime > 0.0 || (double)this.peroperoTime > 0.0)
                     {
