@@ -65,129 +65,129 @@ public partial class YukkuriMove2 : MonoBehaviour
 				}
 				this.hatPos.localPosition = new Vector3(0f, 0f, 0.45f);
 				this.hatPos.localRotation = Quaternion.Euler(0f, 0f, 0f);
-				GameObject original = this.yukkuriSpawn.hatReimu;
+				GameObject hatPrefab = this.yukkuriSpawn.hatReimu;
 				if (this.reqHatNumber == 2)
 				{
-					original = this.yukkuriSpawn.hatMarisa;
+					hatPrefab = this.yukkuriSpawn.hatMarisa;
 				}
 				else
 				{
 					if (this.reqHatNumber == 3)
 					{
-						original = this.yukkuriSpawn.hatAlice;
+						hatPrefab = this.yukkuriSpawn.hatAlice;
 					}
 					else
 					{
 						if (this.reqHatNumber == 4)
 						{
-							original = this.yukkuriSpawn.hatPachu;
+							hatPrefab = this.yukkuriSpawn.hatPachu;
 						}
 						else
 						{
 							if (this.reqHatNumber == 5)
 							{
-								original = this.yukkuriSpawn.hatMyon;
+								hatPrefab = this.yukkuriSpawn.hatMyon;
 							}
 							else
 							{
 								if (this.reqHatNumber == 6)
 								{
-									original = this.yukkuriSpawn.hatSakuya;
+									hatPrefab = this.yukkuriSpawn.hatSakuya;
 								}
 								else
 								{
 									if (this.reqHatNumber == 11 || this.reqHatNumber == 10)
 									{
 										this.reqHatNumber = 11;
-										original = this.yukkuriSpawn.hatChirno;
+										hatPrefab = this.yukkuriSpawn.hatChirno;
 									}
 									else
 									{
 										if (this.reqHatNumber == 21 || this.reqHatNumber == 20)
 										{
 											this.reqHatNumber = 21;
-											original = this.yukkuriSpawn.hatRemi;
+											hatPrefab = this.yukkuriSpawn.hatRemi;
 										}
 										else
 										{
 											if (this.reqHatNumber == 22)
 											{
-												original = this.yukkuriSpawn.hatFran;
+												hatPrefab = this.yukkuriSpawn.hatFran;
 											}
 											else
 											{
 												if (this.reqHatNumber == 50)
 												{
 													this.hatPos.localPosition = new Vector3(0f, 0f, -0.2f);
-													original = this.yukkuriSpawn.hatAngel;
+													hatPrefab = this.yukkuriSpawn.hatAngel;
 												}
 												else
 												{
 													if (this.reqHatNumber == 51)
 													{
 														this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-														original = this.yukkuriSpawn.hatApple;
+														hatPrefab = this.yukkuriSpawn.hatApple;
 													}
 													else
 													{
 														if (this.reqHatNumber == 52)
 														{
 															this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-															original = this.yukkuriSpawn.hatFrog;
+															hatPrefab = this.yukkuriSpawn.hatFrog;
 														}
 														else
 														{
 															if (this.reqHatNumber == 53)
 															{
 																this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-																original = this.yukkuriSpawn.hatGomi;
+																hatPrefab = this.yukkuriSpawn.hatGomi;
 															}
 															else
 															{
 																if (this.reqHatNumber == 54)
 																{
-																	original = this.yukkuriSpawn.hatKotatsu;
+																	hatPrefab = this.yukkuriSpawn.hatKotatsu;
 																}
 																else
 																{
 																	if (this.reqHatNumber == 55)
 																	{
 																		this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-																		original = this.yukkuriSpawn.hatLemon;
+																		hatPrefab = this.yukkuriSpawn.hatLemon;
 																	}
 																	else
 																	{
 																		if (this.reqHatNumber == 56)
 																		{
 																			this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-																			original = this.yukkuriSpawn.hatMelon;
+																			hatPrefab = this.yukkuriSpawn.hatMelon;
 																		}
 																		else
 																		{
 																			if (this.reqHatNumber == 57)
 																			{
 																				this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-																				original = this.yukkuriSpawn.hatRabbit;
+																				hatPrefab = this.yukkuriSpawn.hatRabbit;
 																			}
 																			else
 																			{
 																				if (this.reqHatNumber == 58)
 																				{
 																					this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-																					original = this.yukkuriSpawn.hatSanta;
+																					hatPrefab = this.yukkuriSpawn.hatSanta;
 																				}
 																				else
 																				{
 																					if (this.reqHatNumber == 59)
 																					{
 																						this.hatPos.localPosition = new Vector3(0f, 0f, -0.1f);
-																						original = this.yukkuriSpawn.hatUnchi;
+																						hatPrefab = this.yukkuriSpawn.hatUnchi;
 																					}
 																					else
 																					{
 																						if (this.reqHatNumber == 60)
 																						{
-																							original = this.yukkuriSpawn.hatMugi;
+																							hatPrefab = this.yukkuriSpawn.hatMugi;
 																							this.hatPos.localRotation = Quaternion.Euler(105f, 0f, 0f);
 																							this.hatPos.localPosition = new Vector3(0f, 0f, 0.45f);
 																						}
@@ -195,7 +195,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 																						{
 																							if (this.reqHatNumber == 61)
 																							{
-																								original = this.yukkuriSpawn.hatKasa;
+																								hatPrefab = this.yukkuriSpawn.hatKasa;
 																								this.hatPos.localRotation = Quaternion.Euler(90f, 0f, 0f);
 																								this.hatPos.localPosition = new Vector3(0f, 0f, 0.7f);
 																							}
@@ -204,84 +204,84 @@ public partial class YukkuriMove2 : MonoBehaviour
 																								if (this.reqHatNumber == 62)
 																								{
 																									this.hatPos.localPosition = new Vector3(0f, 0f, 0.8f);
-																									original = this.yukkuriSpawn.hatBalloon;
+																									hatPrefab = this.yukkuriSpawn.hatBalloon;
 																								}
 																								else
 																								{
 																									if (this.reqHatNumber == 63)
 																									{
 																										this.hatPos.localPosition = new Vector3(0f, 0f, -0.5f);
-																										original = this.yukkuriSpawn.hatUkiwa01;
+																										hatPrefab = this.yukkuriSpawn.hatUkiwa01;
 																									}
 																									else
 																									{
 																										if (this.reqHatNumber == 70)
 																										{
 																											this.hatPos.localPosition = new Vector3(0f, 0f, 0.7f);
-																											original = this.yukkuriSpawn.hatKaiA01;
+																											hatPrefab = this.yukkuriSpawn.hatKaiA01;
 																										}
 																										else
 																										{
 																											if (this.reqHatNumber == 71)
 																											{
 																												this.hatPos.localPosition = new Vector3(0f, 0f, 0.7f);
-																												original = this.yukkuriSpawn.hatKaiA02;
+																												hatPrefab = this.yukkuriSpawn.hatKaiA02;
 																											}
 																											else
 																											{
 																												if (this.reqHatNumber == 72)
 																												{
 																													this.hatPos.localPosition = new Vector3(0f, 0f, 0.7f);
-																													original = this.yukkuriSpawn.hatKaiB01;
+																													hatPrefab = this.yukkuriSpawn.hatKaiB01;
 																												}
 																												else
 																												{
 																													if (this.reqHatNumber == 73)
 																													{
 																														this.hatPos.localPosition = new Vector3(0f, 0f, 0.7f);
-																														original = this.yukkuriSpawn.hatKaiB02;
+																														hatPrefab = this.yukkuriSpawn.hatKaiB02;
 																													}
 																													else
 																													{
 																														if (this.reqHatNumber == 74)
 																														{
 																															this.hatPos.localPosition = new Vector3(0f, 0f, 0.5f);
-																															original = this.yukkuriSpawn.hatKaiC01;
+																															hatPrefab = this.yukkuriSpawn.hatKaiC01;
 																														}
 																														else
 																														{
 																															if (this.reqHatNumber == 75)
 																															{
 																																this.hatPos.localPosition = new Vector3(0f, 0f, 0.5f);
-																																original = this.yukkuriSpawn.hatKaiC02;
+																																hatPrefab = this.yukkuriSpawn.hatKaiC02;
 																															}
 																															else
 																															{
 																																if (this.reqHatNumber == 76)
 																																{
 																																	this.hatPos.localPosition = new Vector3(0f, 0f, -0.25f);
-																																	original = this.yukkuriSpawn.hatFish01;
+																																	hatPrefab = this.yukkuriSpawn.hatFish01;
 																																}
 																																else
 																																{
 																																	if (this.reqHatNumber == 77)
 																																	{
 																																		this.hatPos.localPosition = new Vector3(0f, 0f, -0.25f);
-																																		original = this.yukkuriSpawn.hatFish02;
+																																		hatPrefab = this.yukkuriSpawn.hatFish02;
 																																	}
 																																	else
 																																	{
 																																		if (this.reqHatNumber == 80)
 																																		{
 																																			this.hatPos.localPosition = new Vector3(0f, 0f, 0.47f);
-																																			original = this.yukkuriSpawn.hatCrown01;
+																																			hatPrefab = this.yukkuriSpawn.hatCrown01;
 																																		}
 																																		else
 																																		{
 																																			if (this.reqHatNumber == 81)
 																																			{
 																																				this.hatPos.localPosition = new Vector3(0f, 0f, 0.47f);
-																																				original = this.yukkuriSpawn.hatCrown02;
+																																				hatPrefab = this.yukkuriSpawn.hatCrown02;
 																																			}
 																																		}
 																																	}
@@ -326,11 +326,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 				}
 				this.hatPositionRec = this.hatPos.localPosition;
 				this.nowHatNumber = this.reqHatNumber;
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original);
-				gameObject.transform.parent = this.hatPos;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
-				gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+				GameObject hat = UnityEngine.Object.Instantiate<GameObject>(hatPrefab);
+				hat.transform.parent = this.hatPos;
+				hat.transform.localScale = new Vector3(1f, 1f, 1f);
+				hat.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+				hat.transform.localPosition = new Vector3(0f, 0f, 0f);
 				if (this.myHat != null)
 				{
 					this.myHat.GetComponent<Hat>().myMaster.GetComponent<YukkuriMove2>().uramiObj = base.gameObject;
