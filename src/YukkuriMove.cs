@@ -48,7 +48,7 @@ public class YukkuriMove : MonoBehaviour {
 	private float namidaScaleR, namidaScaleL;
 	private SkinnedMeshRenderer hair, okurumi;
 
-	private bool grounded, moverTOK;
+	private bool grounded, moveTargetOK;
 
 	void Awake () {
 		iAmBaby = false;
@@ -193,11 +193,11 @@ public class YukkuriMove : MonoBehaviour {
 			namidaR.localScale = new Vector3(3, 3, 2);
 			namidaL.localScale = new Vector3(3, 3, 2);
 			if (namidaScaleR > 2.5){
-				GameObject namidaObj3 = Instantiate(namidaObj);
-				namidaObj3.transform.position = namidaBallR.transform.position;
-				namidaObj3.transform.parent = mabutaDownR;
-				namidaObj3.transform.localScale = new Vector3(namidaScaleR, namidaScaleR, namidaScaleR);
-				namidaObj3.transform.parent = null;
+				GameObject namidaDrop = Instantiate(namidaObj);
+				namidaDrop.transform.position = namidaBallR.transform.position;
+				namidaDrop.transform.parent = mabutaDownR;
+				namidaDrop.transform.localScale = new Vector3(namidaScaleR, namidaScaleR, namidaScaleR);
+				namidaDrop.transform.parent = null;
 				namidaScaleR = Random.Range(0, 0.1f);
 			}
 			else{
@@ -205,11 +205,11 @@ public class YukkuriMove : MonoBehaviour {
 			}
 			namidaBallR.localScale = new Vector3(namidaScaleR * 0.75f, namidaScaleR, namidaScaleR);
 			if (namidaScaleL > 2.5){
-				GameObject namidaObj3 = Instantiate(namidaObj);
-				namidaObj3.transform.position = namidaBallL.transform.position;
-				namidaObj3.transform.parent = mabutaDownL;
-				namidaObj3.transform.localScale = new Vector3(namidaScaleL, namidaScaleL, namidaScaleL);
-				namidaObj3.transform.parent = null;
+				GameObject namidaDrop = Instantiate(namidaObj);
+				namidaDrop.transform.position = namidaBallL.transform.position;
+				namidaDrop.transform.parent = mabutaDownL;
+				namidaDrop.transform.localScale = new Vector3(namidaScaleL, namidaScaleL, namidaScaleL);
+				namidaDrop.transform.parent = null;
 				namidaScaleL = Random.Range(0, 0.1f);
 			}
 			else{
@@ -439,7 +439,7 @@ public class YukkuriMove : MonoBehaviour {
 	private void Move (){
 		runTime += Time.deltaTime;
 		if (moveTarget != null){
-			if (moverTOK && actionNumber != 2){
+			if (moveTargetOK && actionNumber != 2){
 				targetPos = moveTarget.transform.position;
 			}
 		}
@@ -541,9 +541,9 @@ public class YukkuriMove : MonoBehaviour {
 					if (mama != null){
 						mamaPos = mama.transform.position;
 					}
-					Vector3 aneaPos = new Vector3(9999f, 9999f, 9999f);
+					Vector3 anePos = new Vector3(9999f, 9999f, 9999f);
 					if (ane != null){
-						aneaPos = ane.transform.position;
+						anePos = ane.transform.position;
 					}
 					Vector3 imoutoPos = new Vector3(9999f, 9999f, 9999f);
 					if (imouto != null){
@@ -553,28 +553,28 @@ public class YukkuriMove : MonoBehaviour {
 					if (papa != null){
 						papaPos = papa.transform.position;
 					}
-					Vector3 tempA = new Vector3(9999f, 9999f, 9999f);
-					GameObject tempGO = null;
+					Vector3 nearestPos = new Vector3(9999f, 9999f, 9999f);
+					GameObject nearest = null;
 					if (Vector3.Distance(ochibiPos, transform.position) < Vector3.Distance(koibitoPos, transform.position)){
-						tempA = ochibiPos; tempGO = ochibi;
+						nearestPos = ochibiPos; nearest = ochibi;
 					}
 					else{
-						tempA = koibitoPos; tempGO = koibito;
+						nearestPos = koibitoPos; nearest = koibito;
 					}
-					if (Vector3.Distance(tempA, transform.position) > Vector3.Distance(mamaPos, transform.position)){
-						tempA = mamaPos; tempGO = mama;
+					if (Vector3.Distance(nearestPos, transform.position) > Vector3.Distance(mamaPos, transform.position)){
+						nearestPos = mamaPos; nearest = mama;
 					}
-					if (Vector3.Distance(tempA, transform.position) > Vector3.Distance(aneaPos, transform.position)){
-						tempA = aneaPos; tempGO = ane;
+					if (Vector3.Distance(nearestPos, transform.position) > Vector3.Distance(anePos, transform.position)){
+						nearestPos = anePos; nearest = ane;
 					}
-					if (Vector3.Distance(tempA, transform.position) > Vector3.Distance(imoutoPos, transform.position)){
-						tempA = imoutoPos; tempGO = imouto;
+					if (Vector3.Distance(nearestPos, transform.position) > Vector3.Distance(imoutoPos, transform.position)){
+						nearestPos = imoutoPos; nearest = imouto;
 					}
-					if (Vector3.Distance(tempA, transform.position) > Vector3.Distance(papaPos, transform.position)){
-						tempA = papaPos; tempGO = papa;
+					if (Vector3.Distance(nearestPos, transform.position) > Vector3.Distance(papaPos, transform.position)){
+						nearestPos = papaPos; nearest = papa;
 					}
-					if (Vector3.Distance(tempA, transform.position) < 100){
-						moveTarget = tempGO;
+					if (Vector3.Distance(nearestPos, transform.position) < 100){
+						moveTarget = nearest;
 					}
 					if (moveTarget == null){
 						targetPos = transform.position + new Vector3(Random.Range(-10, 10), Random.Range(-10, 10), Random.Range(-10, 10));
@@ -676,7 +676,7 @@ public class YukkuriMove : MonoBehaviour {
 								WallEnter(null);
 							}
 							else{
-								moverTOK = true;
+								moveTargetOK = true;
 							}
 						}
 						if (rigidY.constraints == RigidbodyConstraints.FreezeRotation){
@@ -1072,21 +1072,21 @@ public class YukkuriMove : MonoBehaviour {
 				helpTemp.GetComponent<HelpSphere>().owner = gameObject;
 			}
 			else{
-				GameObject spheraTemp = Instantiate(searchSphere, transform.position, Quaternion.Euler(0, 0, 0));
+				GameObject sphereTemp = Instantiate(searchSphere, transform.position, Quaternion.Euler(0, 0, 0));
 				if (actionNumber == 4){
-					spheraTemp.GetComponent<SearchSphere>().limit = 200;
-					spheraTemp.GetComponent<SearchSphere>().strTag = "Flower";
+					sphereTemp.GetComponent<SearchSphere>().limit = 200;
+					sphereTemp.GetComponent<SearchSphere>().strTag = "Flower";
 				}
 				else if (actionNumber == 5){
-					spheraTemp.GetComponent<SearchSphere>().limit = 200;
-					spheraTemp.GetComponent<SearchSphere>().floatHensu = taichou;
-					spheraTemp.GetComponent<SearchSphere>().strTag = "Genkan";
+					sphereTemp.GetComponent<SearchSphere>().limit = 200;
+					sphereTemp.GetComponent<SearchSphere>().floatHensu = taichou;
+					sphereTemp.GetComponent<SearchSphere>().strTag = "Genkan";
 				}
 				else{
-					spheraTemp.GetComponent<SearchSphere>().limit = 100;
-					spheraTemp.GetComponent<SearchSphere>().strTag = "Yukkuri";
+					sphereTemp.GetComponent<SearchSphere>().limit = 100;
+					sphereTemp.GetComponent<SearchSphere>().strTag = "Yukkuri";
 				}
-				spheraTemp.GetComponent<SearchSphere>().owner = gameObject;
+				sphereTemp.GetComponent<SearchSphere>().owner = gameObject;
 			}
 		}
 		else{
@@ -1273,8 +1273,8 @@ public class YukkuriMove : MonoBehaviour {
 						healthTime -= (col.gameObject.transform.localScale.x * (2 + sa));
 						damageTime += 5 * (1 + sa);
 							rigidY.velocity = -(col.gameObject.transform.position - transform.position) * (15 * sa);
-						GameObject damSoundTemp1 = Instantiate(damSound, transform.position, transform.rotation);
-							damSoundTemp1.transform.position = damSoundTemp1.transform.position;
+						GameObject damSoundTemp = Instantiate(damSound, transform.position, transform.rotation);
+							damSoundTemp.transform.position = damSoundTemp.transform.position;
 						enemyTrget = col.gameObject;
 						attackChaseTime = Random.Range(5, 10);
 					}
@@ -1289,8 +1289,8 @@ public class YukkuriMove : MonoBehaviour {
 							col.gameObject.GetComponent<YukkuriMove>().healthTime -= (taichou * (2 + sa));
 							col.gameObject.GetComponent<YukkuriMove>().damageTime += 5 * (1 + sa);
 							col.gameObject.GetComponent<YukkuriMove>().rigidY.velocity = (col.gameObject.transform.position - transform.position) * (15 * sa);
-							GameObject damSoundTemp1 = Instantiate(damSound, transform.position, transform.rotation);
-							damSoundTemp1.transform.position = damSoundTemp1.transform.position;
+							GameObject damSoundTemp = Instantiate(damSound, transform.position, transform.rotation);
+							damSoundTemp.transform.position = damSoundTemp.transform.position;
 						}
 						col.gameObject.GetComponent<YukkuriMove>().enemyTrget = gameObject;
 						col.gameObject.GetComponent<YukkuriMove>().attackChaseTime = Random.Range(5, 10);
@@ -1302,21 +1302,21 @@ public class YukkuriMove : MonoBehaviour {
 			damageTime += Random.Range(3f, 6f);
 			kyoufuTime += 10;
 			Destroy(col.gameObject);
-			GameObject damSoundTemp1 = Instantiate(damSound, transform.position, transform.rotation);
-				damSoundTemp1.transform.position = damSoundTemp1.transform.position;
+			GameObject damSoundTemp = Instantiate(damSound, transform.position, transform.rotation);
+				damSoundTemp.transform.position = damSoundTemp.transform.position;
 		}
 	}
 	
 	public void WallEnter(GameObject col){
 		if (col != null){
 			if (col.gameObject != gameObject && col.gameObject != moveTarget){
-				moverTOK = false;
+				moveTargetOK = false;
 				oldPos = transform.position;
 				targetPos = transform.position + transform.forward * Random.Range(0f, 10f) + transform.right * Random.Range(-20f, 20f);
 			}
 		}
 		else{
-			moverTOK = false;
+			moveTargetOK = false;
 			oldPos = transform.position;
 			targetPos = transform.position + transform.forward * Random.Range(0f, 10f) + transform.right * Random.Range(-20f, 20f);;
 		}
