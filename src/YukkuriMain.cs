@@ -71,7 +71,7 @@ public class YukkuriMain : MonoBehaviour
 	public float					bodySize;
 	public float					yogore;
 	public float    				damageTime;
-	private float					seachTime;
+	private float					searchTime;
 	private float					movedDistance;
 	private float					fallTime;
 	private float					hoppeTime;
@@ -277,7 +277,7 @@ public class YukkuriMain : MonoBehaviour
 		targetPos = Camera.main.transform.position;
 		randomTargetTime = Random.Range(0, 5.0f);
 		yogore = Random.Range(0, 30);
-		seachTime = Random.Range(0.0f, 3.0f);
+		searchTime = Random.Range(0.0f, 3.0f);
 	}
 	void LateUpdate()
 	{
@@ -423,9 +423,9 @@ public class YukkuriMain : MonoBehaviour
 		}
 		if (gacha == null)
 		{
-			if (seachTime > 6)
+			if (searchTime > 6)
 			{
-				seachTime = Random.Range (0.0f, 2.0f);
+				searchTime = Random.Range (0.0f, 2.0f);
 
 				if (callingYukkuri == null)
 				{
@@ -452,7 +452,7 @@ public class YukkuriMain : MonoBehaviour
 						{
 							if (wadaiActionTime > 0.0f)
 							{
-								wadaiActionTime -= 6.0f - seachTime;
+								wadaiActionTime -= 6.0f - searchTime;
 							}
 							if (wadai < 100)
 							{
@@ -493,7 +493,7 @@ public class YukkuriMain : MonoBehaviour
 					miushinatta = true;
 					if (darekaYonderu > 0.0f)
 					{
-						darekaYonderu-= 6.0f - seachTime;
+						darekaYonderu-= 6.0f - searchTime;
 						if (darekaYonderu <= 0.0f)
 						{
 							if (darekaKoukando <= 10.0f)
@@ -505,7 +505,7 @@ public class YukkuriMain : MonoBehaviour
 					}
 				}
 			} else {
-				seachTime += Time.deltaTime;
+				searchTime += Time.deltaTime;
 			}
 		}
 		if (damageTime > 0.0f || bodyDamage > 30.0f)

@@ -234,7 +234,7 @@ public class HandTests : Scene {
 		Quaternion facing = y.transform.rotation = Quaternion.LookRotation(Vector3.left);
 		DestroySphere2 sphere = null;
 		for (int i = 0; i < 600 && sphere == null; i++) {
-			P.Set(y, "seachTime", 7f);	// its search timer due each frame: a 1 in 15 chance to send the sphere
+			P.Set(y, "searchTime", 7f);	// its search timer due each frame: a 1 in 15 chance to send the sphere
 			Host.Step();
 			sphere = Object.FindObjectsOfType<DestroySphere2>().FirstOrDefault(s => s.myMaster == y.gameObject);
 		}
@@ -254,7 +254,7 @@ public class HandTests : Scene {
 	public void H4_AJointActivityRunsOutAndACallerCarriedOutOfSightIsForgotten() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), other = Yukkuri(new Vector3(0f, 0.25f, 5f), 0.5f);
 		for (int i = 0; i < 600 && y.callingYukkuri == null; i++) {
-			P.Set(y, "seachTime", 7f);
+			P.Set(y, "searchTime", 7f);
 			Host.Step();
 		}
 		System.Reflection.FieldInfo wadai = typeof(YukkuriMain).GetField("wadai", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
