@@ -65,7 +65,7 @@ public class YukkuriMain : MonoBehaviour
 	public	bool					iAmLeader;
 	public Vector3					targetPos;
 	private Vector3					oldPosition;
-	private float					weatherCheckime = 0.5f;
+	private float					weatherCheckTime = 0.5f;
 	public float					health;
 	public float					bodyDamage;
 	public float					bodySize;
@@ -285,9 +285,9 @@ public class YukkuriMain : MonoBehaviour
 	}
 	void Update()
 	{
-		FallCheack();
+		FallCheck();
 		OutFitSelect();
-		WeatheCheck();
+		WeatherCheck();
 		BodyCheck();
 		MatSelect();
 		HairSelect();
@@ -546,7 +546,7 @@ public class YukkuriMain : MonoBehaviour
 			}
 		}
 	}
-	private void FallCheack()
+	private void FallCheck()
 	{
 		if (damageTime > 0.0f)
 			damageTime -= Time.deltaTime;
@@ -599,9 +599,9 @@ public class YukkuriMain : MonoBehaviour
 			}
 		}
 	}
-	private void WeatheCheck()
+	private void WeatherCheck()
 	{
-		if (weatherCheckime <= 0.0f)
+		if (weatherCheckTime <= 0.0f)
 		{
 			if (ySub.reqWeather == StageManager.Weather.Storm)
 			{
@@ -610,7 +610,7 @@ public class YukkuriMain : MonoBehaviour
 			{
 				storm = false;
 			}
-			weatherCheckime = 4.0f;
+			weatherCheckTime = 4.0f;
 			if (gacha == null)
 			{
 				if (ySub.reqWeather == StageManager.Weather.Rain || ySub.reqWeather == StageManager.Weather.Storm)
@@ -625,7 +625,7 @@ public class YukkuriMain : MonoBehaviour
 				bodyTemp = 25.0F;
 			}
 		} else {
-			weatherCheckime -= Time.deltaTime;
+			weatherCheckTime -= Time.deltaTime;
 		}
 		if (storm == true && ySub.stormTime <= 0.0f)
 			myRigid.AddForce(ySub.stormVector);
@@ -1191,13 +1191,13 @@ public class YukkuriMain : MonoBehaviour
 			requestTime = 0.1f;
 		}
 	}
-	public void Anser(int AnserNumber)
+	public void Anser(int answerNumber)
 	{
-		if (AnserNumber > 0)
+		if (answerNumber > 0)
 		{
 			wadaiActionTime = Random.Range(20.0f, 40.0f);
 			iAmLeader = true;
-			wadai = AnserNumber + 100;
+			wadai = answerNumber + 100;
 			targetPos = transform.position +
 					Vector3.forward * Random.Range(-100.0f, 100.0f) +
 						Vector3.right * Random.Range(-100.0f, 100.0f);
