@@ -327,26 +327,26 @@ public class YukkuriMain : MonoBehaviour
 		} else {
 			myAnimator.speed = (1.0f * (0.01f * (100.0f - bodyDamage)));
 		}
-		float anp = 1.0f;
+		float momiSpeed = 1.0f;
 		if (osoraFlag)
 		{
-			anp = 6.0f;
+			momiSpeed = 6.0f;
 		} else if (happy > 30.0f || ikari > 10.0f || happy < -30.0f)
 		{
-			anp = 4.0f;
+			momiSpeed = 4.0f;
 		}else if (happy < 0.0f)
 		{
-			anp = 0.5f;
+			momiSpeed = 0.5f;
 		}else{
-			anp = 2.0f;
+			momiSpeed = 2.0f;
 		}
 		if (momiLanimator != null)
 		{
-			momiLanimator.speed = (anp);
+			momiLanimator.speed = (momiSpeed);
 		}
 		if (momiRanimator != null)
 		{
-			momiRanimator.speed = (anp);
+			momiRanimator.speed = (momiSpeed);
 		}
 		if ((damageTime <= 0.0f && bodyDamage < 30.0f && miushinatta == false && iAmLeader == false && callingYukkuri != null)||
 			(damageTime <= 0.0f && bodyDamage < 30.0f && iAmLeader == true  && callingYukkuri != null && callYukkuriDist > (0.5f + bodySize * 1.5f)))
@@ -559,14 +559,14 @@ public class YukkuriMain : MonoBehaviour
 				fallTime = 0.0f;
 			}
 		}else{
-			float fallFlz = ((bodySize * 1.5f) + 0.1f);
-			if (fallFlz > 1.5f)
-				fallFlz = 1.5f;
+			float fallLimit = ((bodySize * 1.5f) + 0.1f);
+			if (fallLimit > 1.5f)
+				fallLimit = 1.5f;
 			if (happy < 0.0f)
-				fallFlz *= 0.5f;
+				fallLimit *= 0.5f;
 			if (gacha == null)
 			{
-				if (fallTime > fallFlz)
+				if (fallTime > fallLimit)
 				{
 					bodyDamage += 15.0f * (fallTime * 15.0f);
 					GameObject damageSound = Instantiate(ySub.soundFall, transform.position, transform.rotation) as GameObject;
@@ -578,7 +578,7 @@ public class YukkuriMain : MonoBehaviour
 					}else{
 						damageTime += 5.0f;
 					}
-				}else if (fallTime > fallFlz * 0.6f && happy < 0.0f)
+				}else if (fallTime > fallLimit * 0.6f && happy < 0.0f)
 				{
 					mabutaTime = 2.0f;
 					RemoveHat ();
@@ -586,7 +586,7 @@ public class YukkuriMain : MonoBehaviour
 					Damage ();
 				}
 			}else{
-				if (fallTime > fallFlz)
+				if (fallTime > fallLimit)
 				{
 					happy = -60;
 				}
@@ -1137,12 +1137,12 @@ public class YukkuriMain : MonoBehaviour
 		}
 		if (bodyDamage > 30.0f)
 		{
-			float damageVel = bodyDamage / 100.0f;
-			float rescaleMass = bodySize - ((bodyDamage / 100) * 0.1f);
-			transform.localScale = new Vector3(bodySize, rescaleMass, bodySize);
-			hoppeL.localPosition = new Vector3(-0.1478788f + (-0.15f * damageVel), -0.2381607f + (-0.15f * damageVel), -0.1278766f + (-0.15f * damageVel));
-			hoppeR.localPosition = new Vector3(0.1478788f + (0.15f * damageVel), -0.2381607f + (-0.15f * damageVel), -0.1278766f + (-0.15f * damageVel));
-			hara.localPosition = new Vector3(0f, 0.35f * damageVel, -0.1f * damageVel);
+			float damageRate = bodyDamage / 100.0f;
+			float squashedHeight = bodySize - ((bodyDamage / 100) * 0.1f);
+			transform.localScale = new Vector3(bodySize, squashedHeight, bodySize);
+			hoppeL.localPosition = new Vector3(-0.1478788f + (-0.15f * damageRate), -0.2381607f + (-0.15f * damageRate), -0.1278766f + (-0.15f * damageRate));
+			hoppeR.localPosition = new Vector3(0.1478788f + (0.15f * damageRate), -0.2381607f + (-0.15f * damageRate), -0.1278766f + (-0.15f * damageRate));
+			hara.localPosition = new Vector3(0f, 0.35f * damageRate, -0.1f * damageRate);
 			if (bodyDamage > 40.0f)
 			{
 				if (happy > -60.0f)
@@ -1607,12 +1607,12 @@ public class YukkuriMain : MonoBehaviour
 		{
 			if (wadai < 100 && col.gameObject != searchSphere)
 			{
-				DestroySphere2 chilkSphere = col.gameObject.GetComponent<DestroySphere2>();
-				if (chilkSphere.myMaster != null)
+				DestroySphere2 otherSphere = col.gameObject.GetComponent<DestroySphere2>();
+				if (otherSphere.myMaster != null)
 				{
 					col.gameObject.transform.localScale = Vector3.one * 0.1f;
 					col.gameObject.SetActive(false);
-					darekaYmain = chilkSphere.myMaster.GetComponent<YukkuriMain>();
+					darekaYmain = otherSphere.myMaster.GetComponent<YukkuriMain>();
 					darekaYmain.callingYukkuri = gameObject;
 					darekaYmain.darekaYmain = GetComponent<YukkuriMain>();
 					darekaYmain.darekaYonderu = 6.0f;
