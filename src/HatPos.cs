@@ -18,23 +18,23 @@ public class HatPos : MonoBehaviour
         {
             if (col.gameObject.tag == "Ball" || col.gameObject.tag == "Yukkuri")
             {
-                Rigidbody luRigid = col.gameObject.GetComponent<Rigidbody>();
-                if (luRigid == null)
+                Rigidbody hitRigid = col.gameObject.GetComponent<Rigidbody>();
+                if (hitRigid == null)
                 {
                     if (col.gameObject.transform.parent != null)
                     {
-                        luRigid = col.gameObject.transform.parent.GetComponent<Rigidbody>();
+                        hitRigid = col.gameObject.transform.parent.GetComponent<Rigidbody>();
                     }
                 }
 
-                if (luRigid != null)
+                if (hitRigid != null)
                 {
-                    if (luRigid.velocity.y < -1f && luRigid.mass > myYmain.bodySize)
+                    if (hitRigid.velocity.y < -1f && hitRigid.mass > myYmain.bodySize)
                     {
-                        myYmain.bodyDamage += 15 + luRigid.mass * 2;
+                        myYmain.bodyDamage += 15 + hitRigid.mass * 2;
                         myYmain.Damage();
                         myYmain.RemoveHat();
-                        myYmain.damageTime += luRigid.mass * 2;
+                        myYmain.damageTime += hitRigid.mass * 2;
 
                         if (myYmain.bodyDamage > 30)
                         {
