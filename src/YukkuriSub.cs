@@ -210,7 +210,7 @@ public class YukkuriSub : MonoBehaviour
 			nowWeather = reqWeather;
 		}
 
-		if (reqWeather == 5)
+		if (reqWeather == StageManager.Weather.Storm)
 		{
 			//カウントダウンが0になったらリセット
 
