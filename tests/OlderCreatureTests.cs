@@ -1,4 +1,4 @@
-// Jobs G1-G7: the older creature (YukkuriMove) and the plug-in scripts.
+// The older creature (YukkuriMove) and the plug-in scripts.
 using System.Linq;
 using System.Reflection;
 using DranoRia.TurboSlicer.Examples;
@@ -25,13 +25,13 @@ public class OlderCreatureTests : Scene {
 		P.Add<SkinnedMeshRenderer>(P.Obj("Hair", body));
 		P.Add<SkinnedMeshRenderer>(P.Obj("Okurumi", body));
 		GameObject spine = P.Obj("Spine", P.Obj("Onaka", P.Obj("Root", model)));
-		foreach (string n in new[] { "Jaw", "JawUp", "HoppeRight", "HoppeLeft", "MayuRight", "MayuLeft", "RightMabutaUp", "LeftMabutaUp" }) P.Obj(n, spine);
+		foreach (string bone in new[] { "Jaw", "JawUp", "HoppeRight", "HoppeLeft", "MayuRight", "MayuLeft", "RightMabutaUp", "LeftMabutaUp" }) P.Obj(bone, spine);
 		P.Obj("Hat", P.Obj("HatPos", spine));
 		P.Obj("CarryPos", spine).transform.localPosition = new Vector3(0, 0.8f, 0);
 		P.Obj("PlantPos", spine).transform.localPosition = new Vector3(0, 0.5f, 0);
-		foreach (string n in new[] { "MomiageBone01R", "MomiageBone04L" }) P.Obj("Tip", P.Obj("Arm", P.Obj(n, spine)));
-		foreach (string n in new[] { "RightMabutaDown", "LeftMabutaDown" }) {
-			GameObject eye = P.Obj(n, spine);
+		foreach (string momiage in new[] { "MomiageBone01R", "MomiageBone04L" }) P.Obj("Tip", P.Obj("Arm", P.Obj(momiage, spine)));
+		foreach (string lid in new[] { "RightMabutaDown", "LeftMabutaDown" }) {
+			GameObject eye = P.Obj(lid, spine);
 			P.Obj("Namida", eye);
 			P.Obj("NamidaBall", eye);
 		}
@@ -40,7 +40,7 @@ public class OlderCreatureTests : Scene {
 		P.Add<Text>(P.Obj("Name", tag));
 		GameObject plant = P.Prefab("Plant");
 		P.Obj("Bud", plant).transform.localPosition = new Vector3(0, 0, -0.5f);
-		YukkuriMove m = P.Add<YukkuriMove>(prefab, y => {
+		YukkuriMove creature = P.Add<YukkuriMove>(prefab, y => {
 			y.taichou = 1;
 			y.nameObj = tag;
 			y.plantYukkuri = plant;
@@ -51,9 +51,9 @@ public class OlderCreatureTests : Scene {
 			y.searchSphere = Sphere("SearchSphere", null);
 			P.Add<SearchSphere>(y.searchSphere);
 		});
-		P.Set(m, "whatGround", (LayerMask)(1 << P.Ground));
-		P.Sounds(m);
-		P.Materials(m);
+		P.Set(creature, "whatGround", (LayerMask)(1 << P.Ground));
+		P.Sounds(creature);
+		P.Materials(creature);
 		spawn.reimu = spawn.marisa = prefab;
 	}
 
@@ -62,10 +62,10 @@ public class OlderCreatureTests : Scene {
 	}
 
 	static GameObject Sphere(string name, string tag) {
-		GameObject s = P.Prefab(name, tag);
-		P.Add<SphereCollider>(s, c => c.isTrigger = true);
-		P.Add<Rigidbody>(s, r => r.isKinematic = true);
-		return s;
+		GameObject sphere = P.Prefab(name, tag);
+		P.Add<SphereCollider>(sphere, c => c.isTrigger = true);
+		P.Add<Rigidbody>(sphere, r => r.isKinematic = true);
+		return sphere;
 	}
 
 	YukkuriMove Spawn(float x, float z, float yaw = 0) {
@@ -99,7 +99,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G1_CreatureWandersWithItsNameTagOverIt() {
+	public void CreatureWandersWithItsNameTagOverIt() {
 		YukkuriMove y = null;
 		Host.Build(() => { Stage(); y = Spawn(0, 0); y.taichou = 0.6f; });
 		float path = 0;
@@ -250,7 +250,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G2_HopperTurnsTowardsTheCameraAndHops() {
+	public void HopperTurnsTowardsTheCameraAndHops() {
 		Transform cam = null;
 		Rigidbody hopper = null;
 		Host.Build(() => {
@@ -308,8 +308,8 @@ public class OlderCreatureTests : Scene {
 	}
 
 	static void Point(LeLoftUiButton button) {
-		Vector3 s = button.ui.cam.WorldToScreenPoint(button.transform.position);
-		Host.MovePointer(new Vector3(s.x + 5, s.y - 5, 0));
+		Vector3 onScreen = button.ui.cam.WorldToScreenPoint(button.transform.position);
+		Host.MovePointer(new Vector3(onScreen.x + 5, onScreen.y - 5, 0));
 	}
 
 	static void ClickOn(LeLoftUiButton button) {
@@ -318,7 +318,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G3_LoftIntroPlaysThenTheCameraButtonChangesTheView() {
+	public void LoftIntroPlaysThenTheCameraButtonChangesTheView() {
 		LeLoftUiButton[] buttons = Loft();
 		LeLoftUi ui = LeLoftUi.instance;
 		LeLoft loft = LeLoft.instance;
@@ -375,7 +375,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G4_SlicedOrangePlaysItsClipThenMeetsItsFate() {
+	public void SlicedOrangePlaysItsClipThenMeetsItsFate() {
 		Sliceable orange = null;
 		SoundWhenSliced sound = null;
 		Host.Build(() => {
@@ -417,7 +417,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G5_DeviceTiltMovesTheBodyAndTheGyroTurnsTheView() {
+	public void DeviceTiltMovesTheBodyAndTheGyroTurnsTheView() {
 		Rigidbody body = null;
 		OrbitMe orbit = null;
 		Host.Build(() => {
@@ -444,7 +444,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G5_ASavedGyroModeForcesItsSourceAndTurnsTheView() {
+	public void ASavedGyroModeForcesItsSourceAndTurnsTheView() {
 		PlayerPrefs.SetInt("gyroMode", 2);
 		OrbitMe orbit = null;
 		Host.Build(() => {
@@ -479,7 +479,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G6_DisplaysShowTheBeatThePointsAndTheTitle() {
+	public void DisplaysShowTheBeatThePointsAndTheTitle() {
 		Text beat = null, points = null, title = null;
 		Transform nameTag = null;
 		GameObject cam = null;
@@ -533,7 +533,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G6_BoosterAndFireSoundsPlayAndATouchClicksThePlayer() {
+	public void BoosterAndFireSoundsPlayAndATouchClicksThePlayer() {
 		boosterParticleController booster = null;
 		fireController fire = null;
 		MoveRoom player = null;
@@ -569,7 +569,7 @@ public class OlderCreatureTests : Scene {
 	}
 
 	[Fact]
-	public void G7_AndroidBridgeCallsTheNativeMethodEveryTwoSecondsAfterATap() {
+	public void AndroidBridgeCallsTheNativeMethodEveryTwoSecondsAfterATap() {
 		const string Native = "jp.gr.jave_conf.jalviza.myapplication.AndroidNativeActivity.castTestTest";
 		Host.SetPlatform(RuntimePlatform.Android);
 		Host.Build(() => P.Add<Testest>(P.Obj("Bridge")));
