@@ -65,13 +65,13 @@ public class YukkuriMain : MonoBehaviour
 	public	bool					iAmLeader;
 	public Vector3					targetPos;
 	private Vector3					oldPosition;
-	private float					weatherCheckime = 0.5f;
+	private float					weatherCheckTime = 0.5f;
 	public float					health;
 	public float					bodyDamage;
 	public float					bodySize;
 	public float					yogore;
 	public float    				damageTime;
-	private float					seachTime;
+	private float					searchTime;
 	private float					movedDistance;
 	private float					fallTime;
 	private float					hoppeTime;
@@ -277,7 +277,7 @@ public class YukkuriMain : MonoBehaviour
 		targetPos = Camera.main.transform.position;
 		randomTargetTime = Random.Range(0, 5.0f);
 		yogore = Random.Range(0, 30);
-		seachTime = Random.Range(0.0f, 3.0f);
+		searchTime = Random.Range(0.0f, 3.0f);
 	}
 	void LateUpdate()
 	{
@@ -285,9 +285,9 @@ public class YukkuriMain : MonoBehaviour
 	}
 	void Update()
 	{
-		FallCheack();
+		FallCheck();
 		OutFitSelect();
-		WeatheCheck();
+		WeatherCheck();
 		BodyCheck();
 		MatSelect();
 		HairSelect();
@@ -327,26 +327,26 @@ public class YukkuriMain : MonoBehaviour
 		} else {
 			myAnimator.speed = (1.0f * (0.01f * (100.0f - bodyDamage)));
 		}
-		float anp = 1.0f;
+		float momiSpeed = 1.0f;
 		if (osoraFlag)
 		{
-			anp = 6.0f;
+			momiSpeed = 6.0f;
 		} else if (happy > 30.0f || ikari > 10.0f || happy < -30.0f)
 		{
-			anp = 4.0f;
+			momiSpeed = 4.0f;
 		}else if (happy < 0.0f)
 		{
-			anp = 0.5f;
+			momiSpeed = 0.5f;
 		}else{
-			anp = 2.0f;
+			momiSpeed = 2.0f;
 		}
 		if (momiLanimator != null)
 		{
-			momiLanimator.speed = (anp);
+			momiLanimator.speed = (momiSpeed);
 		}
 		if (momiRanimator != null)
 		{
-			momiRanimator.speed = (anp);
+			momiRanimator.speed = (momiSpeed);
 		}
 		if ((damageTime <= 0.0f && bodyDamage < 30.0f && miushinatta == false && iAmLeader == false && callingYukkuri != null)||
 			(damageTime <= 0.0f && bodyDamage < 30.0f && iAmLeader == true  && callingYukkuri != null && callYukkuriDist > (0.5f + bodySize * 1.5f)))
@@ -423,9 +423,9 @@ public class YukkuriMain : MonoBehaviour
 		}
 		if (gacha == null)
 		{
-			if (seachTime > 6)
+			if (searchTime > 6)
 			{
-				seachTime = Random.Range (0.0f, 2.0f);
+				searchTime = Random.Range (0.0f, 2.0f);
 
 				if (callingYukkuri == null)
 				{
@@ -452,7 +452,7 @@ public class YukkuriMain : MonoBehaviour
 						{
 							if (wadaiActionTime > 0.0f)
 							{
-								wadaiActionTime -= 6.0f - seachTime;
+								wadaiActionTime -= 6.0f - searchTime;
 							}
 							if (wadai < 100)
 							{
@@ -493,7 +493,7 @@ public class YukkuriMain : MonoBehaviour
 					miushinatta = true;
 					if (darekaYonderu > 0.0f)
 					{
-						darekaYonderu-= 6.0f - seachTime;
+						darekaYonderu-= 6.0f - searchTime;
 						if (darekaYonderu <= 0.0f)
 						{
 							if (darekaKoukando <= 10.0f)
@@ -505,7 +505,7 @@ public class YukkuriMain : MonoBehaviour
 					}
 				}
 			} else {
-				seachTime += Time.deltaTime;
+				searchTime += Time.deltaTime;
 			}
 		}
 		if (damageTime > 0.0f || bodyDamage > 30.0f)
@@ -546,7 +546,7 @@ public class YukkuriMain : MonoBehaviour
 			}
 		}
 	}
-	private void FallCheack()
+	private void FallCheck()
 	{
 		if (damageTime > 0.0f)
 			damageTime -= Time.deltaTime;
@@ -559,14 +559,14 @@ public class YukkuriMain : MonoBehaviour
 				fallTime = 0.0f;
 			}
 		}else{
-			float fallFlz = ((bodySize * 1.5f) + 0.1f);
-			if (fallFlz > 1.5f)
-				fallFlz = 1.5f;
+			float fallLimit = ((bodySize * 1.5f) + 0.1f);
+			if (fallLimit > 1.5f)
+				fallLimit = 1.5f;
 			if (happy < 0.0f)
-				fallFlz *= 0.5f;
+				fallLimit *= 0.5f;
 			if (gacha == null)
 			{
-				if (fallTime > fallFlz)
+				if (fallTime > fallLimit)
 				{
 					bodyDamage += 15.0f * (fallTime * 15.0f);
 					GameObject damageSound = Instantiate(ySub.soundFall, transform.position, transform.rotation) as GameObject;
@@ -578,7 +578,7 @@ public class YukkuriMain : MonoBehaviour
 					}else{
 						damageTime += 5.0f;
 					}
-				}else if (fallTime > fallFlz * 0.6f && happy < 0.0f)
+				}else if (fallTime > fallLimit * 0.6f && happy < 0.0f)
 				{
 					mabutaTime = 2.0f;
 					RemoveHat ();
@@ -586,7 +586,7 @@ public class YukkuriMain : MonoBehaviour
 					Damage ();
 				}
 			}else{
-				if (fallTime > fallFlz)
+				if (fallTime > fallLimit)
 				{
 					happy = -60;
 				}
@@ -599,9 +599,9 @@ public class YukkuriMain : MonoBehaviour
 			}
 		}
 	}
-	private void WeatheCheck()
+	private void WeatherCheck()
 	{
-		if (weatherCheckime <= 0.0f)
+		if (weatherCheckTime <= 0.0f)
 		{
 			if (ySub.reqWeather == StageManager.Weather.Storm)
 			{
@@ -610,7 +610,7 @@ public class YukkuriMain : MonoBehaviour
 			{
 				storm = false;
 			}
-			weatherCheckime = 4.0f;
+			weatherCheckTime = 4.0f;
 			if (gacha == null)
 			{
 				if (ySub.reqWeather == StageManager.Weather.Rain || ySub.reqWeather == StageManager.Weather.Storm)
@@ -625,7 +625,7 @@ public class YukkuriMain : MonoBehaviour
 				bodyTemp = 25.0F;
 			}
 		} else {
-			weatherCheckime -= Time.deltaTime;
+			weatherCheckTime -= Time.deltaTime;
 		}
 		if (storm == true && ySub.stormTime <= 0.0f)
 			myRigid.AddForce(ySub.stormVector);
@@ -1137,12 +1137,12 @@ public class YukkuriMain : MonoBehaviour
 		}
 		if (bodyDamage > 30.0f)
 		{
-			float damageVel = bodyDamage / 100.0f;
-			float rescaleMass = bodySize - ((bodyDamage / 100) * 0.1f);
-			transform.localScale = new Vector3(bodySize, rescaleMass, bodySize);
-			hoppeL.localPosition = new Vector3(-0.1478788f + (-0.15f * damageVel), -0.2381607f + (-0.15f * damageVel), -0.1278766f + (-0.15f * damageVel));
-			hoppeR.localPosition = new Vector3(0.1478788f + (0.15f * damageVel), -0.2381607f + (-0.15f * damageVel), -0.1278766f + (-0.15f * damageVel));
-			hara.localPosition = new Vector3(0f, 0.35f * damageVel, -0.1f * damageVel);
+			float damageRate = bodyDamage / 100.0f;
+			float squashedHeight = bodySize - ((bodyDamage / 100) * 0.1f);
+			transform.localScale = new Vector3(bodySize, squashedHeight, bodySize);
+			hoppeL.localPosition = new Vector3(-0.1478788f + (-0.15f * damageRate), -0.2381607f + (-0.15f * damageRate), -0.1278766f + (-0.15f * damageRate));
+			hoppeR.localPosition = new Vector3(0.1478788f + (0.15f * damageRate), -0.2381607f + (-0.15f * damageRate), -0.1278766f + (-0.15f * damageRate));
+			hara.localPosition = new Vector3(0f, 0.35f * damageRate, -0.1f * damageRate);
 			if (bodyDamage > 40.0f)
 			{
 				if (happy > -60.0f)
@@ -1191,13 +1191,13 @@ public class YukkuriMain : MonoBehaviour
 			requestTime = 0.1f;
 		}
 	}
-	public void Anser(int AnserNumber)
+	public void Anser(int answerNumber)
 	{
-		if (AnserNumber > 0)
+		if (answerNumber > 0)
 		{
 			wadaiActionTime = Random.Range(20.0f, 40.0f);
 			iAmLeader = true;
-			wadai = AnserNumber + 100;
+			wadai = answerNumber + 100;
 			targetPos = transform.position +
 					Vector3.forward * Random.Range(-100.0f, 100.0f) +
 						Vector3.right * Random.Range(-100.0f, 100.0f);
@@ -1607,12 +1607,12 @@ public class YukkuriMain : MonoBehaviour
 		{
 			if (wadai < 100 && col.gameObject != searchSphere)
 			{
-				DestroySphere2 chilkSphere = col.gameObject.GetComponent<DestroySphere2>();
-				if (chilkSphere.myMaster != null)
+				DestroySphere2 otherSphere = col.gameObject.GetComponent<DestroySphere2>();
+				if (otherSphere.myMaster != null)
 				{
 					col.gameObject.transform.localScale = Vector3.one * 0.1f;
 					col.gameObject.SetActive(false);
-					darekaYmain = chilkSphere.myMaster.GetComponent<YukkuriMain>();
+					darekaYmain = otherSphere.myMaster.GetComponent<YukkuriMain>();
 					darekaYmain.callingYukkuri = gameObject;
 					darekaYmain.darekaYmain = GetComponent<YukkuriMain>();
 					darekaYmain.darekaYonderu = 6.0f;
