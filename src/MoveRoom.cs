@@ -162,10 +162,10 @@ public class MoveRoom : MonoBehaviour {
 		orbitme = GetComponent<OrbitMe>();
 		myColl = GetComponent<Collider>();
 
-		Vector3 pos = new Vector3(PlayerPrefs.GetFloat("playerStartPosX"),PlayerPrefs.GetFloat("playerStartPosY"),PlayerPrefs.GetFloat("playerStartPosZ"));
+		Vector3 startPos = new Vector3(PlayerPrefs.GetFloat("playerStartPosX"),PlayerPrefs.GetFloat("playerStartPosY"),PlayerPrefs.GetFloat("playerStartPosZ"));
 		
-		if(pos!=Vector3.zero){
-			transform.position = pos;
+		if(startPos!=Vector3.zero){
+			transform.position = startPos;
 			transform.rotation = Quaternion.Euler(0f,PlayerPrefs.GetFloat("playerStartRot"),0f);
 			PlayerPrefs.SetFloat("playerStartPosX",0f);
 			PlayerPrefs.SetFloat("playerStartPosY",0f);
@@ -199,11 +199,11 @@ public class MoveRoom : MonoBehaviour {
 		localCamPos = camTarget.transform.localPosition;
 
 
-		AudioSource[] tmp = GetComponents<AudioSource>();
+		AudioSource[] audioSources = GetComponents<AudioSource>();
 
-		audioS = tmp[0];
+		audioS = audioSources[0];
 		if(Application.loadedLevel>=2){
-			myAudio2 = tmp[1];
+			myAudio2 = audioSources[1];
 		}
 		handR = transform.Find("HandRParent").gameObject;
 		handR02 = transform.Find("HandRParent02").gameObject;
@@ -712,15 +712,15 @@ public class MoveRoom : MonoBehaviour {
 
 			MoveOkCheck();
 			float h = Input.GetAxis ("Horizontal") + CrossPlatformInputManager.GetAxis("Horizontal");
-			float i = Input.GetAxis ("Vertical") + CrossPlatformInputManager.GetAxis("Vertical");	
-			if(h!=0 || i!= 0){
+			float v = Input.GetAxis ("Vertical") + CrossPlatformInputManager.GetAxis("Vertical");	
+			if(h!=0 || v!= 0){
 				
 				moveTime+=Time.deltaTime;
 				if(moveTime>0.15f){
 					moveTime=0.01f;
 					Vector3 forward = Camera.main.transform.TransformDirection(Vector3.forward);
 					Vector3 right = Camera.main.transform.TransformDirection(Vector3.right);
-					camTarget.transform.position = controllYukkuriTarget.transform.position + h*right + i * forward;
+					camTarget.transform.position = controllYukkuriTarget.transform.position + h*right + v * forward;
 					
 					controllYmove.sleepTime=0;
 					controllYmove.songTime=0;
@@ -792,9 +792,9 @@ public class MoveRoom : MonoBehaviour {
 			if(deadCount<20f){
 				if(transform.position.y>=-12f || waterTime > 0){
 					float h = Input.GetAxis ("Horizontal") + CrossPlatformInputManager.GetAxis("Horizontal");
-					float i = Input.GetAxis ("Vertical") + CrossPlatformInputManager.GetAxis("Vertical");	
+					float v = Input.GetAxis ("Vertical") + CrossPlatformInputManager.GetAxis("Vertical");	
 					if(controllType==1){
-						i*=1.5f;
+						v*=1.5f;
 					}
 					RaycastHit hit;
 			
@@ -962,7 +962,7 @@ public class MoveRoom : MonoBehaviour {
 							if(myCarControl!=null){
 								if(transform.parent == null){
 									myCarControl = null;
-								}else if(controllType==0 || controllType==2 && h==0 && i==0){
+								}else if(controllType==0 || controllType==2 && h==0 && v==0){
 									if(transform.localRotation.eulerAngles.y <= 180f){
 										if(transform.localRotation.eulerAngles.y >=1f){
 											if(transform.localRotation.eulerAngles.y <=90f){
@@ -1001,21 +1001,21 @@ public class MoveRoom : MonoBehaviour {
 								moveTime += Time.deltaTime;
 								if(moveOkTime>0.2f && controllType!=1 || 
 									Input.GetMouseButton(1) && controllType!=1 || 
-									h!=0 || i!=0){
-									if(controllType!=1 &&Input.GetMouseButton(0) && !Input.GetMouseButton(1) || h!=0 || i!=0){
+									h!=0 || v!=0){
+									if(controllType!=1 &&Input.GetMouseButton(0) && !Input.GetMouseButton(1) || h!=0 || v!=0){
 					
 										//Turn of the direction of movement
 										transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(camTarget.transform.position - transform.position),999f);	
 										if(moveTime > 0.1f){
 											moveTime = 0f;
 										
-											if(h!=0 || i!=0){
+											if(h!=0 || v!=0){
 												if(transform.parent != null){
 													rigidbodyP.isKinematic=true;
 													if(myCarControl == null){
 														myCarControl = transform.parent.parent.GetComponent<CarUserControl>();											
 													}else{
-														myCarControl.acccel = i;
+														myCarControl.acccel = v;
 														myCarControl.handbrake = 0;
 													}
 												}else if(Physics.Raycast(transform.position, Vector3.down, out hit, 3f, whatIsGround)){
@@ -1025,30 +1025,30 @@ public class MoveRoom : MonoBehaviour {
 													footTimeScale = footScale;
 													if(waterTime <= 0){
 														if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
-															moveDirection = transform.forward*(moveSpeed*footScale) * i;
+															moveDirection = transform.forward*(moveSpeed*footScale) * v;
 															moveDirection += transform.right*(moveSpeed*footScale) * h ;
 															moveDirection +=Vector3.up*2f;
 															moveDirection += Vector3.up*0.2f;
 														}else{
-															moveDirection = transform.forward*(moveSpeed*footScale) * i;
+															moveDirection = transform.forward*(moveSpeed*footScale) * v;
 															moveDirection += transform.right*(moveSpeed*footScale) * h ;
 															moveDirection += Vector3.up*0.1f;
 														}
 													}else{
 														if(footScale > 1.1f  && transform.eulerAngles.x<80 || footScale > 1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
-															moveDirection = transform.forward*(moveSpeed*1) * i;
+															moveDirection = transform.forward*(moveSpeed*1) * v;
 															moveDirection += transform.right*(moveSpeed*1) * h ;
 															moveDirection +=Vector3.up*2f;
 															moveDirection += Vector3.up*0.2f;
 														}else{
-															moveDirection = transform.forward*(moveSpeed*1) * i;
+															moveDirection = transform.forward*(moveSpeed*1) * v;
 															moveDirection += transform.right*(moveSpeed*1) * h ;
 															moveDirection += Vector3.up*0.1f;
 														}
 													}
 												}else{
 													if(waterTime<=0){
-														moveDirection = transform.forward*(moveSpeed*1.5f) * i;
+														moveDirection = transform.forward*(moveSpeed*1.5f) * v;
 														moveDirection += transform.right*(moveSpeed*1.5f) * h ;
 														moveDirection += Vector3.down*(moveSpeed*2f);
 													}else{
@@ -1057,13 +1057,13 @@ public class MoveRoom : MonoBehaviour {
 														FootSoundPlay();
 														footTimeScale = footScale;
 														if(footScale>1.1f  && transform.eulerAngles.x<80 || footScale>1.1f &&  transform.eulerAngles.x <= 340 && transform. eulerAngles.x >= 270f){ 
-															moveDirection = transform.forward*(moveSpeed*1) * i;
+															moveDirection = transform.forward*(moveSpeed*1) * v;
 															moveDirection += transform.right*(moveSpeed*1) * h ;
 															moveDirection +=Vector3.up*2f;
 															moveDirection += Vector3.up*0.2f;
 														}else{
 
-															moveDirection = transform.forward * (moveSpeed * 1) * i;
+															moveDirection = transform.forward * (moveSpeed * 1) * v;
 															moveDirection += transform.right*(moveSpeed*1) * h ;
 															moveDirection += Vector3.up*0.1f;
 														}
@@ -1136,7 +1136,7 @@ public class MoveRoom : MonoBehaviour {
 												if(myCarControl == null){
 													myCarControl = transform.parent.parent.GetComponent<CarUserControl>();											
 												}else{
-													if(i==0){
+													if(v==0){
 														if(transform.localRotation.eulerAngles.y<=90 || transform.localRotation.eulerAngles.y>=270){
 															myCarControl.acccel = 1;	
 															myCarControl.handbrake = 0;
@@ -1145,7 +1145,7 @@ public class MoveRoom : MonoBehaviour {
 															myCarControl.handbrake = 0;
 														}
 													}else{
-														myCarControl.acccel = i;	
+														myCarControl.acccel = v;	
 														myCarControl.handbrake = 0;
 													}
 												
@@ -1236,8 +1236,8 @@ public class MoveRoom : MonoBehaviour {
 									}	
 
 							
-								}else if(controllType!=1 && !Input.GetMouseButton(0) && !Input.GetMouseButton(1) && h==0 && i==0 ||
-								    controllType==1 && h==0 && i==0){
+								}else if(controllType!=1 && !Input.GetMouseButton(0) && !Input.GetMouseButton(1) && h==0 && v==0 ||
+								    controllType==1 && h==0 && v==0){
 						
 									if(transform.parent == null){
 										footTime=0;
