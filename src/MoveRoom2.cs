@@ -75,16 +75,16 @@ public class MoveRoom2 : MonoBehaviour
 
 						if (Physics.Raycast(transform.position, Vector3.down, out hit, 3.0f, whatIsGround))
 						{
-							float luJyanpTime = transform.position.y - hit.point.y + 0.2f;
-							footTimeScale = luJyanpTime;
-							if (luJyanpTime > 1.1f && transform.eulerAngles.x < 80 || luJyanpTime > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
+							float luFootScale = transform.position.y - hit.point.y + 0.2f;
+							footTimeScale = luFootScale;
+							if (luFootScale > 1.1f && transform.eulerAngles.x < 80 || luFootScale > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
 							{
-								moveDirection = Camera.main.transform.forward * (moveSpeed * luJyanpTime) * luV + transform.right * (moveSpeed * luJyanpTime) * luH + Vector3.up * 1 + Vector3.up * 0.2f;
+								moveDirection = Camera.main.transform.forward * (moveSpeed * luFootScale) * luV + transform.right * (moveSpeed * luFootScale) * luH + Vector3.up * 1 + Vector3.up * 0.2f;
 
 							}
 							else
 							{
-								moveDirection = Camera.main.transform.forward * (moveSpeed * luJyanpTime) * luV + transform.right * (moveSpeed * luJyanpTime) * luH + Vector3.up * 0.1f;
+								moveDirection = Camera.main.transform.forward * (moveSpeed * luFootScale) * luV + transform.right * (moveSpeed * luFootScale) * luH + Vector3.up * 0.1f;
 
 							}
 						}
@@ -98,15 +98,15 @@ public class MoveRoom2 : MonoBehaviour
 					{
 						if (Physics.Raycast(transform.position, Vector3.down, out hit, 3.0f, whatIsGround))
 						{
-							float luJyanpTime = transform.position.y - hit.point.y + 0.2f;
-							footTimeScale = luJyanpTime;
-							if (luJyanpTime > 1.1f && transform.eulerAngles.x < 80 || luJyanpTime > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
+							float luFootScale = transform.position.y - hit.point.y + 0.2f;
+							footTimeScale = luFootScale;
+							if (luFootScale > 1.1f && transform.eulerAngles.x < 80 || luFootScale > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
 							{
-								moveDirection = Camera.main.transform.forward * (moveSpeed * luJyanpTime) + Vector3.up * 1 + Vector3.up * 0.2f;
+								moveDirection = Camera.main.transform.forward * (moveSpeed * luFootScale) + Vector3.up * 1 + Vector3.up * 0.2f;
 							}
 							else
 							{
-								moveDirection = Camera.main.transform.forward * (moveSpeed * luJyanpTime) + Vector3.up * 0.1f;
+								moveDirection = Camera.main.transform.forward * (moveSpeed * luFootScale) + Vector3.up * 0.1f;
 							}
 						}
 						else
@@ -129,15 +129,15 @@ public class MoveRoom2 : MonoBehaviour
 
 					if (Physics.Raycast(transform.position, Vector3.down, out hit, 3.0f, whatIsGround))
 					{
-						float luJyanpTime = transform.position.y - hit.point.y + 0.2f;
-						footTimeScale = luJyanpTime;
-						if (luJyanpTime > 1.1f && transform.eulerAngles.x < 80|| luJyanpTime > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
+						float luFootScale = transform.position.y - hit.point.y + 0.2f;
+						footTimeScale = luFootScale;
+						if (luFootScale > 1.1f && transform.eulerAngles.x < 80|| luFootScale > 1.1f && transform.eulerAngles.x <= 340 && transform.eulerAngles.x >= 270)
 						{
-							moveDirection = -Camera.main.transform.forward * (moveSpeed * luJyanpTime) + Vector3.up * 1 + Vector3.up * 0.2f;
+							moveDirection = -Camera.main.transform.forward * (moveSpeed * luFootScale) + Vector3.up * 1 + Vector3.up * 0.2f;
 						}
 						else
 						{
-							moveDirection = -Camera.main.transform.forward * (moveSpeed * luJyanpTime) + Vector3.up * 0.1f;
+							moveDirection = -Camera.main.transform.forward * (moveSpeed * luFootScale) + Vector3.up * 0.1f;
 						}
 											
 					}
