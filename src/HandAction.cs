@@ -55,7 +55,7 @@ public class HandAction : MonoBehaviour {
 	/// </summary>
 	GameObject tagObj;
 	
-	Transform strechObj;
+	Transform stretchObj;
 	
 	Animator animHand;
 	public int actionHand;
@@ -63,7 +63,7 @@ public class HandAction : MonoBehaviour {
 	SkinnedMeshRenderer mySkin;
 	Transform carryPoint;
 	public GameObject handObj;
-	GameObject handObj2;
+	GameObject stretchYukkuri;
 	public MoveRoom2 mRoom2;
 
 	public Collider carryCol;
@@ -298,82 +298,82 @@ public class HandAction : MonoBehaviour {
 						if(handObj==null){
 							carryCol.enabled=false;
                     		if(Physics.Raycast(ray, out hit, 2f, touchLayer2)==true){
-                        		handObj2=null;
+                        		stretchYukkuri=null;
 								if(hit.collider.gameObject.name=="Momi_Child2"
 							   		&& hit.collider.transform.parent.parent.parent.parent!=null){
 
 									if(hit.collider.transform.parent.parent.parent.parent.name=="MomiPosL" ||
 									   hit.collider.transform.parent.parent.parent.parent.name=="MomiPosR"){
-										handObj2=hit.collider.transform.parent.parent.parent.parent.parent.parent.parent.parent.gameObject;
+										stretchYukkuri=hit.collider.transform.parent.parent.parent.parent.parent.parent.parent.parent.gameObject;
 									}
 								}
 								if(hit.collider.gameObject.name=="GachaFuta"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="HatPos"
 							   		&& hit.collider.transform.childCount>0){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="AkuseL"
 							   		&& hit.collider.transform.childCount>0){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="AkuseR"
 							   		&& hit.collider.transform.childCount>0){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="Face"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="Hara"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.gameObject;
 								}
 								
 								if(hit.collider.gameObject.name=="HoppeLeft"
 								   || hit.collider.gameObject.name=="HoppeRight"
 								   || hit.collider.gameObject.name=="Jaw"
 								   || hit.collider.gameObject.name=="JawUp"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="LeftEyeParent"
 								   || hit.collider.gameObject.name=="RightEyeParent"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.parent.gameObject;
 								}
 								if(hit.collider.gameObject.name=="Bero1"){
-									handObj2=hit.collider.gameObject.transform.parent.parent.parent.parent.parent.gameObject;
+									stretchYukkuri=hit.collider.gameObject.transform.parent.parent.parent.parent.parent.gameObject;
 								}
 								
-								if(handObj2!=null
+								if(stretchYukkuri!=null
 								   
-								   && mRoom2.handObjL==handObj2){
+								   && mRoom2.handObjL==stretchYukkuri){
 									
 									if(hit.collider.gameObject.name=="Face"){
-										strechObj=hit.collider.gameObject.transform.Find("JawUp");
+										stretchObj=hit.collider.gameObject.transform.Find("JawUp");
 									}else if(hit.collider.name=="Momi_Child2"){
 										//おさげをひっぱる
-										strechObj=hit.collider.gameObject.transform;
+										stretchObj=hit.collider.gameObject.transform;
 									}else if(hit.collider.name=="HatPos"
 									         || hit.collider.name=="AkuseL"
 									         || hit.collider.name=="AkuseR"){
-										strechObj=hit.collider.gameObject.transform.GetChild(0);
+										stretchObj=hit.collider.gameObject.transform.GetChild(0);
 									}else{
-										strechObj=hit.collider.gameObject.transform;
+										stretchObj=hit.collider.gameObject.transform;
 									}
 
-									stretchPos=strechObj.transform.localPosition;
+									stretchPos=stretchObj.transform.localPosition;
 									stretchPos2=stretchPos;
-									limitZ=Vector3.Distance(strechObj.transform.position,Camera.main.transform.position);
-									if(strechObj.name=="LeftEyeParent"
-									   || strechObj.name=="RightEyeParent"){
-										limitZ-=strechObj.transform.localScale.y*0.05f;
+									limitZ=Vector3.Distance(stretchObj.transform.position,Camera.main.transform.position);
+									if(stretchObj.name=="LeftEyeParent"
+									   || stretchObj.name=="RightEyeParent"){
+										limitZ-=stretchObj.transform.localScale.y*0.05f;
 										
-									}else if(strechObj.name=="Bero1"
-									|| strechObj.name=="Jaw"
-									|| strechObj.name=="JawUp"){
+									}else if(stretchObj.name=="Bero1"
+									|| stretchObj.name=="Jaw"
+									|| stretchObj.name=="JawUp"){
 										
-										limitZ-=strechObj.transform.localScale.y*0.08f;
+										limitZ-=stretchObj.transform.localScale.y*0.08f;
 									}else{
-										limitZ-=strechObj.transform.localScale.y*0.04f;
+										limitZ-=stretchObj.transform.localScale.y*0.04f;
 									}
 
 									Vector3 pos=Input.mousePosition;
@@ -386,23 +386,23 @@ public class HandAction : MonoBehaviour {
 						}
 				}
 			}
-			if(strechObj!=null){
+			if(stretchObj!=null){
 				if(Input.GetMouseButton(0)){
 					mRoom2.moveOkTime=0f;
 					orbit2.enabled=false;
-					handObj2.GetComponent<YukkuriMain>().mabutaTime=1f;
+					stretchYukkuri.GetComponent<YukkuriMain>().mabutaTime=1f;
 					
 					
-					if(handObj2.transform.parent!=null){
-					if(strechObj.name!="Hara"){
-						handObj2.transform.LookAt(Camera.main.transform.position);
+					if(stretchYukkuri.transform.parent!=null){
+					if(stretchObj.name!="Hara"){
+						stretchYukkuri.transform.LookAt(Camera.main.transform.position);
 					}else{
-						handObj2.transform.LookAt(Camera.main.transform.position-Camera.main.transform.right*1000f);
+						stretchYukkuri.transform.LookAt(Camera.main.transform.position-Camera.main.transform.right*1000f);
 					}
 					}
 					
 					
-					if(strechObj.name=="Face"){
+					if(stretchObj.name=="Face"){
 						Vector3 pos=Input.mousePosition;
 						pos.z=limitZ;
 						Vector3 localPos=Camera.main.ScreenToWorldPoint(pos);
@@ -415,15 +415,15 @@ public class HandAction : MonoBehaviour {
 						}
 
 						oriScale=new Vector3(1f-localPos.y,1f,1f+localPos.y);
-						strechObj.transform.localScale=oriScale;
+						stretchObj.transform.localScale=oriScale;
 
 					}else{
 					Vector3 pos=Input.mousePosition;
 					pos.z=limitZ;
-					strechObj.position=Camera.main.ScreenToWorldPoint(pos);
-					pos=strechObj.localPosition;
+					stretchObj.position=Camera.main.ScreenToWorldPoint(pos);
+					pos=stretchObj.localPosition;
 					
-						if(strechObj.name=="HoppeLeft"){
+						if(stretchObj.name=="HoppeLeft"){
 							if(pos.x<stretchPos.x-mRoom2.handObjL.transform.localScale.x*0.5f){
 								pos.x=stretchPos.x-mRoom2.handObjL.transform.localScale.x*0.5f;
 							}else if(pos.x>stretchPos.x){
@@ -441,7 +441,7 @@ public class HandAction : MonoBehaviour {
 							}else if(pos.z>stretchPos.z+mRoom2.handObjL.transform.localScale.y*0.3f){
 								pos.z=stretchPos.z+mRoom2.handObjL.transform.localScale.y*0.3f;
 							}
-						}else if(strechObj.name=="HoppeRight"){
+						}else if(stretchObj.name=="HoppeRight"){
 							if(pos.x<stretchPos.x){
 								pos.x=stretchPos.x;
 							}else if(pos.x>stretchPos.x+mRoom2.handObjL.transform.localScale.x*0.5f){
@@ -461,38 +461,38 @@ public class HandAction : MonoBehaviour {
 							}
 						}
 					
-					strechObj.transform.localPosition=pos;
+					stretchObj.transform.localPosition=pos;
 					
-                    if(strechObj.name=="Hara"){
-                        handObj2.GetComponent<YukkuriMain>().happy=-99f;
-                        if(strechObj.transform.localPosition.y<0.02865626f){
-                            Vector3 stlPos=strechObj.transform.localPosition;
+                    if(stretchObj.name=="Hara"){
+                        stretchYukkuri.GetComponent<YukkuriMain>().happy=-99f;
+                        if(stretchObj.transform.localPosition.y<0.02865626f){
+                            Vector3 stlPos=stretchObj.transform.localPosition;
                             stlPos.y=0.02865626f;
-                            strechObj.transform.localPosition=stlPos;
+                            stretchObj.transform.localPosition=stlPos;
                         }
                     }
 					
-					stretchPos2=strechObj.transform.localPosition;
+					stretchPos2=stretchObj.transform.localPosition;
 					
-					if(strechObj.parent!=null&&strechObj.parent.name=="HatPos"
-					   ||strechObj.name=="GachaFuta"
-					   ||strechObj.parent!=null&&strechObj.parent.name=="AkuseL"
-					   ||strechObj.parent!=null&&strechObj.parent.name=="AkuseR"){
+					if(stretchObj.parent!=null&&stretchObj.parent.name=="HatPos"
+					   ||stretchObj.name=="GachaFuta"
+					   ||stretchObj.parent!=null&&stretchObj.parent.name=="AkuseL"
+					   ||stretchObj.parent!=null&&stretchObj.parent.name=="AkuseR"){
 						if(mRoom2.handObjL!=null
-							&&Vector3.Distance(strechObj.position,mRoom2.handObjL.transform.position)>0.5f){
-							if(strechObj.name=="GachaFuta"){
-								handObj2.GetComponent<YukkuriMain>().Aisatsu();
-								Destroy(strechObj.parent.gameObject);
+							&&Vector3.Distance(stretchObj.position,mRoom2.handObjL.transform.position)>0.5f){
+							if(stretchObj.name=="GachaFuta"){
+								stretchYukkuri.GetComponent<YukkuriMain>().Aisatsu();
+								Destroy(stretchObj.parent.gameObject);
 								actionHand=action00;
 								actionTimeHand=action00ComboTime*1.5f;
 								carryCol.isTrigger=true;
 								return;
 							}
-							handObj=strechObj.gameObject;
+							handObj=stretchObj.gameObject;
 							itemType=handObj.GetComponent<CatchItem>().itemType;
-							strechObj.transform.parent=null;
+							stretchObj.transform.parent=null;
 
-							strechObj=null;
+							stretchObj=null;
 							mySkin.enabled=true;
 							actionHand=action00;
 							actionTimeHand=action00ComboTime*1.5f;
@@ -522,16 +522,16 @@ public class HandAction : MonoBehaviour {
 							}
 							tagObj.transform.localRotation=Quaternion.Euler(0,armRrotY,0);
 						}
-					}else if(strechObj.name=="Momi_Child2" && Vector3.Distance(strechObj.position,strechObj.parent.parent.parent.position)>0.5f){
-						strechObj.parent.parent.parent.parent.GetComponent<AudioSource>().Play();
+					}else if(stretchObj.name=="Momi_Child2" && Vector3.Distance(stretchObj.position,stretchObj.parent.parent.parent.position)>0.5f){
+						stretchObj.parent.parent.parent.parent.GetComponent<AudioSource>().Play();
 
 						
-						strechObj.transform.localPosition=stretchPos;
-						handObj=strechObj.parent.parent.parent.gameObject;
+						stretchObj.transform.localPosition=stretchPos;
+						handObj=stretchObj.parent.parent.parent.gameObject;
 						itemType=handObj.GetComponent<CatchItem>().itemType;
 						handObj.transform.parent=null;
 
-						strechObj=null;
+						stretchObj=null;
 						mySkin.enabled=true;
 						actionHand=action00;
 						actionTimeHand=action00ComboTime*1.5f;
@@ -560,19 +560,19 @@ public class HandAction : MonoBehaviour {
 							armRrotY=160f;
 						}
 						tagObj.transform.localRotation=Quaternion.Euler(0,armRrotY,0);
-						handObj2.GetComponent<YukkuriMain>().damageTime+=10f;
-						handObj2.GetComponent<YukkuriMain>().happy=-60f;
+						stretchYukkuri.GetComponent<YukkuriMain>().damageTime+=10f;
+						stretchYukkuri.GetComponent<YukkuriMain>().happy=-60f;
 					}
 					}
 				}else{
-					if(strechObj!=null){
+					if(stretchObj!=null){
 						if(oriScale!=Vector3.one){
 							oriScale.y*=0.9f;
-							strechObj.localScale=oriScale;
+							stretchObj.localScale=oriScale;
 						}
-						strechObj.transform.localPosition=stretchPos;
-						strechObj=null;
-						handObj2=null;
+						stretchObj.transform.localPosition=stretchPos;
+						stretchObj=null;
+						stretchYukkuri=null;
 						orbit2.enabled=true;
 					}
 				}
@@ -581,7 +581,7 @@ public class HandAction : MonoBehaviour {
 	}
 
 	void MatChange () {
-		if(ySub.reqWeather==2 || ySub.reqWeather==5){
+		if(ySub.reqWeather==StageManager.Weather.Rain || ySub.reqWeather==StageManager.Weather.Storm){
 			reqMat=1;
 		}else{
 			reqMat=0;
