@@ -3,8 +3,8 @@ using UnityEngine;
 public class Momiage : MonoBehaviour {
 	
 	float moveOkTime;
-	Rigidbody rigid0;
-	Rigidbody rigid2;
+	Rigidbody rootRigid;
+	Rigidbody tipRigid;
 	float energy;
 	public bool single;
 	float scale;
@@ -15,8 +15,8 @@ public class Momiage : MonoBehaviour {
 	void Start () {
 		
 		if(single == false){
-			rigid0 = GetComponent<Rigidbody>();
-			rigid2 = transform.Find("MomiageBone04L").GetChild(0).GetChild(0).GetComponent<Rigidbody>();
+			rootRigid = GetComponent<Rigidbody>();
+			tipRigid = transform.Find("MomiageBone04L").GetChild(0).GetChild(0).GetComponent<Rigidbody>();
 			energy = Random.Range(200,500);
 		}
 	}
@@ -39,7 +39,7 @@ public class Momiage : MonoBehaviour {
 	void Update () {
 		if(single == false){
 			if(moveOkTime <= 0){
-				rigid2.velocity = energy * new Vector3(Random.Range(-moveOkTime,moveOkTime),Random.Range(-moveOkTime / 10f, moveOkTime / 10f),Random.Range(-moveOkTime,moveOkTime));
+				tipRigid.velocity = energy * new Vector3(Random.Range(-moveOkTime,moveOkTime),Random.Range(-moveOkTime / 10f, moveOkTime / 10f),Random.Range(-moveOkTime,moveOkTime));
 				moveOkTime = Random.Range(0.01f,0.3f);
 			}else{
 				moveOkTime -= Time.deltaTime;
