@@ -1,4 +1,4 @@
-// Jobs H1-H6: the hand scene (level 14), its two hands and its creatures (YukkuriMain).
+// The hand scene (level 14), its two hands and its creatures (YukkuriMain).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,7 +73,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H1_TheHandsTakeACreatureAndAGunThatShootsThenDropAndThePlayerWalksAndTurns() {
+	public void TheHandsTakeACreatureAndAGunThatShootsThenDropAndThePlayerWalksAndTurns() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
 		CatchItem gun = Spawn("WaterGun", new Vector3(0.6f, 0.15f, 3f)).GetComponent<CatchItem>();
 		Host.Step(10);
@@ -105,7 +105,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H1_AGunRunsOutOfAmmoThenFiresNothing() {
+	public void AGunRunsOutOfAmmoThenFiresNothing() {
 		CatchItem gun = Spawn("WaterGun", new Vector3(0.6f, 0.15f, 3f)).GetComponent<CatchItem>();
 		gun.ammoNum = 2;
 		Host.Step(10);
@@ -120,7 +120,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H1_ACreatureLiftedOverheadDanglesOnASpringUntilTheViewTurnsDown() {
+	public void ACreatureLiftedOverheadDanglesOnASpringUntilTheViewTurnsDown() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
 		Hold(y);
 		Drag(0f, 100f);
@@ -138,7 +138,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H1_ACreatureLandingOnTheHoldingHandIsCaught() {
+	public void ACreatureLandingOnTheHoldingHandIsCaught() {
 		YukkuriMain held = Yukkuri(new Vector3(0f, 0.15f, 3f), 0.3f);
 		Hold(held);
 		Transform palm = GameObject.Find("HandL/Armature/Shoulder/UpperArm/Forearm/Wrist/Hand/Palm").transform;
@@ -151,7 +151,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H2_TheRightHandOpensTheCapsuleStretchesACheekAndPullsASidelockOff() {
+	public void TheRightHandOpensTheCapsuleStretchesACheekAndPullsASidelockOff() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f, true);
 		Hold(y);
 		Pull(y.gacha.GetChild(0), 700f);
@@ -174,7 +174,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H2_AnEyeFollowsTheRightHandAndSnapsBackAlsoWhileTheCreatureHangsOverhead() {
+	public void AnEyeFollowsTheRightHandAndSnapsBackAlsoWhileTheCreatureHangsOverhead() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
 		Hold(y);
 		Transform eye = Part(y, "LeftEyeParent");
@@ -192,7 +192,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H3_TheBagStoresTheHeldCreatureAndEjectsIt() {
+	public void TheBagStoresTheHeldCreatureAndEjectsIt() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
 		Hold(y);
 		ItemDrop bag = Find<ItemDrop>("Bag");
@@ -212,7 +212,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H3_TakingAnotherCreatureBagsTheHeldOneUnlessTheBagIsFull() {
+	public void TakingAnotherCreatureBagsTheHeldOneUnlessTheBagIsFull() {
 		YukkuriMain first = Yukkuri(new Vector3(-0.6f, 0.25f, 3f), 0.5f), second = Yukkuri(new Vector3(0.6f, 0.25f, 3f), 0.5f);
 		ItemDrop bag = Find<ItemDrop>("Bag");
 		Hold(first);
@@ -229,7 +229,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_ACreatureWandersAndItsSearchSphereFindsAnother() {
+	public void ACreatureWandersAndItsSearchSphereFindsAnother() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), other = Yukkuri(new Vector3(0f, 0.25f, 5f), 0.5f);
 		Quaternion facing = y.transform.rotation = Quaternion.LookRotation(Vector3.left);
 		DestroySphere2 sphere = null;
@@ -251,7 +251,7 @@ public class HandTests : Scene {
 	// The partner's answer (Anser) starts a joint activity of 20 to 40 s; a caller carried out of
 	// sight is given up some seconds later.
 	[Fact]
-	public void H4_AJointActivityRunsOutAndACallerCarriedOutOfSightIsForgotten() {
+	public void AJointActivityRunsOutAndACallerCarriedOutOfSightIsForgotten() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), other = Yukkuri(new Vector3(0f, 0.25f, 5f), 0.5f);
 		for (int i = 0; i < 600 && y.callingYukkuri == null; i++) {
 			P.Set(y, "seachTime", 7f);
@@ -268,7 +268,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_ACreatureInItsCapsuleStaysPutUntilTheCapsuleIsGone() {
+	public void ACreatureInItsCapsuleStaysPutUntilTheCapsuleIsGone() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f, true);
 		Quaternion facing = y.transform.rotation = Quaternion.LookRotation(Vector3.forward);
 		Host.Run(1f);
@@ -283,7 +283,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_AFallHurtsAndFlattensAndAHeavyFallerSquashesTheOneBelow() {
+	public void AFallHurtsAndFlattensAndAHeavyFallerSquashesTheOneBelow() {
 		YukkuriMain small = Yukkuri(new Vector3(-2f, 0.15f, 4f), 0.3f), heavy = Yukkuri(new Vector3(-2f, 2f, 4f), 0.8f);
 		YukkuriMain faller = Yukkuri(new Vector3(-3f, 10f, 2f), 0.8f);
 		for (int i = 0; i < 300 && faller.bodyDamage < 30f; i++) Host.Step();
@@ -295,7 +295,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_AHatIsWornPulledOffByTheHandAndKnockedOffByAFallingBall() {
+	public void AHatIsWornPulledOffByTheHandAndKnockedOffByAFallingBall() {
 		YukkuriMain y = Yukkuri(new Vector3(0f, 0.25f, 3f), 0.5f);
 		Transform hatPos = Part(y, "HairHatRoot/HatPos");
 		Spawn("Hat", y.transform.position + Vector3.up * 0.8f);
@@ -318,7 +318,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_WaterWetsTheCreatureFloatsItUpAndFrightensIt() {
+	public void WaterWetsTheCreatureFloatsItUpAndFrightensIt() {
 		YukkuriMain y = Yukkuri(new Vector3(-6f, 0.25f, 6f), 0.5f);
 		float top = 0f;
 		for (int i = 0; i < 120; i++, Host.Step()) top = Mathf.Max(top, y.transform.position.y);
@@ -331,7 +331,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_WetOnAFairDayTheCreatureIsPleasedAlsoAfterAnOldHurt() {
+	public void WetOnAFairDayTheCreatureIsPleasedAlsoAfterAnOldHurt() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
 		Host.Run(1f);
 		y.damageTime = -0.01f;	// hurt once before: its damage timer ran out just below zero
@@ -343,7 +343,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_SandFromAShovelCoversTheCreatureUntilTheShovelIsEmpty() {
+	public void SandFromAShovelCoversTheCreatureUntilTheShovelIsEmpty() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f), dry = Yukkuri(new Vector3(1f, 0.25f, 6f), 0.5f);
 		CatchItem shovel = Spawn("Shovel", y.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>();
 		CatchItem empty = Spawn("Shovel", dry.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>();
@@ -357,7 +357,7 @@ public class HandTests : Scene {
 
 	// Five loads of sand (10, then 0.5 more each) slow the creature but leave it on the ground and turning.
 	[Fact]
-	public void H4_FiveLoadsOfSandLeaveTheCreatureOnTheGroundAndTurning() {
+	public void FiveLoadsOfSandLeaveTheCreatureOnTheGroundAndTurning() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
 		Spawn("Shovel", y.transform.position + new Vector3(0f, 0.6f, -0.25f)).GetComponent<CatchItem>().ammoNum = 5;
 		Host.Run(1f);
@@ -369,7 +369,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_ARibbonDroppedOnTheCreatureIsWornAndPleasesIt() {
+	public void ARibbonDroppedOnTheCreatureIsWornAndPleasesIt() {
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 0.25f, 4f), 0.5f);
 		GameObject ribbon = Spawn("Ribbon", y.transform.position + Vector3.up * 0.6f);
 		Host.Run(1f);
@@ -380,7 +380,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H4_LandingOnAStickSocketsItInTheHipAndTheCreatureCries() {
+	public void LandingOnAStickSocketsItInTheHipAndTheCreatureCries() {
 		GameObject stick = Spawn("Stick", new Vector3(-2f, 0.65f, 4f));
 		Host.Step(10);
 		YukkuriMain y = Yukkuri(new Vector3(-2f, 1.5f, 4f), 0.5f);
@@ -393,7 +393,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H5_TheWeatherMovesOnToAThunderStormThenClears() {
+	public void TheWeatherMovesOnToAThunderStormThenClears() {
 		sub.reqWeather = 4;
 		Host.Step();
 		sub.changeWeatherTime = 0f;
@@ -416,7 +416,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H5_EachWeatherNumberSetsTheSkyTheHandsAndTheCreatures() {
+	public void EachWeatherNumberSetsTheSkyTheHandsAndTheCreatures() {
 		HandAction hand = Find<HandAction>("DropL");
 		GameObject sun = GameObject.Find("Sky").transform.Find("Sun").gameObject;
 		for (int w = 0; w < 7; w++) {
@@ -437,7 +437,7 @@ public class HandTests : Scene {
 	}
 
 	[Fact]
-	public void H6_ItemsLieScatteredTheGachaGivesACapsuleAndTheButtonThrowsACreature() {
+	public void ItemsLieScatteredTheGachaGivesACapsuleAndTheButtonThrowsACreature() {
 		Transform[] scattered = Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.name.EndsWith("(Clone)") && t.position.z > 14f).ToArray();
 		Assert.Equal(8, scattered.Length);
 		Assert.All(scattered, t => Assert.True(Mathf.Abs(t.position.x) < 6f && t.position.z < 26f && t.position.y < 1.9f));
