@@ -1,4 +1,4 @@
-// Jobs P14-P17: props, doors, the watering can, the altar, rockets and balloons, on the stage.
+// Props, doors, the watering can, the altar, rockets and balloons, on the stage.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -25,7 +25,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_APropIsPickedUpSwungWithThePointerAndFlung() {
+	public void APropIsPickedUpSwungWithThePointerAndFlung() {
 		Stage();
 		MoveLimitter ball = Prop("Ball", new Vector3(1f, 0.2f, 3f));
 		Host.Run(1.1f);
@@ -51,7 +51,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_AFallenHatAndAGhostArePickedUpLikeTheOtherProps() {
+	public void AFallenHatAndAGhostArePickedUpLikeTheOtherProps() {
 		Stage();
 		GameObject hat = Object.Instantiate(Spawn.hatReimu, new Vector3(1f, 0.1f, 3f), Quaternion.identity);
 		hat.GetComponent<Collider>().enabled = true;
@@ -69,7 +69,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_TheBinPaysEachPropItsPrice() {
+	public void TheBinPaysEachPropItsPrice() {
 		Stage();
 		Vector3 at = new Vector3(3f, 0.5f, 3f);
 		Box("Bin", at, 2f, true, "GomiBako");
@@ -93,7 +93,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_FoodIsEatenAndAHeartMakesACreatureExpect() {
+	public void FoodIsEatenAndAHeartMakesACreatureExpect() {
 		Stage();
 		YukkuriMove2 y = Creature(0f, 3f), mama = Creature(2f, 3f);
 		MoveLimitter food = Prop("Food", new Vector3(-2f, 0.2f, 3f), f => f.food = true);
@@ -112,7 +112,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_FoodLeftAloneFloatsInWaterAndWithersAway() {
+	public void FoodLeftAloneFloatsInWaterAndWithersAway() {
 		Stage();
 		Box("Pond", new Vector3(0f, 1f, 5f), 2f, true, "Water");
 		MoveLimitter food = Prop("Food", new Vector3(0f, 0.2f, 5f), f => f.food = true);
@@ -124,10 +124,10 @@ public class PropTests : Scene {
 		NoExceptions();
 	}
 
-	// Held in place, each toy car turns to the point it picked around itself (GAPS 7), and picks
+	// Held in place, each toy car turns to the point it picked around itself, and picks
 	// another once its 5 to 10 seconds are up.
 	[Fact]
-	public void P14_AToyCarTurnsTowardThePointItPicked() {
+	public void AToyCarTurnsTowardThePointItPicked() {
 		Stage();
 		FieldInfo picked = typeof(MoveLimitter).GetField("randomTargetPos", BindingFlags.NonPublic | BindingFlags.Instance);
 		MoveLimitter[] cars = new MoveLimitter[3];
@@ -149,7 +149,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_ACreatureThatBumpsTheRideOnCarGetsOn() {
+	public void ACreatureThatBumpsTheRideOnCarGetsOn() {
 		Stage();
 		YukkuriMove2 y = Creature(0f, 3f);
 		MoveLimitter car = Prop("Car", new Vector3(-3f, 0.2f, 3f), c => c.thiIsCar = true);
@@ -165,7 +165,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P14_InTouchModeATouchPushesThePropAwayAndRaisesTheAlarm() {
+	public void InTouchModeATouchPushesThePropAwayAndRaisesTheAlarm() {
 		Stage();
 		Spawn.pickMode = false;
 		MoveLimitter toy = Prop("Ball", new Vector3(1f, 0.2f, 3f), m => m.kyoufuObj = Spawn.reimu.GetComponent<YukkuriMove2>().kyoufuSphereObj);
@@ -179,7 +179,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P15_AClickOpensTheDoorAndAnotherClosesIt() {
+	public void AClickOpensTheDoorAndAnotherClosesIt() {
 		Stage();
 		GameObject frame = P.Obj("Door");
 		frame.transform.position = new Vector3(0f, 1f, 4f);
@@ -194,7 +194,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P15_AutoDoorsAndTheShrineGateOpenAsThePlayerComesNear() {
+	public void AutoDoorsAndTheShrineGateOpenAsThePlayerComesNear() {
 		Stage();
 		GameObject frame = P.Obj("Frame");
 		frame.transform.position = new Vector3(0f, 1f, 6f);
@@ -214,7 +214,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P15_AClickLiftsALidAndOpensABinThatEmptiesAsItCloses() {
+	public void AClickLiftsALidAndOpensABinThatEmptiesAsItCloses() {
 		Stage();
 		GameObject lid = P.Obj("Lid");
 		lid.transform.position = new Vector3(-1f, 0.5f, 4f);
@@ -240,7 +240,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P15_TheLampTogglesAndTheEntranceHidesTheHouseAndPrompts() {
+	public void TheLampTogglesAndTheEntranceHidesTheHouseAndPrompts() {
 		Stage();
 		GameObject lamp = Box("Lamp", new Vector3(1f, 0.5f, 3f), 0.5f);
 		P.Add<lampOnOff>(lamp, l => l.lightObj = P.Prefab("Bulb"));
@@ -271,7 +271,7 @@ public class PropTests : Scene {
 
 	// In the room the can stands in, the player does not walk (MoveRoom.playerMove off).
 	[Fact]
-	public void P16_WateringGrowsThePlantIntoACreature() {
+	public void WateringGrowsThePlantIntoACreature() {
 		Stage();
 		Player.playerMove = false;
 		GameObject plant = P.Obj("Plant");
@@ -306,7 +306,7 @@ public class PropTests : Scene {
 
 	// A second, bigger food offered while the first is being eaten does not take its place.
 	[Fact]
-	public void P16_FoodOfferedAtTheAltarOpensLevel12() {
+	public void FoodOfferedAtTheAltarOpensLevel12() {
 		Stage();
 		P.Add<Osonae>(Box("Altar", new Vector3(3f, 0.5f, 3f), 1f, true));
 		Prop("Food", new Vector3(3f, 0.3f, 3f), f => f.food = true).transform.localScale = Vector3.one * 0.3f;
@@ -318,7 +318,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P17_ARocketSticksToTheCreatureItHitsAndBlowsUpAndOneBreaksACrate() {
+	public void ARocketSticksToTheCreatureItHitsAndBlowsUpAndOneBreaksACrate() {
 		PlayerPrefs.SetFloat("skyAlphaTime2", 1500f);
 		Stage();
 		YukkuriMove2 y = Creature(0f, 3f);
@@ -336,7 +336,7 @@ public class PropTests : Scene {
 	}
 
 	[Fact]
-	public void P17_ABalloonRisesOffTheGround() {
+	public void ABalloonRisesOffTheGround() {
 		Stage();
 		GameObject balloon = P.Obj("Balloon");
 		balloon.transform.position = new Vector3(2f, 0.3f, 4f);
