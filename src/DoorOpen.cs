@@ -74,20 +74,20 @@ public class DoorOpen : MonoBehaviour {
                     if (!doorOpen)
                     {
                         doorOpen = true;
-                        JointLimits putaLimit = transform.parent.GetComponent<HingeJoint>().limits;
+                        JointLimits futaLimit = transform.parent.GetComponent<HingeJoint>().limits;
 
-                        putaLimit.min = -90.0f;
-                        putaLimit.max = -80.0f;
-                        transform.parent.GetComponent<HingeJoint>().limits = putaLimit;
+                        futaLimit.min = -90.0f;
+                        futaLimit.max = -80.0f;
+                        transform.parent.GetComponent<HingeJoint>().limits = futaLimit;
                     }
                     else
                     {
                         doorOpen = false;
-                        JointLimits putaLimit2 = transform.parent.GetComponent<HingeJoint>().limits;
+                        JointLimits futaLimit = transform.parent.GetComponent<HingeJoint>().limits;
 
-                        putaLimit2.min = 0.0f;
-                        putaLimit2.max = 0.0f;
-                        transform.parent.GetComponent<HingeJoint>().limits = putaLimit2;
+                        futaLimit.min = 0.0f;
+                        futaLimit.max = 0.0f;
+                        transform.parent.GetComponent<HingeJoint>().limits = futaLimit;
                     }
                 }
                 else if (!rotateDoor)
@@ -198,20 +198,20 @@ public class DoorOpen : MonoBehaviour {
                     if (!doorOpen)
                     {
                         doorOpen = true;
-                        JointLimits putaLimit = transform.parent.GetComponent<HingeJoint>().limits;
+                        JointLimits futaLimit = transform.parent.GetComponent<HingeJoint>().limits;
 
-                        putaLimit.min = -90.0f;
-                        putaLimit.max = -80.0f;
-                        transform.parent.GetComponent<HingeJoint>().limits = putaLimit;
+                        futaLimit.min = -90.0f;
+                        futaLimit.max = -80.0f;
+                        transform.parent.GetComponent<HingeJoint>().limits = futaLimit;
                     }
                     else
                     {
                         doorOpen = false;
-                        JointLimits putaLimit = transform.parent.GetComponent<HingeJoint>().limits;
+                        JointLimits futaLimit = transform.parent.GetComponent<HingeJoint>().limits;
 
-                        putaLimit.min = 0.0f;
-                        putaLimit.max = 0.0f;
-                        transform.parent.GetComponent<HingeJoint>().limits = putaLimit;
+                        futaLimit.min = 0.0f;
+                        futaLimit.max = 0.0f;
+                        transform.parent.GetComponent<HingeJoint>().limits = futaLimit;
                     }
                 }
                 else if (!rotateDoor)
