@@ -15,8 +15,8 @@ public class MoveRoom : MonoBehaviour {
 	float footTimeScale = 1f;
 	float limitMinX = -9999f;
 	float limitMaxX = 9999f;
-	float limitMinY = -9999f;
-	float limitMaxY = 9999f;
+	float limitMinZ = -9999f;
+	float limitMaxZ = 9999f;
 	public int voiceNum = 0;
 	AudioSource myAudio2;
 	public AudioClip[] voicePick;
@@ -181,15 +181,15 @@ public class MoveRoom : MonoBehaviour {
 		if(sceneNum == 2){
 			limitMinX = -930;
 			limitMaxX = 930;
-			limitMinY = -970;
-			limitMaxY = 820;
+			limitMinZ = -970;
+			limitMaxZ = 820;
 		}else if(sceneNum == 999){
 			subStageNum = PlayerPrefs.GetInt("subStageNum");
 			if(subStageNum==0){
 				limitMinX = -55;
 				limitMaxX = 78.5f;
-				limitMinY = -24f;
-				limitMaxY = 130f;
+				limitMinZ = -24f;
+				limitMaxZ = 130f;
 			}
 		}
 			
@@ -1228,10 +1228,10 @@ public class MoveRoom : MonoBehaviour {
 									if(transform.position.x <= limitMinX){
 										rigidbodyP.velocity = Vector3.right;
 									}
-									if(transform.position.z >= limitMaxY){
+									if(transform.position.z >= limitMaxZ){
 										rigidbodyP.velocity = Vector3.back;
 									}	
-									if(transform.position.z <= limitMinY){
+									if(transform.position.z <= limitMinZ){
 										rigidbodyP.velocity = Vector3.forward;
 									}	
 
