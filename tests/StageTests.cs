@@ -1,4 +1,4 @@
-// Jobs S1-S12: stage set-up, calendar and saved creatures, on the example's stage (level 2).
+// Stage set-up, calendar and saved creatures, on the example's stage (level 2).
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -61,7 +61,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S3_SavedCreaturesComeBackWithTypeTraitsNameAndFamily() {
+	public void SavedCreaturesComeBackWithTypeTraitsNameAndFamily() {
 		QuietStage();
 		YukkuriMove2 mama = Creature(Spawn.marisa, -1f, 5f);
 		YukkuriMove2 child = Creature(Spawn.alice, 1f, 5f);
@@ -89,7 +89,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S3_ASavedCreatureMovesDownToTheFirstFreeSlot() {
+	public void ASavedCreatureMovesDownToTheFirstFreeSlot() {
 		Saved(Slot("yukkuri", 3), Ids);
 		Load(2);
 		Host.Step();
@@ -111,7 +111,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S4_ACarriedCreatureArrivesOnTheNextStageNearThePlayer() {
+	public void ACarriedCreatureArrivesOnTheNextStageNearThePlayer() {
 		QuietStage();
 		YukkuriMove2 y = Creature(Spawn.remi, 0f, 2.5f);
 		y.myName = "Remi";
@@ -134,7 +134,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S4_ACarryRecordArrivesAfterTheSavedOnesOnceAndItsSlotIsEmptied() {
+	public void ACarryRecordArrivesAfterTheSavedOnesOnceAndItsSlotIsEmptied() {
 		Saved(Slot("yukkuri", 1), "4321" + Ids.Substring(4));
 		Saved(Slot("yukkuri", 2), "4322" + Ids.Substring(4));
 		Saved("Carry  1", Ids);
@@ -150,7 +150,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S4_OnAFullLaterStageTheCarriedCreatureTakesItsLastSlot() {
+	public void OnAFullLaterStageTheCarriedCreatureTakesItsLastSlot() {
 		for (int i = 201; i <= 220; i++) Saved("yukkuri 2" + i, (4000 + i) + Ids.Substring(4));
 		Saved("Carry  1", Ids);
 		Host.RegisterScene(4, "Stage4", StageScene.Build);
@@ -181,7 +181,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S8_ABabyPlantComesBackOnItsFlowerWithItsKinAndIsPlucked() {
+	public void ABabyPlantComesBackOnItsFlowerWithItsKinAndIsPlucked() {
 		PlayerPrefs.SetInt("yukkuriPlusNumber", 1);
 		Saved(Slot("Plant", 2), Ids);
 		Load(2);
@@ -210,7 +210,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S9_TheVendingMachineSellsACreatureFor100() {
+	public void TheVendingMachineSellsACreatureFor100() {
 		PlayerPrefs.SetFloat("money", 150f);
 		QuietStage();
 		GameObject vend = Vend();
@@ -223,7 +223,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S9_WithTooLittleMoneyTheMoneyIconPulsesInstead() {
+	public void WithTooLittleMoneyTheMoneyIconPulsesInstead() {
 		PlayerPrefs.SetFloat("money", 99f);
 		QuietStage();
 		GameObject vend = Vend();
@@ -246,7 +246,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S1_TheStageTakesItsNumberControlsLanguageSavedDateAndShaders() {
+	public void TheStageTakesItsNumberControlsLanguageSavedDateAndShaders() {
 		PlayerPrefs.SetInt("language", 1);
 		PlayerPrefs.SetInt("yukkuriPlusNumber", 5);
 		PlayerPrefs.SetInt("year", 2003);
@@ -267,7 +267,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S1_OnAndroidTouchControlsDropTheTutorialAndBringTheJoystick() {
+	public void OnAndroidTouchControlsDropTheTutorialAndBringTheJoystick() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		PlayerPrefs.SetInt("controll", 1);
 		QuietStage();
@@ -280,7 +280,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S2_TheStageSavesDateAndDirtAndTakesTheTemperatureOfMonthAndHour() {
+	public void TheStageSavesDateAndDirtAndTakesTheTemperatureOfMonthAndHour() {
 		Date(2, 10f);
 		PlayerPrefs.SetFloat("Yogore0101", 0.5f);
 		QuietStage();
@@ -301,7 +301,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S2_TheSkysClockRollsIntoTheNextMonthAndItsTemperature() {
+	public void TheSkysClockRollsIntoTheNextMonthAndItsTemperature() {
 		PlayerPrefs.SetInt("year", 2001);
 		Date(2, 23.99f);
 		QuietStage();
@@ -312,7 +312,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S2_StageTenKeepsItsSummerTemperatureInWinter() {
+	public void StageTenKeepsItsSummerTemperatureInWinter() {
 		Date(1, 12f);
 		Host.RegisterScene(12, "Summer", StageScene.Build);
 		Load(12);
@@ -349,7 +349,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S5_WildCreaturesComeWithTheSeasonsHats() {
+	public void WildCreaturesComeWithTheSeasonsHats() {
 		Date(6, 12f);
 		Load(2);
 		CreateYukkuri area = Find<CreateYukkuri>("YukkuriArea");
@@ -363,7 +363,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S6_ASummerDayBringsOnlyItsBugs() {
+	public void ASummerDayBringsOnlyItsBugs() {
 		PlayerPrefs.SetInt("animal", 2);
 		Date(7, 10f);
 		QuietStage();
@@ -379,7 +379,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S7_CreaturesDropIntoTheRiverWithRiverHats() {
+	public void CreaturesDropIntoTheRiverWithRiverHats() {
 		Host.RegisterScene(5, "River", StageScene.Build);
 		Load(5);
 		CreateYukkuri area = Find<CreateYukkuri>("YukkuriArea");
@@ -396,7 +396,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S10_ResetWipesTheSavesTheMiddleButtonDropsATestCreatureAndAndroidShowsItsCap() {
+	public void ResetWipesTheSavesTheMiddleButtonDropsATestCreatureAndAndroidShowsItsCap() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		Saved(Slot("yukkuri", 1), Ids);
 		Load(2);
@@ -415,7 +415,7 @@ public class StageTests : Scene {
 		NoExceptions();
 	}
 
-	static SpeedUpMode Speed(string name, bool nextMonth) {
+	static SpeedUpMode SpeedButton(string name, bool nextMonth) {
 		GameObject button = P.Obj(name, GameObject.Find("Canvas"));
 		P.Add<Text>(P.Obj("Label", button));
 		P.Add<AudioSource>(button).clip = P.Clip(name);
@@ -423,11 +423,11 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S11_TheFastDayToggleAndTheNextMonthFor500() {
+	public void TheFastDayToggleAndTheNextMonthFor500() {
 		PlayerPrefs.SetFloat("money", 600f);
 		Date(3, 12f);
 		QuietStage();
-		SpeedUpMode fast = Speed("Fast", false), next = Speed("Next", true);
+		SpeedUpMode fast = SpeedButton("Fast", false), next = SpeedButton("Next", true);
 		Host.Step();
 		fast.SendMessage("OnClick");
 		next.SendMessage("OnClick");
@@ -442,11 +442,11 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S11_TheMonthAfterDecemberIsJanuary() {
+	public void TheMonthAfterDecemberIsJanuary() {
 		PlayerPrefs.SetFloat("money", 500f);
 		Date(12, 12f);
 		QuietStage();
-		SpeedUpMode next = Speed("Next", true);
+		SpeedUpMode next = SpeedButton("Next", true);
 		Host.Step();
 		next.SendMessage("OnClick");
 		Assert.Equal(1, Spawn.todSky.Cycle.Month);
@@ -456,7 +456,7 @@ public class StageTests : Scene {
 	}
 
 	[Fact]
-	public void S12_AFloorSetsTheFootstepsAndACreaturesHomeWhereItComesBack() {
+	public void AFloorSetsTheFootstepsAndACreaturesHomeWhereItComesBack() {
 		QuietStage();
 		YukkuriMove2 y = Creature(Spawn.reimu, 3f, 3f);
 		Host.Run(1f);
