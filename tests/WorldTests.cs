@@ -1,5 +1,5 @@
-// Jobs W1-W7: the world's clock, weather, light, seasonal effects, scenery, animals, the soil
-// sandbox, and the spheres and timers; with the mended direction slips (GAPS 6 and 7).
+// The world's clock, weather, light, seasonal effects, scenery, animals, the soil sandbox, the
+// spheres and timers, and things that turn towards a target or a heading.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,7 +24,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W1_ClockRunsFasterWhenSpedUpAndTheMonthBringsJuneRainOrWinterSnow() {
+	public void ClockRunsFasterWhenSpedUpAndTheMonthBringsJuneRainOrWinterSnow() {
 		TOD_Sky sky = Stage(6, 12f);
 		GameObject weather = P.Obj("Weather"), snow = P.Obj("SnowObj", weather), rain = P.Obj("RainObj", weather);
 		P.Add<WetherObj>(weather);
@@ -50,7 +50,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W2_LightsFollowTheHourAndTheSkyAndFogColours() {
+	public void LightsFollowTheHourAndTheSkyAndFogColours() {
 		TOD_Sky sky = Stage(5, 20f);
 		GameObject lamp = Obj("Lamp", new Vector3(0f, 3f, 3f)), ray = P.Obj("Ray", lamp);
 		Light bulb = P.Add<Light>(P.Obj("Bulb", lamp));
@@ -122,7 +122,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W3_SummerNightsBringFireworksFirefliesChimeAndSummerTexturesAndStormsRainOnTheHouse() {
+	public void SummerNightsBringFireworksFirefliesChimeAndSummerTexturesAndStormsRainOnTheHouse() {
 		TOD_Sky sky = Stage(7, 20f);
 		Terrain terrain = Ground(2);
 		GameObject show = Obj("FireWorks", new Vector3(0f, 10f, 40f)), flies = P.Obj("FireFlies"), house = Obj("MyHouse", new Vector3(5f, 0f, 5f));
@@ -181,13 +181,13 @@ public class WorldTests : Scene {
 		return Object.FindObjectsOfType<Transform>().Where(t => t.name == name).ToArray();
 	}
 
-	static float Flat(Vector3 a, Vector3 b) {
+	static float FlatDistance(Vector3 a, Vector3 b) {
 		a.y = b.y = 0f;
 		return Vector3.Distance(a, b);
 	}
 
 	[Fact]
-	public void W4_SceneryIsMadeAroundTheCameraAndRemovedBehindIt() {
+	public void SceneryIsMadeAroundTheCameraAndRemovedBehindIt() {
 		Stage(5, 12f);
 		LayerMask ground = 1 << P.Ground;
 		GameObject trees = P.Obj("Trees"), grass = P.Obj("Grass"), plant = Obj("Plant", new Vector3(3f, 0f, 3f));
@@ -202,7 +202,7 @@ public class WorldTests : Scene {
 		Vector3 cam = Camera.main.transform.position;
 		Assert.Equal(10, trees.transform.childCount);
 		foreach (Transform t in trees.transform) {
-			Assert.InRange(Flat(t.position, cam), 6.9f, 30f);
+			Assert.InRange(FlatDistance(t.position, cam), 6.9f, 30f);
 			Assert.Equal(-0.1f, t.position.y, 3);
 			Assert.NotNull(t.GetComponent<DestroyTree>());
 		}
@@ -211,14 +211,14 @@ public class WorldTests : Scene {
 		Assert.True(plant == null);
 		Transform[] flowers = Named("Flower(Clone)");
 		Assert.Equal(5, flowers.Length);
-		foreach (Transform t in flowers) Assert.True(Flat(t.position, new Vector3(3f, 0f, 3f)) <= 1.42f && t.position.y == -0.2f);
+		foreach (Transform t in flowers) Assert.True(FlatDistance(t.position, new Vector3(3f, 0f, 3f)) <= 1.42f && t.position.y == -0.2f);
 		Transform[] nuts = Named("Donguri(Clone)");
 		Assert.Equal(4, nuts.Length);
-		foreach (Transform t in nuts) Assert.True(Flat(t.position, items.transform.position) <= 2.9f && t.position.y >= 0.2f);
+		foreach (Transform t in nuts) Assert.True(FlatDistance(t.position, items.transform.position) <= 2.9f && t.position.y >= 0.2f);
 		GameObject.FindWithTag("Player").transform.position = new Vector3(65f, 1f, 0f);
 		Host.Run(1f);
 		Assert.Equal(10, trees.transform.childCount);
-		foreach (Transform t in trees.transform) Assert.InRange(Flat(t.position, Camera.main.transform.position), 6.9f, 30f);
+		foreach (Transform t in trees.transform) Assert.InRange(FlatDistance(t.position, Camera.main.transform.position), 6.9f, 30f);
 		NoExceptions();
 	}
 
@@ -311,7 +311,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W5_CreatureTouchingACowGetsKickedAndOneInItsMouthGetsEaten() {
+	public void CreatureTouchingACowGetsKickedAndOneInItsMouthGetsEaten() {
 		Stage(5, 12f);
 		Cow cow = CowAt(new Vector3(0f, 0.5f, 8f)), hungry = CowAt(new Vector3(-10f, 0.5f, 8f));
 		YukkuriMove2 kicked = Creature(new Vector3(1f, 0.25f, 8f)), eaten = Creature(hungry.transform.Find("Mouth").position);
@@ -331,7 +331,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W5_GhostRoamsScaresFightsAndBecomesFood() {
+	public void GhostRoamsScaresFightsAndBecomesFood() {
 		Stage(5, 12f);
 		Ghost ghost = GhostAt(new Vector3(-3f, 0.3f, 5f));
 		ghost.minTime = ghost.maxTime = 20f;
@@ -361,10 +361,10 @@ public class WorldTests : Scene {
 		return P.Add<Mushi>(go, m => { m.iAmFrog = frog; m.bodySize = 1f; });
 	}
 
-	// GAPS 7: a bug or frog turns towards its target (the origin until it picks one), not along the
+	// A bug or frog turns towards its target (the origin until it picks one), not along the
 	// target's position.
 	[Fact]
-	public void W5_BugAndFrogHopTurningTowardsTheirTarget() {
+	public void BugAndFrogHopTurningTowardsTheirTarget() {
 		Stage(5, 12f);
 		Mushi bug = Bug("Bug", new Vector3(8f, 0.1f, 8f), false), frog = Bug("Frog", new Vector3(-8f, 0.1f, 8f), true);
 		GameObject pond = Obj("Pond", frog.transform.position);
@@ -387,7 +387,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W6_HoldingTheMouseRainsAndRaisesTheSoilTheRainFadesOnReleaseAndTheSoilWearsBackDown() {
+	public void HoldingTheMouseRainsAndRaisesTheSoilTheRainFadesOnReleaseAndTheSoilWearsBackDown() {
 		Stage(5, 12f);
 		Terrain terrain = Ground(6);
 		Texture2D[] soil = Textures(6);
@@ -421,7 +421,7 @@ public class WorldTests : Scene {
 	}
 
 	[Fact]
-	public void W7_SpheresGrowAndVanishTimersEndThingsAndJointsFollowTheBodyScale() {
+	public void SpheresGrowAndVanishTimersEndThingsAndJointsFollowTheBodyScale() {
 		Stage(5, 12f);
 		GameObject sphere = Camera.main.GetComponent<YukkuriSpawn>().reimu.GetComponent<YukkuriMove2>().kyoufuSphereObj;
 		GameObject bell = P.Obj("Bell"), help = P.Obj("Help"), bomb = P.Obj("Bomb"), smoke = P.Obj("Smoke"), slice = P.Obj("Slice");
@@ -463,7 +463,7 @@ public class WorldTests : Scene {
 		NoExceptions();
 	}
 
-	// GAPS 6: a hat emits its sphere lying alone or held by the camera, but not worn.
+	// A hat emits its sphere lying alone or held by the camera, but not worn.
 	[Fact]
 	public void HatHeldByTheCameraEmitsItsSphereAndAWornOneDoesNot() {
 		Stage(5, 12f);
@@ -477,7 +477,7 @@ public class WorldTests : Scene {
 		NoExceptions();
 	}
 
-	// GAPS 7: a balloon turns towards its wandering target, and a firework faces forward, wherever
+	// A balloon turns towards its wandering target, and a firework faces forward, wherever
 	// they are.
 	[Fact]
 	public void BalloonTurnsTowardsItsTargetAndAFireworkFacesForward() {
@@ -498,7 +498,7 @@ public class WorldTests : Scene {
 		NoExceptions();
 	}
 
-	// GAPS 7: a rocket stuck in a creature turns it to look the way the camera looks.
+	// A rocket stuck in a creature turns it to look the way the camera looks.
 	[Fact]
 	public void RocketStuckInACreatureTurnsItTheWayTheCameraLooks() {
 		Stage(5, 12f);
@@ -512,7 +512,7 @@ public class WorldTests : Scene {
 		NoExceptions();
 	}
 
-	// GAPS 7: the water surface flips over when seen from below and keeps its heading.
+	// The water surface flips over when seen from below and keeps its heading.
 	[Fact]
 	public void WaterSurfaceFlipsWhenSeenFromBelowAndKeepsItsHeading() {
 		Stage(5, 12f);
