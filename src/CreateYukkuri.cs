@@ -99,7 +99,7 @@ public class CreateYukkuri : MonoBehaviour {
 			int yLevel = 0;
 			int j = 1;
 			int k = 20;
-			int kend = 1;
+			int firstSlot = 1;
 
 			//ゆっくりの発生
 			if(!sea && !vend && !animals)
@@ -113,45 +113,45 @@ public class CreateYukkuri : MonoBehaviour {
 
 				//大事な物を持っているか調べる
 				int check = 1;
-				string yEva = null;
+				string checkTitle = null;
 				for(check = 1;check <= 5;check ++)
 				{	if(PlayerPrefs.GetInt(saveTitle+string.Format("{0, 3}",check)) != 0)
 					{	yLevel++;
 					}
 				}
 				if(sceneNum == 0)
-				{	kend = 1;
+				{	firstSlot = 1;
 					k = 20;
 				}else if(sceneNum == 1)
-				{	kend = 101;
+				{	firstSlot = 101;
 					k = 120;
 				}else if(sceneNum == 2)
-				{	kend = 201;
+				{	firstSlot = 201;
 					k = 220;
 				}else if(sceneNum == 3)
-				{	kend = 301;
+				{	firstSlot = 301;
 					k = 320;
 				}else if(sceneNum == 4)
-				{	kend = 401;
+				{	firstSlot = 401;
 					k = 420;
 				}else if(sceneNum == 5)
-				{	kend = 501;
+				{	firstSlot = 501;
 					k = 520;
 				}else if(sceneNum == 6)
-				{	kend = 601;
+				{	firstSlot = 601;
 					k = 620;
 				}else if(sceneNum == 7)
-				{	kend = 701;
+				{	firstSlot = 701;
 					k = 720;
 				}else if(sceneNum == 8)
-				{	kend = 801;
+				{	firstSlot = 801;
 					k = 820;
 				}else if(sceneNum == 9)
-				{	kend = 901;
+				{	firstSlot = 901;
 					k = 920;
 				}
 				k = k+ySpawn.yukkuriPlusNumber;
-				for(j = kend;j <= k;j ++)
+				for(j = firstSlot;j <= k;j ++)
 				{	saveTitle = "yukkuri" + sceneNumber + string.Format("{0, 3}",j);
 					//新規ではないとき。
 					if(PlayerPrefs.GetInt(saveTitle) != 0)
@@ -219,16 +219,16 @@ public class CreateYukkuri : MonoBehaviour {
 						{	checkNumberMin = 901;
 						}
 						for(checkNumber = checkNumberMin;checkNumber < checkNumberMax;checkNumber ++)
-						{	yEva = "yukkuri" + sceneNumber + string.Format("{0, 3}",checkNumber);
-							if(PlayerPrefs.GetInt(yEva) == 0)
-							{	PlayerPrefs.SetInt(yEva,1);
-								PlayerPrefs.SetFloat(yEva+"posRange",PlayerPrefs.GetFloat(saveTitle+"posRange"));
-								PlayerPrefs.SetFloat(yEva+"posX",PlayerPrefs.GetFloat(saveTitle+"posX"));
-								PlayerPrefs.SetFloat(yEva+"posY",PlayerPrefs.GetFloat(saveTitle+"posY"));
-								PlayerPrefs.SetFloat(yEva+"posZ",PlayerPrefs.GetFloat(saveTitle+"posZ"));
-								PlayerPrefs.SetFloat(yEva+"Taichou",PlayerPrefs.GetFloat(saveTitle+"Taichou"));
-								PlayerPrefs.SetString(yEva+"Name",PlayerPrefs.GetString(saveTitle+"Name"));
-								PlayerPrefs.SetString(yEva+"Stat",PlayerPrefs.GetString(saveTitle+"Stat"));
+						{	checkTitle = "yukkuri" + sceneNumber + string.Format("{0, 3}",checkNumber);
+							if(PlayerPrefs.GetInt(checkTitle) == 0)
+							{	PlayerPrefs.SetInt(checkTitle,1);
+								PlayerPrefs.SetFloat(checkTitle+"posRange",PlayerPrefs.GetFloat(saveTitle+"posRange"));
+								PlayerPrefs.SetFloat(checkTitle+"posX",PlayerPrefs.GetFloat(saveTitle+"posX"));
+								PlayerPrefs.SetFloat(checkTitle+"posY",PlayerPrefs.GetFloat(saveTitle+"posY"));
+								PlayerPrefs.SetFloat(checkTitle+"posZ",PlayerPrefs.GetFloat(saveTitle+"posZ"));
+								PlayerPrefs.SetFloat(checkTitle+"Taichou",PlayerPrefs.GetFloat(saveTitle+"Taichou"));
+								PlayerPrefs.SetString(checkTitle+"Name",PlayerPrefs.GetString(saveTitle+"Name"));
+								PlayerPrefs.SetString(checkTitle+"Stat",PlayerPrefs.GetString(saveTitle+"Stat"));
 								yMove.myNumber = checkNumber;
 								PlayerPrefs.SetFloat(saveTitle+"posRange",0);
 								PlayerPrefs.SetInt(saveTitle,0);
@@ -275,12 +275,12 @@ public class CreateYukkuri : MonoBehaviour {
 							yMove.seikaku = yMove.seikaku00;
 						}
 						if(yStatLength >= 24)
-						{	int get = int.Parse(yStat.Substring(22,2));
-							if(get > 2)
-							{	get = 2;
+						{	int hairNumber = int.Parse(yStat.Substring(22,2));
+							if(hairNumber > 2)
+							{	hairNumber = 2;
 							}
-							if(get < 0)
-							{	get = 0;
+							if(hairNumber < 0)
+							{	hairNumber = 0;
 							}
 							yMove.reqHairNumber = int.Parse(yStat.Substring(22,2));
 						}
@@ -381,16 +381,16 @@ public class CreateYukkuri : MonoBehaviour {
 				//大事な物を持っているやつの処理。
 				int carryNum = 0;
 				int newNumber = 0;
-				int checkNumber2;
-				for(checkNumber2 = 1;checkNumber2 <= 6;checkNumber2 ++)
-				{	if(PlayerPrefs.GetInt("Carry"+string.Format("{0, 3}",checkNumber2)) != 0)
+				int carrySlot;
+				for(carrySlot = 1;carrySlot <= 6;carrySlot ++)
+				{	if(PlayerPrefs.GetInt("Carry"+string.Format("{0, 3}",carrySlot)) != 0)
 					{	j = GameObject.FindGameObjectsWithTag("Yukkuri").Length;
-						if(j >= k-kend+1)
+						if(j >= k-firstSlot+1)
 						{	//何か適当な場所から出して先に移し
-							yEva = "yukkuri" + sceneNumber + string.Format("{0, 3}",k - carryNum);
-							if(PlayerPrefs.GetInt(yEva) != 0)
-							{	PlayerPrefs.SetFloat(yEva+"posRange",0);
-								PlayerPrefs.SetInt(yEva,0);
+							checkTitle = "yukkuri" + sceneNumber + string.Format("{0, 3}",k - carryNum);
+							if(PlayerPrefs.GetInt(checkTitle) != 0)
+							{	PlayerPrefs.SetFloat(checkTitle+"posRange",0);
+								PlayerPrefs.SetInt(checkTitle,0);
 								//最後のをなくす。
 								if(carry5Obj != null)
 								{	Destroy(carry5Obj);
@@ -406,10 +406,10 @@ public class CreateYukkuri : MonoBehaviour {
 							}
 							newNumber = k - carryNum;
 						}else
-						{	newNumber = kend-1+j+1;
+						{	newNumber = firstSlot-1+j+1;
 						}
 						//大事な物を持っているやつを消す
-						PlayerPrefs.SetInt("Carry"+string.Format("{0, 3}",checkNumber2),0);
+						PlayerPrefs.SetInt("Carry"+string.Format("{0, 3}",carrySlot),0);
 						//新場所のIDを调べる。
 						PlayerPrefs.SetInt("yukkuri" + sceneNumber + string.Format("{0, 3}",newNumber),1);
 						//新場所の座標その他の設定。
@@ -422,7 +422,7 @@ public class CreateYukkuri : MonoBehaviour {
 						{	pos = Camera.main.transform.position + Camera.main.transform.forward*Random.Range(0f,2f);
 						}
 						//読み込み
-						yStat = PlayerPrefs.GetString("Carry"+string.Format("{0, 3}",checkNumber2)+"Stat");
+						yStat = PlayerPrefs.GetString("Carry"+string.Format("{0, 3}",carrySlot)+"Stat");
 						yStatLength = yStat.Length;
 						if(yStatLength >= 2)
 						{	typeGet = int.Parse(yStat.Substring(0,2));
@@ -451,8 +451,8 @@ public class CreateYukkuri : MonoBehaviour {
 						if(yStatLength >= 5)
 						{	yMove.healthTime = float.Parse(yStat.Substring(2,3));
 						}
-						yMove.taichou = PlayerPrefs.GetFloat("Carry"+string.Format("{0, 3}",checkNumber2)+"Taichou");
-						yMove.myName = PlayerPrefs.GetString("Carry"+string.Format("{0, 3}",checkNumber2)+"Name");
+						yMove.taichou = PlayerPrefs.GetFloat("Carry"+string.Format("{0, 3}",carrySlot)+"Taichou");
+						yMove.myName = PlayerPrefs.GetString("Carry"+string.Format("{0, 3}",carrySlot)+"Name");
 						if(yStatLength >= 6)
 						{	if(int.Parse(yStat.Substring(5,1)) == 0)
 							{	yMove.inRoom = false;
@@ -484,12 +484,12 @@ public class CreateYukkuri : MonoBehaviour {
 							yMove.seikaku = yMove.seikaku00;
 						}
 						if(yStatLength >= 24)
-						{	int get = int.Parse(yStat.Substring(22,2));
-							if(get > 2)
-							{	get = 2;
+						{	int hairNumber = int.Parse(yStat.Substring(22,2));
+							if(hairNumber > 2)
+							{	hairNumber = 2;
 							}
-							if(get < 0)
-							{	get = 0;
+							if(hairNumber < 0)
+							{	hairNumber = 0;
 							}
 							yMove.reqHairNumber = int.Parse(yStat.Substring(22,2));
 						}
@@ -531,7 +531,7 @@ public class CreateYukkuri : MonoBehaviour {
 						}
 
 						//IDの読み込み
-						yStat = PlayerPrefs.GetString("Carry"+string.Format("{0, 3}",checkNumber2)+"Id");
+						yStat = PlayerPrefs.GetString("Carry"+string.Format("{0, 3}",carrySlot)+"Id");
 						yStatLength = yStat.Length;
 						if(yStatLength >= 52)
 						{	yMove.myId = yStat.Substring(0,4);
@@ -563,10 +563,10 @@ public class CreateYukkuri : MonoBehaviour {
 						j = Random.Range(minYukkuri,maxYukkuri);
 						k = 0;
 						int spawnType = 0;
-						Vector3 posGet = Vector3.zero;
+						Vector3 groupPos = Vector3.zero;
 						Vector3 spawnPos = Vector3.zero;
 						yObj = null;
-						GameObject posGetObj = null;
+						GameObject spawnPosObj = null;
 						k = GameObject.FindGameObjectsWithTag("Yukkuri").Length;//今は何匹いるの？
 						while(j > 0 && k < j)
 						{	k++;
@@ -586,15 +586,15 @@ public class CreateYukkuri : MonoBehaviour {
 							{	spawnType = Random.Range(0,9);
 							}
 							if(sceneNum != 5)
-							{	if(posGet != Vector3.zero)
-								{	spawnPos = posGet + Vector3.forward*Random.Range(-0.2f,0.2f) + Vector3.right*Random.Range(-0.2f,0.2f) + Vector3.up*Random.Range(0.1f,0.2f);
+							{	if(groupPos != Vector3.zero)
+								{	spawnPos = groupPos + Vector3.forward*Random.Range(-0.2f,0.2f) + Vector3.right*Random.Range(-0.2f,0.2f) + Vector3.up*Random.Range(0.1f,0.2f);
 								}else
-								{	posGetObj = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
-									spawnPos = posGetObj.transform.position + Vector3.forward*Random.Range(-posGetObj.transform.localScale.x/2,posGetObj.transform.localScale.x/2) + Vector3.right*Random.Range(-posGetObj.transform.localScale.x/2,posGetObj.transform.localScale.x/2) + Vector3.up*Random.Range(0.1f,0.2f);
+								{	spawnPosObj = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
+									spawnPos = spawnPosObj.transform.position + Vector3.forward*Random.Range(-spawnPosObj.transform.localScale.x/2,spawnPosObj.transform.localScale.x/2) + Vector3.right*Random.Range(-spawnPosObj.transform.localScale.x/2,spawnPosObj.transform.localScale.x/2) + Vector3.up*Random.Range(0.1f,0.2f);
 								}
 							}else //シーン間の移動
-							{	posGetObj = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
-								spawnPos = posGetObj.transform.position;
+							{	spawnPosObj = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
+								spawnPos = spawnPosObj.transform.position;
 							}
 							if(spawnType == 0)
 							{	yObj = Instantiate(ySpawn.reimu,spawnPos,Quaternion.Euler(0,Random.Range(0,360),0));
@@ -696,14 +696,14 @@ public class CreateYukkuri : MonoBehaviour {
 							{	//糞の確率を減らす。
 								yObj.GetComponent<YukkuriMove2>().yogoreTime = Random.Range(0f,20f);
 							}
-							if(posGetObj != null && posGetObj.gameObject.tag == "House")
+							if(spawnPosObj != null && spawnPosObj.gameObject.tag == "House")
 							{	yObj.GetComponent<YukkuriMove2>().inRoom = true;
 							}
 							//たまに群れで出る。
 							if(Random.Range(0,2) == 1)
-							{	posGet = yObj.transform.position;
+							{	groupPos = yObj.transform.position;
 							}else
-							{	posGet = Vector3.zero;
+							{	groupPos = Vector3.zero;
 							}
 							if(yObj.GetComponent<YukkuriMove2>().newType)
 							{	if(Random.Range(0,20) <= 18)
@@ -852,42 +852,42 @@ public class CreateYukkuri : MonoBehaviour {
 
 			string sceneNumber = string.Format("{0, 2}",sceneNum);//Doubleは使えない
 			int j = 1;
-			int k = 1;
-			int kend = 20;
+			int firstSlot = 1;
+			int lastSlot = 20;
 			if(sceneNum == 0)
-			{	k = 1;
-				kend = 20;
+			{	firstSlot = 1;
+				lastSlot = 20;
 			}else if(sceneNum == 1)
-			{	k = 101;
-				kend = 120;
+			{	firstSlot = 101;
+				lastSlot = 120;
 			}else if(sceneNum == 2)
-			{	k = 201;
-				kend = 220;
+			{	firstSlot = 201;
+				lastSlot = 220;
 			}else if(sceneNum == 3)
-			{	k = 301;
-				kend = 320;
+			{	firstSlot = 301;
+				lastSlot = 320;
 			}else if(sceneNum == 4)
-			{	k = 401;
-				kend = 420;
+			{	firstSlot = 401;
+				lastSlot = 420;
 			}else if(sceneNum == 5)
-			{	k = 501;
-				kend = 520;
+			{	firstSlot = 501;
+				lastSlot = 520;
 			}else if(sceneNum == 6)
-			{	k = 601;
-				kend = 620;
+			{	firstSlot = 601;
+				lastSlot = 620;
 			}else if(sceneNum == 7)
-			{	k = 701;
-				kend = 720;
+			{	firstSlot = 701;
+				lastSlot = 720;
 			}else if(sceneNum == 8)
-			{	k = 801;
-				kend = 820;
+			{	firstSlot = 801;
+				lastSlot = 820;
 			}else if(sceneNum == 9)
-			{	k = 901;
-				kend = 920;
+			{	firstSlot = 901;
+				lastSlot = 920;
 			}
-			kend = kend+ySpawn.yukkuriPlusNumber;//ポイントシステム用
+			lastSlot = lastSlot+ySpawn.yukkuriPlusNumber;//ポイントシステム用
 			string checkTitle = null;
-			for(j = k;j <= kend;j ++)
+			for(j = firstSlot;j <= lastSlot;j ++)
 			{	saveTitle = "Plant" + sceneNumber + string.Format("{0, 3}",j);
 				//植物と言いつつゆっくりr。
 				if(PlayerPrefs.GetInt(saveTitle) != 0)
@@ -997,14 +997,14 @@ public class CreateYukkuri : MonoBehaviour {
 							yMove.seikaku = yMove.seikaku00;
 						}
 						if(yStatLength >= 24)
-						{	int get = int.Parse(yStat.Substring(22,2));
-							if(get > 2)
-							{	get = 2;
+						{	int hairNumber = int.Parse(yStat.Substring(22,2));
+							if(hairNumber > 2)
+							{	hairNumber = 2;
 							}
-							if(get < 0)
-							{	get = 0;
+							if(hairNumber < 0)
+							{	hairNumber = 0;
 							}
-							yMove.reqHairNumber = get;
+							yMove.reqHairNumber = hairNumber;
 						}
 						if(yStatLength >= 26)
 						{	yMove.reqHatNumber = int.Parse(yStat.Substring(24,2));
@@ -1140,10 +1140,10 @@ public class CreateYukkuri : MonoBehaviour {
 							}
 							//金魚
 							if(sceneNum == 3)
-							{	int ran2 = Random.Range(0,3);
-								if(ran2 == 0)
+							{	int hatGroup = Random.Range(0,3);
+								if(hatGroup == 0)
 								{	yObj.GetComponent<YukkuriMove2>().reqHatNumber = 63;
-								}else if(ran2 == 1)
+								}else if(hatGroup == 1)
 								{	yObj.GetComponent<YukkuriMove2>().reqHatNumber = Random.Range(70,76);
 								}else
 								{	yObj.GetComponent<YukkuriMove2>().reqHatNumber = Random.Range(76,78);
