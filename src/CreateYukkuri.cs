@@ -561,7 +561,6 @@ public class CreateYukkuri : MonoBehaviour {
 				{	if(GameObject.FindGameObjectsWithTag("Yukkuri").Length < maxYukkuri)
 					{	//何匹呼び出すか。
 						j = Random.Range(minYukkuri,maxYukkuri);
-						k = 0;
 						int spawnType = 0;
 						Vector3 groupPos = Vector3.zero;
 						Vector3 spawnPos = Vector3.zero;
@@ -727,7 +726,6 @@ public class CreateYukkuri : MonoBehaviour {
 						Vector3 spawnPos = Vector3.zero;
 						GameObject spawnObj = null;
 						GameObject spawnPosObj = null;
-						k = 0;
 						while(k < j)
 						{	k++;
 							spawnPosObj = transform.GetChild(Random.Range(0,transform.childCount)).gameObject;
