@@ -281,12 +281,12 @@ public class YukkuriSpawn : MonoBehaviour {
 		// With touch control (1) on any stage scene, the tutorial object is removed, and a
 		// joystick is spawned on every level except 13.
 		if(Application.loadedLevel >= 2 && controllType == 1){//チュートリアルステージの場合で、画面タッチによる操作だったら
-			var gob = GameObject.FindGameObjectWithTag("Tutorial");
-			if(gob != null){
-				Destroy(gob);//そのゲームオブジェクトを削除
+			var tutorial = GameObject.FindGameObjectWithTag("Tutorial");
+			if(tutorial != null){
+				Destroy(tutorial);//そのゲームオブジェクトを削除
 			}
 			if(controllType == 1 && Application.loadedLevel != 13){//使用するコントロールが1番なら
-			GameObject jj = (GameObject)Instantiate(joystick);
+			Instantiate(joystick);
 			}		
 		}
 
@@ -605,19 +605,19 @@ public class YukkuriSpawn : MonoBehaviour {
 		
 		// With int bounds the upper one is excluded, so the result is 0 or 1 and each prefab has
 		// an even chance.
-		int lndmrs = UnityEngine.Random.Range(0,2);
+		int kind = UnityEngine.Random.Range(0,2);
 		
-		GameObject tmpPlayer = reimu;
+		GameObject prefab = reimu;
 		
-		if(lndmrs == 1){
-			tmpPlayer = marisa;
+		if(kind == 1){
+			prefab = marisa;
 		}
 		// In test mode the creature appears 0.2 units in front of the main camera at a random yaw
 		// and is thrown forward at speed 6. Otherwise it drops from (0, 3, 0), facing 180 degrees,
 		// with a downward speed of 1.
 		if (test == true){
 		GameObject clone = (GameObject)Instantiate (
-		tmpPlayer,
+		prefab,
 		Camera.main.transform.position + Camera.main.transform.forward * 0.2f,
 		Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0)
 		);
@@ -625,7 +625,7 @@ public class YukkuriSpawn : MonoBehaviour {
 			clone.GetComponent<Rigidbody> ().velocity = Camera.main.transform.forward * 6.0f;
 		}else{
 		GameObject clone2 = (GameObject)Instantiate (
-		tmpPlayer,
+		prefab,
 		new Vector3(0f,3f,0f),
 		Quaternion.Euler(0,180,0)
 		);
