@@ -79,16 +79,16 @@ public class SeaSonTexture : MonoBehaviour {
 	void ChangeTexture () {
 		// Every branch saves a layer's tileSize and tileOffset before swapping its texture and
 		// writes them back after, so each layer ends with its original tiling.
-		Vector2 pBuf0 = new Vector2(0,0);
-		Vector2 pBuf1 = new Vector2(0,0);
+		Vector2 tileSize = new Vector2(0,0);
+		Vector2 tileOffset = new Vector2(0,0);
 		if(reqTex == 1) {//春
 			if (spring.Length > 0) {
 				for(int i = 0; i < spring.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = spring[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
@@ -97,11 +97,11 @@ public class SeaSonTexture : MonoBehaviour {
 		} else if(reqTex == 2) {//桜
 			if (spring.Length > 0) {
 				for(int i = 0; i < sakura.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = sakura[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
@@ -110,11 +110,11 @@ public class SeaSonTexture : MonoBehaviour {
 		} else if(reqTex == 3) {//夏
 			if (spring.Length > 0) {
 				for(int i = 0; i < summer.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = summer[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
@@ -123,11 +123,11 @@ public class SeaSonTexture : MonoBehaviour {
 		} else if(reqTex == 4) {//秋
 			if (spring.Length > 0) {
 				for(int i = 0; i < autum.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = autum[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
@@ -136,11 +136,11 @@ public class SeaSonTexture : MonoBehaviour {
 		} else if(reqTex == 5) {//初冬
 			if (spring.Length > 0) {
 				for(int i = 0; i < cold.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = cold[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
@@ -149,11 +149,11 @@ public class SeaSonTexture : MonoBehaviour {
 		} else if(reqTex == 6) {//冬
 			if (spring.Length > 0) {
 				for(int i = 0; i < winter.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = winter[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
@@ -162,11 +162,11 @@ public class SeaSonTexture : MonoBehaviour {
 		} else if(reqTex == 7) {//早春
 			if (spring.Length > 0) {
 				for(int i = 0; i < earySpring.Length; i++) {
-					pBuf0 = spl[i].tileSize;
-					pBuf1 = spl[i].tileOffset;
+					tileSize = spl[i].tileSize;
+					tileOffset = spl[i].tileOffset;
 					spl[i].texture = earySpring[i];
-					spl[i].tileSize = pBuf0;
-					spl[i].tileOffset = pBuf1;
+					spl[i].tileSize = tileSize;
+					spl[i].tileOffset = tileOffset;
 				}
 			}
 			for(int i = 0; i < mat.Length; i++) {
