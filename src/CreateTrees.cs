@@ -67,13 +67,13 @@ public class CreateTrees : MonoBehaviour {
 						float distance=Vector3.Distance(Camera.main.transform.position,hit.point);
 						if(distance>=8.0f && distance<=60.0f){
 							vec=new Vector3(hit.point.x,hit.point.y,hit.point.z);
-							int num=Random.Range(0,2);
-							if(num==0){
+							int kind=Random.Range(0,2);
+							if(kind==0){
 								tree01=reimu;
 							} else{
 								tree01=marisa;
 							}
-							GameObject obj=Instantiate(tree01,vec,transform.rotation)as GameObject;
+							Instantiate(tree01,vec,transform.rotation);
 						}
 					}
 				}
