@@ -15,19 +15,18 @@ public class Plant : MonoBehaviour {
     // Use this for initialization
     void Start() {
         if (!yuCreater) {
-            Vector3 fvec = Vector3.zero;
+            Vector3 rayStart = Vector3.zero;
             RaycastHit rayhit;
             float mySize = 0;
-            mySize = 0;
             while (mySize < this.transform.localScale.x + this.transform.localScale.z) {
                 if (tree) {
                     mySize *= 2;
                 }
                 myPlant = Instantiate(plantObj[Random.Range(0, plantObj.Length)], this.transform.position, Quaternion.Euler(0f, Random.Range(0, 360), 0f)) as GameObject;
 
-                fvec = this.transform.position + Vector3.right * Random.Range(-this.transform.localScale.x / 2f, this.transform.localScale.x / 2f) + Vector3.forward * Random.Range(-this.transform.localScale.z / 2f, this.transform.localScale.z / 2f);
-                fvec.y++;
-                if (Physics.Raycast(fvec, Vector3.down, out rayhit, 100, ground)) {
+                rayStart = this.transform.position + Vector3.right * Random.Range(-this.transform.localScale.x / 2f, this.transform.localScale.x / 2f) + Vector3.forward * Random.Range(-this.transform.localScale.z / 2f, this.transform.localScale.z / 2f);
+                rayStart.y++;
+                if (Physics.Raycast(rayStart, Vector3.down, out rayhit, 100, ground)) {
                     myPlant.transform.position = new Vector3(rayhit.point.x, rayhit.point.y - 0.2f, rayhit.point.z);
                 }
                 if (maxSize < 1.3f) {
@@ -58,10 +57,10 @@ public class Plant : MonoBehaviour {
                 if (nowYukkuriNum < maxYukkuriNum) {
 
                     myPlant = Instantiate(plantObj[Random.Range(0, plantObj.Length)], this.transform.position, this.transform.rotation) as GameObject;
-                    Vector3 newvec = this.transform.position + Vector3.right * Random.Range(-2f, 2f);
-                    newvec.y++;
+                    Vector3 rayStart = this.transform.position + Vector3.right * Random.Range(-2f, 2f);
+                    rayStart.y++;
                     RaycastHit rayhit;
-                    if (Physics.Raycast(newvec, Vector3.down, out rayhit, 100, ground)) {
+                    if (Physics.Raycast(rayStart, Vector3.down, out rayhit, 100, ground)) {
                         myPlant.transform.position = new Vector3(rayhit.point.x, rayhit.point.y - 0.2f, rayhit.point.z);
                     }
                     if (maxSize < 1.3f) {
