@@ -12,7 +12,7 @@ public class Cow : MonoBehaviour {
 
 	private float moveTime;
 
-	private Vector3 vec;
+	private Vector3 targetPos;
 
 	private int scenenum;
 
@@ -40,14 +40,14 @@ public class Cow : MonoBehaviour {
 				actionTime=Random.Range(5.0f,10.0f);
 				nowAction = Random.Range(0,3);
 				animator.SetInteger("AnimInt",nowAction);
-				vec=transform.position+Vector3.forward*Random.Range(-20,20)+Vector3.right*Random.Range(-20,20);
+				targetPos=transform.position+Vector3.forward*Random.Range(-20,20)+Vector3.right*Random.Range(-20,20);
 			} else{
 				actionTime-=Time.deltaTime;
 			}
 
 			if(target!=null){
 				if(Vector3.Distance(transform.position,target.transform.position)<=10.0f){
-					vec=target.transform.position;
+					targetPos=target.transform.position;
 				} else{
 					target=null;
 				}
@@ -57,17 +57,17 @@ public class Cow : MonoBehaviour {
 				if(Vector3.Distance(transform.position,Camera.main.transform.position)>15.0f){
 					nowAction = 3;
 					animator.SetInteger("AnimInt",nowAction);
-					vec=Camera.main.transform.position;
+					targetPos=Camera.main.transform.position;
 				} else{
 					nowAction = 1;
 					animator.SetInteger("AnimInt",nowAction);
-					vec=Camera.main.transform.position;
+					targetPos=Camera.main.transform.position;
 				}
 			}
 
 			if(nowAction>=1){
-				vec.y=transform.position.y;
-				transform.rotation = Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(vec-transform.position),1.0f*Time.deltaTime);
+				targetPos.y=transform.position.y;
+				transform.rotation = Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(targetPos-transform.position),1.0f*Time.deltaTime);
 			}
 
 			if(nowAction==1 || nowAction==3){

@@ -135,13 +135,13 @@ public class Mushi : MonoBehaviour
                 {
                     if (iAmFrog)
                     {
-                        Vector3 luVec = Vector3.up * (30 * bodySize) + transform.forward * (20 * bodySize);
-                        myRigid.AddForce(luVec * (0.01f * (100 - bodyDamage)));
+                        Vector3 hopForce = Vector3.up * (30 * bodySize) + transform.forward * (20 * bodySize);
+                        myRigid.AddForce(hopForce * (0.01f * (100 - bodyDamage)));
                     }
                     else
                     {
-                        Vector3 luVec = Vector3.up * (20 * bodySize) + transform.forward * (30 * bodySize);
-                        myRigid.AddForce(luVec * (0.01f * (100 - bodyDamage)));
+                        Vector3 hopForce = Vector3.up * (20 * bodySize) + transform.forward * (30 * bodySize);
+                        myRigid.AddForce(hopForce * (0.01f * (100 - bodyDamage)));
                     }
 
 
@@ -166,8 +166,8 @@ public class Mushi : MonoBehaviour
                 {
                     if (myRigid.velocity.y <= 0 && transform.parent == null)
                     {
-                        Vector3 luVec = Vector3.up * (30 * bodySize) + transform.forward * (20 * bodySize);
-                        myRigid.AddForce(luVec * (0.01f * (100 - bodyDamage)));
+                        Vector3 hopForce = Vector3.up * (30 * bodySize) + transform.forward * (20 * bodySize);
+                        myRigid.AddForce(hopForce * (0.01f * (100 - bodyDamage)));
                         transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos+Vector3.up* bodySize - transform.position), Time.deltaTime * 6);
                     }
                 }

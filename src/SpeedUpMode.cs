@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public class SpeedUpMode : MonoBehaviour {
 
-	private Text textP;
+	private Text label;
 	private TOD_Sky todSky;
 	public bool nextMonth;
 	private int reqFlag;
@@ -23,9 +23,9 @@ public class SpeedUpMode : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if(!nextMonth) {
-			textP = transform.GetChild(0).GetComponent<Text>();
+			label = transform.GetChild(0).GetComponent<Text>();
 			reqFlag = PlayerPrefs.GetInt("speedUpFlag");
-			textP.color = Color.grey;
+			label.color = Color.grey;
 		} else {
 			todSky = GameObject.FindWithTag("Sky").GetComponent<TOD_Sky>();
 		}
@@ -37,10 +37,10 @@ public class SpeedUpMode : MonoBehaviour {
 			if(nowFlag != reqFlag) {
 				if(reqFlag == 1) {
 					GameObject.FindWithTag("Sky").GetComponent<TOD_Time>().DayLengthInMinutes = 1;
-					textP.color = Color.white;
+					label.color = Color.white;
 				} else {
 					GameObject.FindWithTag("Sky").GetComponent<TOD_Time>().DayLengthInMinutes = 5;
-					textP.color = Color.grey;
+					label.color = Color.grey;
 				}
 				nowFlag = reqFlag;
 			}
