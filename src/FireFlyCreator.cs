@@ -3,7 +3,7 @@ using UnityEngine;
 public class FireFlyCreator : MonoBehaviour {
 
     public GameObject fireWorksObj;
-    GameObject fireWorks;
+    GameObject fireFlies;
     TOD_Sky todSky;
     TOD_Weather todWeather;
 
@@ -20,18 +20,18 @@ public class FireFlyCreator : MonoBehaviour {
 
         if ((todWeather.Weather == TOD_WeatherType.Clear && todSky.Cycle.Hour <= 5) || (todWeather.Weather == TOD_WeatherType.Clear && todSky.Cycle.Hour >= 19))
         {
-            if (fireWorks == null)
+            if (fireFlies == null)
             {
-                fireWorks = (GameObject)Instantiate(fireWorksObj);
-                fireWorks.transform.position = transform.position;
-                fireWorks.transform.parent = transform;
+                fireFlies = (GameObject)Instantiate(fireWorksObj);
+                fireFlies.transform.position = transform.position;
+                fireFlies.transform.parent = transform;
             }
         }
         else
         {
-            if (fireWorks != null)
+            if (fireFlies != null)
             {
-                Destroy(fireWorks);
+                Destroy(fireFlies);
             }
         }
 	}
