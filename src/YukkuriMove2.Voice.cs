@@ -15,8 +15,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			if (healthTime <= 50f)
 			{
-				int num = UnityEngine.Random.Range(0, sekiVoice.Length);
-				kakegoeClip = sekiVoice[num];
+				kakegoeClip = sekiVoice[UnityEngine.Random.Range(0, sekiVoice.Length)];
 			}
 			else
 			{
@@ -28,8 +27,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							if (ninshinTime > 0f && ninshinTime < 60f)
 							{
-								int num32 = UnityEngine.Random.Range(0, umareruVoice.Length);
-								kakegoeClip = umareruVoice[num32];
+								kakegoeClip = umareruVoice[UnityEngine.Random.Range(0, umareruVoice.Length)];
 
 							}
 							else
@@ -38,19 +36,16 @@ public partial class YukkuriMove2 : MonoBehaviour
 								{
 									if (seikaku <= 50f)
 									{
-										int num2 = UnityEngine.Random.Range(0, songVoiceC.Length);
-										kakegoeClip = songVoiceC[num2];
+										kakegoeClip = songVoiceC[UnityEngine.Random.Range(0, songVoiceC.Length)];
 									}
 									else
 									{
-										int num3 = UnityEngine.Random.Range(0, songVoiceA.Length);
-										kakegoeClip = songVoiceA[num3];
+										kakegoeClip = songVoiceA[UnityEngine.Random.Range(0, songVoiceA.Length)];
 									}
 								}
 								else if (kusaitime > 0f && damageTime <= 0f)
 								{
-									int num4 = UnityEngine.Random.Range(0, kusaiVoice.Length);
-									kakegoeClip = kusaiVoice[num4];
+									kakegoeClip = kusaiVoice[UnityEngine.Random.Range(0, kusaiVoice.Length)];
 								}
 								else if (ikariTime > 0f && damageTime <= 0f)
 								{
@@ -60,8 +55,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 									}
 									else if (helpObj != null && UnityEngine.Random.Range(0, 2) == 1)
 									{
-										int num5 = UnityEngine.Random.Range(0, chuuiVoice.Length);
-										kakegoeClip = chuuiVoice[num5];
+										kakegoeClip = chuuiVoice[UnityEngine.Random.Range(0, chuuiVoice.Length)];
 									}
 									else
 									{
@@ -81,19 +75,16 @@ public partial class YukkuriMove2 : MonoBehaviour
 										{
 											if (seikaku <= 50f)
 											{
-												int num6 = UnityEngine.Random.Range(0, ikariKoeRankC.Length);
-												kakegoeClip = ikariKoeRankC[num6];
+												kakegoeClip = ikariKoeRankC[UnityEngine.Random.Range(0, ikariKoeRankC.Length)];
 											}
 											else
 											{
-												int num7 = UnityEngine.Random.Range(0, ikariKoe.Length);
-												kakegoeClip = ikariKoe[num7];
+												kakegoeClip = ikariKoe[UnityEngine.Random.Range(0, ikariKoe.Length)];
 											}
 										}
 										else
 										{
-											int num8 = UnityEngine.Random.Range(0, darekairu.Length);
-											kakegoeClip = darekairu[num8];
+											kakegoeClip = darekairu[UnityEngine.Random.Range(0, darekairu.Length)];
 										}
 										if (grounded)
 										{
@@ -105,13 +96,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 								{
 									if (seikaku <= 50f)
 									{
-										int num9 = UnityEngine.Random.Range(0, nakiGoeRankC.Length);
-										kakegoeClip = nakiGoeRankC[num9];
+										kakegoeClip = nakiGoeRankC[UnityEngine.Random.Range(0, nakiGoeRankC.Length)];
 									}
 									else
 									{
-										int num10 = UnityEngine.Random.Range(0, nakiGoe.Length);
-										kakegoeClip = nakiGoe[num10];
+										kakegoeClip = nakiGoe[UnityEngine.Random.Range(0, nakiGoe.Length)];
 									}
 									if (grounded)
 									{
@@ -145,24 +134,20 @@ public partial class YukkuriMove2 : MonoBehaviour
 									}
 									else if (kuufukuTime <= 400f && eatTime <= 0f)
 									{
-										int num11 = UnityEngine.Random.Range(0, kuufukuKoe.Length);
-										kakegoeClip = kuufukuKoe[num11];
+										kakegoeClip = kuufukuKoe[UnityEngine.Random.Range(0, kuufukuKoe.Length)];
 									}
 									else if (seikaku <= 50f)
 									{
-										int num12 = UnityEngine.Random.Range(0, nakiGoeRankC.Length);
-										kakegoeClip = nakiGoeRankC[num12];
+										kakegoeClip = nakiGoeRankC[UnityEngine.Random.Range(0, nakiGoeRankC.Length)];
 									}
 									else
 									{
-										int num13 = UnityEngine.Random.Range(0, nakiGoe.Length);
-										kakegoeClip = nakiGoe[num13];
+										kakegoeClip = nakiGoe[UnityEngine.Random.Range(0, nakiGoe.Length)];
 									}
 								}
 								else if (unkoTime >= 550f)
 								{
-									int num14 = UnityEngine.Random.Range(0, ununVoice.Length);
-									kakegoeClip = ununVoice[num14];
+									kakegoeClip = ununVoice[UnityEngine.Random.Range(0, ununVoice.Length)];
 								}
 								else if (peroperoTime > 0f || eatTime > 0f)
 								{
@@ -172,13 +157,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 										{
 											if (myChild1 == peroperoTarget || myChild2 == peroperoTarget || myChild3 == peroperoTarget)
 											{
-												int num15 = UnityEngine.Random.Range(0, akachanOokiku.Length);
-												kakegoeClip = akachanOokiku[num15];
+												kakegoeClip = akachanOokiku[UnityEngine.Random.Range(0, akachanOokiku.Length)];
 											}
 											else if (myImo1 == peroperoTarget || myImo2 == peroperoTarget || myImo3 == peroperoTarget)
 											{
-												int num16 = UnityEngine.Random.Range(0, imoutoOokiku.Length);
-												kakegoeClip = imoutoOokiku[num16];
+												kakegoeClip = imoutoOokiku[UnityEngine.Random.Range(0, imoutoOokiku.Length)];
 											}
 											peroperoTarget.GetComponent<YukkuriMove2>().kimochiiTime += 8f;
 										}
@@ -197,13 +180,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 											natsukiTime = 999f;
 											if (seikaku00 <= 50f)
 											{
-												int num17 = UnityEngine.Random.Range(0, eatVoiceC_Cake.Length);
-												kakegoeClip = eatVoiceC_Cake[num17];
+												kakegoeClip = eatVoiceC_Cake[UnityEngine.Random.Range(0, eatVoiceC_Cake.Length)];
 											}
 											else
 											{
-												int num18 = UnityEngine.Random.Range(0, eatVoice_Cake.Length);
-												kakegoeClip = eatVoice_Cake[num18];
+												kakegoeClip = eatVoice_Cake[UnityEngine.Random.Range(0, eatVoice_Cake.Length)];
 											}
 										}
 										else if (lastFood == "Food_Leaf(Clone)")
@@ -211,24 +192,20 @@ public partial class YukkuriMove2 : MonoBehaviour
 											mazuiTime = 4f;
 											if (seikaku00 <= 50f)
 											{
-												int num19 = UnityEngine.Random.Range(0, eatVoiceC_Mazui.Length);
-												kakegoeClip = eatVoiceC_Mazui[num19];
+												kakegoeClip = eatVoiceC_Mazui[UnityEngine.Random.Range(0, eatVoiceC_Mazui.Length)];
 											}
 											else
 											{
-												int num20 = UnityEngine.Random.Range(0, eatVoice_Mazui.Length);
-												kakegoeClip = eatVoice_Mazui[num20];
+												kakegoeClip = eatVoice_Mazui[UnityEngine.Random.Range(0, eatVoice_Mazui.Length)];
 											}
 										}
 										else if (seikaku00 <= 50f)
 										{
-											int num21 = UnityEngine.Random.Range(0, eatVoiceC.Length);
-											kakegoeClip = eatVoiceC[num21];
+											kakegoeClip = eatVoiceC[UnityEngine.Random.Range(0, eatVoiceC.Length)];
 										}
 										else
 										{
-											int num22 = UnityEngine.Random.Range(0, eatVoice.Length);
-											kakegoeClip = eatVoice[num22];
+											kakegoeClip = eatVoice[UnityEngine.Random.Range(0, eatVoice.Length)];
 										}
 									}
 								}
@@ -236,8 +213,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 								{
 									if (kuufukuTime <= 400f)
 									{
-										int num23 = UnityEngine.Random.Range(0, kuufukuKoe.Length);
-										kakegoeClip = kuufukuKoe[num23];
+										kakegoeClip = kuufukuKoe[UnityEngine.Random.Range(0, kuufukuKoe.Length)];
 									}
 									else if (helpTime > 0f)
 									{
@@ -296,66 +272,55 @@ public partial class YukkuriMove2 : MonoBehaviour
 											}
 											else if (kanjouTime < 0f && kanjouTime >= -10f && UnityEngine.Random.Range(0, 3) == 1)
 											{
-												int num27 = UnityEngine.Random.Range(0, nakiGoe.Length);
-												kakegoeClip = nakiGoe[num27];
+												kakegoeClip = nakiGoe[UnityEngine.Random.Range(0, nakiGoe.Length)];
 											}
 											else
 											{
-												int num28 = UnityEngine.Random.Range(0, shinpaiVoice.Length);
-												kakegoeClip = shinpaiVoice[num28];
+												kakegoeClip = shinpaiVoice[UnityEngine.Random.Range(0, shinpaiVoice.Length)];
 											}
 										}
 										else if (kanjouTime < 0f && kanjouTime >= -10f && UnityEngine.Random.Range(0, 3) == 1)
 										{
-											int num29 = UnityEngine.Random.Range(0, nakiGoe.Length);
-											kakegoeClip = nakiGoe[num29];
+											kakegoeClip = nakiGoe[UnityEngine.Random.Range(0, nakiGoe.Length)];
 										}
 										else
 										{
-											int num30 = UnityEngine.Random.Range(0, shinpaiVoice.Length);
-											kakegoeClip = shinpaiVoice[num30];
+											kakegoeClip = shinpaiVoice[UnityEngine.Random.Range(0, shinpaiVoice.Length)];
 										}
 									}
 									else if (sleepTime < 400f)
 									{
 										if (healthTime <= 40f)
 										{
-											int num31 = UnityEngine.Random.Range(0, sekiVoice.Length);
-											kakegoeClip = sekiVoice[num31];
+											kakegoeClip = sekiVoice[UnityEngine.Random.Range(0, sekiVoice.Length)];
 										}
 										else if (ninshinTime > 500f || (myKoibito != null && myKoibito.GetComponent<YukkuriMove2>().ninshinTime > 500f))
 										{
-											int num33 = UnityEngine.Random.Range(0, akachanDekita.Length);
-											kakegoeClip = akachanDekita[num33];
+											kakegoeClip = akachanDekita[UnityEngine.Random.Range(0, akachanDekita.Length)];
 										}
 										else if ((UnityEngine.Random.Range(0, 6) == 1 && ninshinTime >= 10f) || (myKoibito != null && UnityEngine.Random.Range(0, 6) == 1 && myKoibito.GetComponent<YukkuriMove2>().ninshinTime >= 10f))
 										{
-											int num34 = UnityEngine.Random.Range(0, akachanOokiku.Length);
-											kakegoeClip = akachanOokiku[num34];
+											kakegoeClip = akachanOokiku[UnityEngine.Random.Range(0, akachanOokiku.Length)];
 										}
 										else if (myMama != null && UnityEngine.Random.Range(0, 6) == 1 && myMama.GetComponent<YukkuriMove2>().ninshinTime >= 10f)
 										{
-											int num35 = UnityEngine.Random.Range(0, imoutoOokiku.Length);
-											kakegoeClip = imoutoOokiku[num35];
+											kakegoeClip = imoutoOokiku[UnityEngine.Random.Range(0, imoutoOokiku.Length)];
 										}
 										else if (korokoroTime >= 20f)
 										{
 											talkObj = null;
-											int num36 = UnityEngine.Random.Range(0, korokoroVoice.Length);
-											kakegoeClip = korokoroVoice[num36];
+											kakegoeClip = korokoroVoice[UnityEngine.Random.Range(0, korokoroVoice.Length)];
 											VoiceSphere("korokoro");
 										}
 										else if ((kimochiiTime > 0f || ((surisuriTime > 0f) && (UnityEngine.Random.Range(0, 3) == 0))))
 										{
 											if (seikaku <= 50f)
 											{
-												int num37 = UnityEngine.Random.Range(0, kimochiiVoiceC.Length);
-												kakegoeClip = kimochiiVoiceC[num37];
+												kakegoeClip = kimochiiVoiceC[UnityEngine.Random.Range(0, kimochiiVoiceC.Length)];
 											}
 											else
 											{
-												int num38 = UnityEngine.Random.Range(0, kimochiiVoice.Length);
-												kakegoeClip = kimochiiVoice[num38];
+												kakegoeClip = kimochiiVoice[UnityEngine.Random.Range(0, kimochiiVoice.Length)];
 											}
 										}
 										else if ((targetObj != null && targetObj.tag == "Food") || ((targetObj != null && targetObj.tag == "Food") || (targetObj != null && targetObj.tag == "Yukkuri" && targetObj.transform.GetChild(0).childCount > childcount)))
@@ -366,13 +331,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 											}
 											if (targetObj != null && targetObj.tag == "Yukkuri" && targetObj.transform.GetChild(0).childCount > childcount)
 											{
-												int num39 = UnityEngine.Random.Range(0, gohanda.Length);
-												kakegoeClip = gohanda[num39];
+												kakegoeClip = gohanda[UnityEngine.Random.Range(0, gohanda.Length)];
 											}
 											else if (targetObj.name == "Food_Leaf(Clone)")
 											{
-												int num40 = UnityEngine.Random.Range(0, gohanda_Leaf.Length);
-												kakegoeClip = gohanda_Leaf[num40];
+												kakegoeClip = gohanda_Leaf[UnityEngine.Random.Range(0, gohanda_Leaf.Length)];
 											}
 											else if (targetObj.name == "Food_Cake(Clone)")
 											{
@@ -384,13 +347,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 													aijouTime = 999f;
 													kanjouTime = 999f;
 												}
-												int num41 = UnityEngine.Random.Range(0, gohanda_Cake.Length);
-												kakegoeClip = gohanda_Cake[num41];
+												kakegoeClip = gohanda_Cake[UnityEngine.Random.Range(0, gohanda_Cake.Length)];
 											}
 											else
 											{
-												int num42 = UnityEngine.Random.Range(0, gohanda.Length);
-												kakegoeClip = gohanda[num42];
+												kakegoeClip = gohanda[UnityEngine.Random.Range(0, gohanda.Length)];
 											}
 										}
 										else if ((targetObj != null && targetObj.tag == "Enemy") || ((uramiObj != null && UnityEngine.Random.Range(0, 2) == 0)))
@@ -399,35 +360,33 @@ public partial class YukkuriMove2 : MonoBehaviour
 											{
 												talkObj = null;
 											}
-											int num43 = UnityEngine.Random.Range(0, darekairu.Length);
-											kakegoeClip = darekairu[num43];
+											kakegoeClip = darekairu[UnityEngine.Random.Range(0, darekairu.Length)];
 										}
 										else if (osoraFlag || rope)
 										{
 											if (UnityEngine.Random.Range(0, 2) == 1)
 											{
-												int num44 = UnityEngine.Random.Range(0, osoraVoice.Length);
-												kakegoeClip = osoraVoice[num44];
+												kakegoeClip = osoraVoice[UnityEngine.Random.Range(0, osoraVoice.Length)];
 											}
 											else
 											{
 												if (seikaku <= 50f)
 												{
-													int num45 = UnityEngine.Random.Range(0, yorokobiRankC.Length - 1);
+													int index = UnityEngine.Random.Range(0, yorokobiRankC.Length - 1);
 													if (aijouTime >= 150f && UnityEngine.Random.Range(0, 10) == 1)
 													{
-														num45 = yorokobiRankC.Length - 1;
+														index = yorokobiRankC.Length - 1;
 													}
-													kakegoeClip = yorokobiRankC[num45];
+													kakegoeClip = yorokobiRankC[index];
 												}
 												else
 												{
-													int num46 = UnityEngine.Random.Range(0, yorokobi.Length - 1);
+													int index = UnityEngine.Random.Range(0, yorokobi.Length - 1);
 													if (aijouTime >= 150f && UnityEngine.Random.Range(0, 10) == 1)
 													{
-														num46 = yorokobi.Length - 1;
+														index = yorokobi.Length - 1;
 													}
-													kakegoeClip = yorokobi[num46];
+													kakegoeClip = yorokobi[index];
 												}
 											}
 										}
@@ -435,37 +394,31 @@ public partial class YukkuriMove2 : MonoBehaviour
 										{
 											if (surisuriTime > 0f && UnityEngine.Random.Range(0, 2) == 1)
 											{
-												int num47 = UnityEngine.Random.Range(0, surisuriGoe.Length);
-												kakegoeClip = surisuriGoe[num47];
+												kakegoeClip = surisuriGoe[UnityEngine.Random.Range(0, surisuriGoe.Length)];
 											}
 											else if (talkObj == Camera.main.gameObject && UnityEngine.Random.Range(0, 2) == 1)
 											{
 												if (yukkuriSpawn.todSky.Cycle.Hour >= 6 && yukkuriSpawn.todSky.Cycle.Hour < 10)
 												{
-													int num48 = UnityEngine.Random.Range(0, ningenOhayou.Length);
-													kakegoeClip = ningenOhayou[num48];
+													kakegoeClip = ningenOhayou[UnityEngine.Random.Range(0, ningenOhayou.Length)];
 												}
 												else if (yukkuriSpawn.todSky.Cycle.Hour >= 10 && yukkuriSpawn.todSky.Cycle.Hour < 18)
 												{
-													int num49 = UnityEngine.Random.Range(0, ningenKonichiwa.Length);
-													kakegoeClip = ningenKonichiwa[num49];
+													kakegoeClip = ningenKonichiwa[UnityEngine.Random.Range(0, ningenKonichiwa.Length)];
 												}
 												else
 												{
-													int num50 = UnityEngine.Random.Range(0, ningenKonbanwa.Length);
-													kakegoeClip = ningenKonbanwa[num50];
+													kakegoeClip = ningenKonbanwa[UnityEngine.Random.Range(0, ningenKonbanwa.Length)];
 												}
 											}
 											else
 											{
-												int num51 = UnityEngine.Random.Range(0, asoboVoice.Length);
-												kakegoeClip = asoboVoice[num51];
+												kakegoeClip = asoboVoice[UnityEngine.Random.Range(0, asoboVoice.Length)];
 											}
 										}
 										else if (surisuriTime > 0f)
 										{
-											int num52 = UnityEngine.Random.Range(0, surisuriGoe.Length);
-											kakegoeClip = surisuriGoe[num52];
+											kakegoeClip = surisuriGoe[UnityEngine.Random.Range(0, surisuriGoe.Length)];
 										}
 										else if (aijouTime >= 100f)
 										{
@@ -524,41 +477,41 @@ public partial class YukkuriMove2 : MonoBehaviour
 												}
 												else if (seikaku <= 50f)
 												{
-													int num53 = UnityEngine.Random.Range(0, yorokobiRankC.Length - 1);
+													int index = UnityEngine.Random.Range(0, yorokobiRankC.Length - 1);
 													if (aijouTime >= 150f && UnityEngine.Random.Range(0, 10) == 1)
 													{
-														num53 = yorokobiRankC.Length - 1;
+														index = yorokobiRankC.Length - 1;
 													}
-													kakegoeClip = yorokobiRankC[num53];
+													kakegoeClip = yorokobiRankC[index];
 												}
 												else
 												{
-													int num54 = UnityEngine.Random.Range(0, yorokobi.Length - 1);
+													int index = UnityEngine.Random.Range(0, yorokobi.Length - 1);
 													if (aijouTime >= 150f && UnityEngine.Random.Range(0, 10) == 1)
 													{
-														num54 = yorokobi.Length - 1;
+														index = yorokobi.Length - 1;
 													}
-													kakegoeClip = yorokobi[num54];
+													kakegoeClip = yorokobi[index];
 												}
 
 											}
 											else if (seikaku <= 50f)
 											{
-												int num55 = UnityEngine.Random.Range(0, yorokobiRankC.Length - 1);
+												int index = UnityEngine.Random.Range(0, yorokobiRankC.Length - 1);
 												if (aijouTime >= 150f && UnityEngine.Random.Range(0, 10) == 1)
 												{
-													num55 = yorokobiRankC.Length - 1;
+													index = yorokobiRankC.Length - 1;
 												}
-												kakegoeClip = yorokobiRankC[num55];
+												kakegoeClip = yorokobiRankC[index];
 											}
 											else
 											{
-												int num56 = UnityEngine.Random.Range(0, yorokobi.Length - 1);
+												int index = UnityEngine.Random.Range(0, yorokobi.Length - 1);
 												if (aijouTime >= 150f && UnityEngine.Random.Range(0, 10) == 1)
 												{
-													num56 = yorokobi.Length - 1;
+													index = yorokobi.Length - 1;
 												}
-												kakegoeClip = yorokobi[num56];
+												kakegoeClip = yorokobi[index];
 											}
 										}
 										else if (targetObj != null && UnityEngine.Random.Range(0, 6) == 1)
@@ -616,24 +569,20 @@ public partial class YukkuriMove2 : MonoBehaviour
 											}
 											else if (seikaku <= 50f)
 											{
-												int num57 = UnityEngine.Random.Range(0, kakegoeRankC.Length);
-												kakegoeClip = kakegoeRankC[num57];
+												kakegoeClip = kakegoeRankC[UnityEngine.Random.Range(0, kakegoeRankC.Length)];
 											}
 											else
 											{
-												int num58 = UnityEngine.Random.Range(0, kakegoe.Length);
-												kakegoeClip = kakegoe[num58];
+												kakegoeClip = kakegoe[UnityEngine.Random.Range(0, kakegoe.Length)];
 											}
 										}
 										else if (seikaku <= 50f)
 										{
-											int num59 = UnityEngine.Random.Range(0, kakegoeRankC.Length);
-											kakegoeClip = kakegoeRankC[num59];
+											kakegoeClip = kakegoeRankC[UnityEngine.Random.Range(0, kakegoeRankC.Length)];
 										}
 										else
 										{
-											int num60 = UnityEngine.Random.Range(0, kakegoe.Length);
-											kakegoeClip = kakegoe[num60];
+											kakegoeClip = kakegoe[UnityEngine.Random.Range(0, kakegoe.Length)];
 										}
 									}
 								}
@@ -650,18 +599,15 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							if (unkoTime >= 550f)
 							{
-								int num24 = UnityEngine.Random.Range(0, ununVoice.Length);
-								kakegoeClip = ununVoice[num24];
+								kakegoeClip = ununVoice[UnityEngine.Random.Range(0, ununVoice.Length)];
 							}
 							else if (sutoresu < 85f)
 							{
-								int num25 = UnityEngine.Random.Range(0, ikareVoice.Length - 5);
-								kakegoeClip = ikareVoice[num25];
+								kakegoeClip = ikareVoice[UnityEngine.Random.Range(0, ikareVoice.Length - 5)];
 							}
 							else
 							{
-								int num26 = UnityEngine.Random.Range(5, ikareVoice.Length);
-								kakegoeClip = ikareVoice[num26];
+								kakegoeClip = ikareVoice[UnityEngine.Random.Range(5, ikareVoice.Length)];
 							}
 						}
 					}
@@ -725,8 +671,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			RaycastHit hit;
 			if (!Physics.SphereCast(base.transform.position + Vector3.up * (taichou / 2f), taichou/3f, Vector3.down, out hit, base.transform.localScale.x * 2f, whatGround))
 			{
-				var num = UnityEngine.Random.Range(0, osoraVoice.Length);
-				audioS.clip = osoraVoice[num];
+				audioS.clip = osoraVoice[UnityEngine.Random.Range(0, osoraVoice.Length)];
 			}
 		}
 		audioS.Play();
