@@ -685,28 +685,28 @@ public partial class YukkuriMove2 : MonoBehaviour
 			kuufukuTime -= Time.deltaTime / 4f;
 			if (kuufukuTime <= 400f)
 			{
-				float num = moveSpeed * taichou;
-				float num2 = jumpPower * taichou;
+				float speed = moveSpeed * taichou;
+				float jump = jumpPower * taichou;
 				if (nowHatNumber >= 70 && nowHatNumber <= 77)
 				{
-					num = 10f * taichou;
-					num2 = 6f * taichou;
+					speed = 10f * taichou;
+					jump = 6f * taichou;
 				}
 				if (healthTime <= 40f)
 				{
-					num /= 2f;
-					num2 /= 2f;
+					speed /= 2f;
+					jump /= 2f;
 				}
-				if (num < 0.1f)
+				if (speed < 0.1f)
 				{
-					num = 0.1f;
+					speed = 0.1f;
 				}
-				if (num2 < 0.1f)
+				if (jump < 0.1f)
 				{
-					num2 = 0.1f;
+					jump = 0.1f;
 				}
-				num *= 1.4f;
-				num2 *= 1.4f;
+				speed *= 1.4f;
+				jump *= 1.4f;
 				if (kuufukuTime >= 300f)
 				{
 					kanjouTime = -10f;
@@ -714,7 +714,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					{
 						if (grounded)
 						{
-							rigidY.AddForce(Vector3.up * num2 * 2f);
+							rigidY.AddForce(Vector3.up * jump * 2f);
 						}
 						KakegoeSelect();
 					}
@@ -726,7 +726,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					{
 						if (grounded)
 						{
-							rigidY.AddForce(Vector3.up * num2 * 2f);
+							rigidY.AddForce(Vector3.up * jump * 2f);
 						}
 						KakegoeSelect();
 					}
@@ -738,7 +738,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					{
 						if (grounded)
 						{
-							rigidY.AddForce(Vector3.up * num2 * 1f);
+							rigidY.AddForce(Vector3.up * jump * 1f);
 						}
 						KakegoeSelect();
 					}
