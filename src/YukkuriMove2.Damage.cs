@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class YukkuriMove2 : MonoBehaviour
 {
 
-	public void Damage(GameObject myGameObj)
+	public void Damage(GameObject attacker)
 	{
 		if (weaponPos && weaponPos.gameObject.active)
 		{
@@ -27,18 +27,18 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			deadCount = 1f;
 		}
-		if (myGameObj.tag != "Rocket" && nowCostume != 98)
+		if (attacker.tag != "Rocket" && nowCostume != 98)
 		{
-			uramiObj = myGameObj;
+			uramiObj = attacker;
 		}
-		if (myGameObj != Camera.main.gameObject)
+		if (attacker != Camera.main.gameObject)
 		{
-			if (myGameObj.transform.localScale.x != 0.1f && myGameObj.name != "Binta")
+			if (attacker.transform.localScale.x != 0.1f && attacker.name != "Binta")
 			{
 				koukando -= 0.02f;
 				sutoresu += 0.02f;
 				healthTime -= 0.5f * (10.1f - taichou);
-				if (myGameObj.tag == "Press" && myGameObj.transform.localScale.x > 0.1f)
+				if (attacker.tag == "Press" && attacker.transform.localScale.x > 0.1f)
 				{
 					koukando -= 0.2f;
 					sutoresu += 0.2f;
@@ -99,27 +99,27 @@ public partial class YukkuriMove2 : MonoBehaviour
 			ikariTime = 0f;
 			damageTime += 4f;
 		}
-		if (myGameObj.tag == "Rocket")
+		if (attacker.tag == "Rocket")
 		{
-			uramiObj = myGameObj;
+			uramiObj = attacker;
 			kanjouTime -= 60f;
 			ikariTime = 0f;
 			damageTime += 40f;
 		}
-		Vector3 vector = Vector3.zero;
-		int num = 0;
-		if (myGameObj.tag == "Press" && myGameObj.name == "Binta")
+		Vector3 push = Vector3.zero;
+		int luck = 0;
+		if (attacker.tag == "Press" && attacker.name == "Binta")
 		{
 			koukando -= 0.02f;
 			sutoresu += 0.6f;
 
 			CreateKazokuHelp();
 		}
-		else if (myGameObj == Camera.main.gameObject)
+		else if (attacker == Camera.main.gameObject)
 		{
 			if (Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
 			{
-				vector = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.up * Random.Range(3f, 4f);
+				push = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.up * Random.Range(3f, 4f);
 				CreateKazokuHelp();
 			}
 			else
@@ -128,38 +128,38 @@ public partial class YukkuriMove2 : MonoBehaviour
 				sutoresu += 0.02f;
 				CreateKazokuHelp();
 				healthTime -= 3f;
-				vector = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.forward * Random.Range(-1f, 1f) + Vector3.up * Random.Range(-1f, 1f) + Vector3.right * Random.Range(-1f, 1f);
+				push = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.forward * Random.Range(-1f, 1f) + Vector3.up * Random.Range(-1f, 1f) + Vector3.right * Random.Range(-1f, 1f);
 			}
 		}
 		else
 		{
-			num = 10;
-			vector = (base.transform.position + Vector3.up * 3f - myGameObj.transform.position) * (2f * myGameObj.transform.localScale.x);
+			luck = 10;
+			push = (base.transform.position + Vector3.up * 3f - attacker.transform.position) * (2f * attacker.transform.localScale.x);
 		}
-		if (myGameObj.tag == "Press" && myGameObj.name == "FootParent(Clone)")
+		if (attacker.tag == "Press" && attacker.name == "FootParent(Clone)")
 		{
-			rigidY.AddForce(vector * 100f);
+			rigidY.AddForce(push * 100f);
 		}
-		else if (myGameObj.tag == "Press" && myGameObj.name == "Binta")
+		else if (attacker.tag == "Press" && attacker.name == "Binta")
 		{
-			vector = base.transform.position + Vector3.up * 0.5f - myGameObj.transform.position;
-			rigidY.AddForce(vector * 200f);
+			push = base.transform.position + Vector3.up * 0.5f - attacker.transform.position;
+			rigidY.AddForce(push * 200f);
 		}
 		else
 		{
-			rigidY.AddForce(vector * 25f);
+			rigidY.AddForce(push * 25f);
 		}
-		GameObject gameObject = null;
+		GameObject effect = null;
 		if (kuchi != null)
 		{
-			if (myGameObj.tag != "Cow")
+			if (attacker.tag != "Cow")
 			{
-				gameObject = Instantiate(punchObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+				effect = Instantiate(punchObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
 			}
 			else
 			{
 				CreateSphere();
-				if (myGameObj.transform.localScale.x != 0.1f)
+				if (attacker.transform.localScale.x != 0.1f)
 				{
 					if (shazaiTime < 40f)
 					{
@@ -174,23 +174,23 @@ public partial class YukkuriMove2 : MonoBehaviour
 					}
 					kanjouTime = -60f;
 					healthTime -= 3f;
-					if (myGameObj.tag != "Sword")
+					if (attacker.tag != "Sword")
 					{
 						taichou *= 0.8f;
-						gameObject = Instantiate(yukkuriSpawn.DeathSound02, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						effect = Instantiate(yukkuriSpawn.DeathSound02, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
 					}
 				}
 			}
-			if (gameObject != null)
+			if (effect != null)
 			{
-				gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+				effect.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 			}
 		}
 		if (hatPos != null && !iamBaby)
 		{
 			if (hatPos.childCount > 0)
 			{
-				if (Random.Range(0, 3 + num) == 1 || myGameObj.tag == "Sword" || myGameObj.name == "ToyGunAmmo(Clone)" || myGameObj.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1") )
+				if (Random.Range(0, 3 + luck) == 1 || attacker.tag == "Sword" || attacker.name == "ToyGunAmmo(Clone)" || attacker.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1") )
 				{
 					hatPos.GetChild(0).GetComponent<BoxCollider>().enabled = true;
 					hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
@@ -200,112 +200,112 @@ public partial class YukkuriMove2 : MonoBehaviour
 					myHat.GetComponent<AudioSource>().Play();
 					hatPos.GetChild(0).parent = null;
 					reqHatNumber = 0;
-					if (gameObject != null)
+					if (effect != null)
 					{
-						gameObject.GetComponent<AudioSource>().Stop();
+						effect.GetComponent<AudioSource>().Stop();
 					}
 					sleepTime *= 0.5f;
 				}
 			}
-			else if (myGameObj != Camera.main.gameObject && myGameObj.name != "Binta" || (myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2) || myGameObj.tag == "Sword" || myGameObj.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+			else if (attacker != Camera.main.gameObject && attacker.name != "Binta" || (attacker == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2) || attacker.tag == "Sword" || attacker.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 			{
 				if (hairNumber >= 1)
 				{
-					if (hairNumber >= 2 && Random.Range(0, 5 + num) == 1  || hairNumber >= 2 && myGameObj.tag == "Sword" || hairNumber >= 2 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 2 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+					if (hairNumber >= 2 && Random.Range(0, 5 + luck) == 1  || hairNumber >= 2 && attacker.tag == "Sword" || hairNumber >= 2 && attacker.name == "HandSword(Clone)" || hairNumber >= 2 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 					{
 						sutoresu += 5f;
 						reqHairNumber = 1;
 						sleepTime *= 0.5f;
 						damageTime += 6f;
 						kanjouTime = -60f;
-						if (gameObject != null)
+						if (effect != null)
 						{
-							Destroy(gameObject);
+							Destroy(effect);
 						}
-						GameObject gameObject3 = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
-						gameObject3.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+						GameObject hairPunch = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						hairPunch.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 					}
-					else if (hairNumber == 1 && Random.Range(0, 30 + num) == 1  || hairNumber == 1 && myGameObj.tag == "Sword" || hairNumber == 1 && myGameObj.name == "HandSword(Clone)" || hairNumber == 1 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+					else if (hairNumber == 1 && Random.Range(0, 30 + luck) == 1  || hairNumber == 1 && attacker.tag == "Sword" || hairNumber == 1 && attacker.name == "HandSword(Clone)" || hairNumber == 1 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 					{
 						sutoresu += 5f;
 						reqHairNumber = 0;
 						sleepTime *= 0.5f;
 						damageTime += 6f;
 						kanjouTime = -60f;
-						if (gameObject != null)
+						if (effect != null)
 						{
-							Destroy(gameObject);
+							Destroy(effect);
 						}
-						GameObject gameObject4 = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
-						gameObject4.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+						GameObject hairPunch = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						hairPunch.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 					}
 				}
-				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleL > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleL > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomizdtyleL > 0 && Random.Range(0, 15 + luck) == 1 || hairNumber >= 1 && nowMomizdtyleL > 0 && attacker.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleL > 0 && attacker.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleL > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 				{
 					if (myType != 2 && myType != 3 && myType != 4)
 					{
 						sutoresu += 5f;
 						reqMomiStyleL = 0;
 						sleepTime *= 0.5f;
-						GameObject gameObject5 = Instantiate(momiageObj, arm0L.parent.position, arm0L.parent.rotation);
-						gameObject5.transform.localScale = base.transform.localScale;
+						GameObject momiage = Instantiate(momiageObj, arm0L.parent.position, arm0L.parent.rotation);
+						momiage.transform.localScale = base.transform.localScale;
 						if (myType < 10)
 						{
-							gameObject5.transform.Find("MomiageBone04L").localScale = arm0L.parent.localScale;
-							gameObject5.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0L.localScale;
-							gameObject5.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2L.localScale;
+							momiage.transform.Find("MomiageBone04L").localScale = arm0L.parent.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0L.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2L.localScale;
 
 						}
-						gameObject5.GetComponent<AudioSource>().Play();
-						if (gameObject != null)
+						momiage.GetComponent<AudioSource>().Play();
+						if (effect != null)
 						{
-							gameObject.GetComponent<AudioSource>().Stop();
+							effect.GetComponent<AudioSource>().Stop();
 						}
-						myMomiageL = gameObject5;
+						myMomiageL = momiage;
 						damageTime += 6f;
 						kanjouTime = -60f;
 					}
 				}
-				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0, 15 + num) == 1 || hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleR > 0 && myGameObj.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleR > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomizdtyleR > 0 && Random.Range(0, 15 + luck) == 1 || hairNumber >= 1 && nowMomizdtyleR > 0 && attacker.tag == "Sword" || hairNumber >= 1 && nowMomizdtyleR > 0 && attacker.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomizdtyleR > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
 				{
 					if (myType != 1 && myType != 2 && myType != 3 && myType != 4)
 					{
 						sutoresu += 5f;
 						reqMomiStyleR = 0;
 						sleepTime *= 0.5f;
-						GameObject gameObject6 = Instantiate(momiageObj, arm0R.parent.position, arm0R.parent.rotation);
-						gameObject6.transform.localScale = base.transform.localScale;
+						GameObject momiage = Instantiate(momiageObj, arm0R.parent.position, arm0R.parent.rotation);
+						momiage.transform.localScale = base.transform.localScale;
 						if (myType < 10)
 						{
-							gameObject6.transform.Find("MomiageBone04L").localScale = arm0R.parent.localScale;
-							gameObject6.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0R.localScale;
-							gameObject6.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2R.localScale;
+							momiage.transform.Find("MomiageBone04L").localScale = arm0R.parent.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).localScale = arm0R.localScale;
+							momiage.transform.Find("MomiageBone04L").GetChild(0).GetChild(0).localScale = arm2R.localScale;
 						}
-						gameObject6.GetComponent<AudioSource>().Play();
-						if (gameObject != null)
+						momiage.GetComponent<AudioSource>().Play();
+						if (effect != null)
 						{
-							gameObject.GetComponent<AudioSource>().Stop();
+							effect.GetComponent<AudioSource>().Stop();
 						}
-						myMomiageR = gameObject6;
+						myMomiageR = momiage;
 						damageTime += 6f;
 						kanjouTime = -60f;
 					}
 				}
 			}
 		}
-		if (gameObject != null && myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
+		if (effect != null && attacker == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
 		{
-			Destroy(gameObject);
+			Destroy(effect);
 		}
-		if (myGameObj != Camera.main.gameObject || (myGameObj == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2))
+		if (attacker != Camera.main.gameObject || (attacker == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2))
 		{
 			yogoreTime += 1f;
 		}
-		if (myGameObj.tag == "Press" && myGameObj.transform.localScale.x == 0.1f)
+		if (attacker.tag == "Press" && attacker.transform.localScale.x == 0.1f)
 		{
-			Destroy(myGameObj);
+			Destroy(attacker);
 		}
-		if (myGameObj != null && myGameObj.name == "HandSword(Clone)")
+		if (attacker != null && attacker.name == "HandSword(Clone)")
 		{
 			taichou -= 0.03f;
 			sutoresu += 8f;
@@ -421,11 +421,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 						}
 						if (aijouTime >= 100f)
 						{
-							GameObject gameObject = Instantiate(heartObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
-							gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+							GameObject effect = Instantiate(heartObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+							effect.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 							if (seikaku < 50f)
 							{
-								gameObject.GetComponent<AudioSource>().Stop();
+								effect.GetComponent<AudioSource>().Stop();
 							}
 							natsukiTime += 5f;
 							seikaku00 += 0.5f;
@@ -433,21 +433,21 @@ public partial class YukkuriMove2 : MonoBehaviour
 						}
 						else
 						{
-							GameObject gameObject = Instantiate(flowerObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
-							gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+							GameObject effect = Instantiate(flowerObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+							effect.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 							if (seikaku < 50f)
 							{
-								gameObject.GetComponent<AudioSource>().Stop();
+								effect.GetComponent<AudioSource>().Stop();
 							}
 						}
 					}
 					else
 					{
-						GameObject gameObject = Instantiate(starObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
-						gameObject.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
+						GameObject effect = Instantiate(starObj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
+						effect.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 						if (seikaku < 50f)
 						{
-							gameObject.GetComponent<AudioSource>().Stop();
+							effect.GetComponent<AudioSource>().Stop();
 						}
 					}
 					if (!iamBaby)
@@ -497,17 +497,17 @@ public partial class YukkuriMove2 : MonoBehaviour
 					Damage(Camera.main.gameObject);
 					if (myMama != null && Vector3.Distance(base.transform.position, myMama.transform.position) <= 6f)
 					{
-						YukkuriMove2 component = myMama.GetComponent<YukkuriMove2>();
-						if (component.sleepTime < 490f)
+						YukkuriMove2 mama = myMama.GetComponent<YukkuriMove2>();
+						if (mama.sleepTime < 490f)
 						{
-							component.eatTime = 0f;
-							component.uramiObj = Camera.main.gameObject;
-							component.ikariTime += 10f;
-							if (component.kanjouTime >= 0f)
+							mama.eatTime = 0f;
+							mama.uramiObj = Camera.main.gameObject;
+							mama.ikariTime += 10f;
+							if (mama.kanjouTime >= 0f)
 							{
-								component.kanjouTime = -5f;
+								mama.kanjouTime = -5f;
 							}
-							component.kanjouTime -= 1f;
+							mama.kanjouTime -= 1f;
 						}
 					}
 				}
