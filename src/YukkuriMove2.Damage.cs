@@ -379,7 +379,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					songTime += 5f;
 					if (songTime >= 60f)
 					{
-						songTime = songTime = Random.Range(70, 80);
+						songTime = Random.Range(70, 80);
 					}
 					if (ikariTime > 0f)
 					{
