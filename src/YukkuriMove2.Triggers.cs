@@ -56,20 +56,20 @@ public partial class YukkuriMove2 : MonoBehaviour
                             else
                             {
                                 helpObj = col.gameObject.GetComponent<DestroySphere>().myMaster;
-                                bool smileBool = false;
-                                if (myKoibito != null && helpObj == myKoibito) { smileBool = true; }
-                                else if (myMama != null && helpObj == myMama) { smileBool = true; }
-                                else if (myPapa != null && helpObj == myPapa) { smileBool = true; }
-                                else if (myChild1 != null && helpObj == myChild1) { smileBool = true; }
-                                else if (myChild2 != null && helpObj == myChild2) { smileBool = true; }
-                                else if (myChild3 != null && helpObj == myChild3) { smileBool = true; }
-                                else if (myAne1 != null && helpObj == myAne1) { smileBool = true; }
-                                else if (myAne2 != null && helpObj == myAne2) { smileBool = true; }
-                                else if (myAne3 != null && helpObj == myAne3) { smileBool = true; }
-                                else if (myImo1 != null && helpObj == myImo1) { smileBool = true; }
-                                else if (myImo2 != null && helpObj == myImo2) { smileBool = true; }
-                                else if (myImo3 != null && helpObj == myImo3) { smileBool = true; }
-                                if (smileBool || seikaku00 >= 90)
+                                bool isFamily = false;
+                                if (myKoibito != null && helpObj == myKoibito) { isFamily = true; }
+                                else if (myMama != null && helpObj == myMama) { isFamily = true; }
+                                else if (myPapa != null && helpObj == myPapa) { isFamily = true; }
+                                else if (myChild1 != null && helpObj == myChild1) { isFamily = true; }
+                                else if (myChild2 != null && helpObj == myChild2) { isFamily = true; }
+                                else if (myChild3 != null && helpObj == myChild3) { isFamily = true; }
+                                else if (myAne1 != null && helpObj == myAne1) { isFamily = true; }
+                                else if (myAne2 != null && helpObj == myAne2) { isFamily = true; }
+                                else if (myAne3 != null && helpObj == myAne3) { isFamily = true; }
+                                else if (myImo1 != null && helpObj == myImo1) { isFamily = true; }
+                                else if (myImo2 != null && helpObj == myImo2) { isFamily = true; }
+                                else if (myImo3 != null && helpObj == myImo3) { isFamily = true; }
+                                if (isFamily || seikaku00 >= 90)
                                 {
                                     smileTime = 0;
                                     aijouTime = 0;
