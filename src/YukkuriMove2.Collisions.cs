@@ -64,8 +64,8 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						Vector3 direction = col.gameObject.transform.position - transform.position;
 						col.gameObject.GetComponent<Rigidbody>().AddForce(direction * 300);
 						if(kuchi != null){
-							GameObject p2 = (GameObject)Instantiate(punchObj,col.gameObject.transform.position, Quaternion.Euler(-90, 0, 0));
-							p2.transform.rotation = Quaternion.Euler(-90, 0, 0);	//オブジェクト回転
+							GameObject punch = (GameObject)Instantiate(punchObj,col.gameObject.transform.position, Quaternion.Euler(-90, 0, 0));
+							punch.transform.rotation = Quaternion.Euler(-90, 0, 0);	//オブジェクト回転
 						}
 						if(myType < 10){
 							if(myType == 1 && weaponTime > 0){
@@ -125,79 +125,79 @@ public partial class YukkuriMove2 : MonoBehaviour {
 							sleepTime = 0;
 							KakegoeSelect();
 							CreateKazokuHelp();
-							YukkuriMove2 c = col.gameObject.GetComponent<YukkuriMove2>();
-							c.targetObj = gameObject;
-							c.lastFood = this.gameObject.name;
-							c.eatTime += UnityEngine.Random.Range(2f, 4f);
-							c.kuufukuTime += taichou*0.5f;
-							c.healthTime += taichou*0.5f;
-							c.kanjouTime += taichou*0.5f;
-							c.seichouEiyou = 0.001f;
-							c.sleepTime = 0;
-							if(transform.parent == null && c.bero.childCount == 0 && taichou <= c.taichou*0.6f){
-								transform.parent = c.bero;
+							YukkuriMove2 other = col.gameObject.GetComponent<YukkuriMove2>();
+							other.targetObj = gameObject;
+							other.lastFood = this.gameObject.name;
+							other.eatTime += UnityEngine.Random.Range(2f, 4f);
+							other.kuufukuTime += taichou*0.5f;
+							other.healthTime += taichou*0.5f;
+							other.kanjouTime += taichou*0.5f;
+							other.seichouEiyou = 0.001f;
+							other.sleepTime = 0;
+							if(transform.parent == null && other.bero.childCount == 0 && taichou <= other.taichou*0.6f){
+								transform.parent = other.bero;
 								transform.localPosition = Vector3.zero;
 								rigidY.useGravity = false;
 								GetComponent<Collider>().isTrigger = true;
 							}
 						}
 					}else	if(col.gameObject.GetComponent<YukkuriMove2>().iamBaby == false && sleepTime < 400 && kuufukuTime > 400){
-						YukkuriMove2 c = col.gameObject.GetComponent<YukkuriMove2>();
+						YukkuriMove2 other = col.gameObject.GetComponent<YukkuriMove2>();
 						
 						if(helpObj == col.gameObject && Random.Range(0, 5) == 1){
 							peroperoTarget = col.gameObject;
 							peroperoTime = 2;
-							c.yogoreTime -= 6;
+							other.yogoreTime -= 6;
 						}
 						if(ikariTime > 0){
-							if(seikaku00 < 70 && uramiObj == col.gameObject && myType >= 20 && taichou > col.gameObject.transform.localScale.x*0.5f || (seikaku00 < 70 && uramiObj == col.gameObject && c.myType < 20 && taichou > col.gameObject.transform.localScale.x*0.5f) || (seikaku00 < 70 && uramiObj == col.gameObject && c.myType >= 20 && taichou > col.gameObject.transform.localScale.x*1.2f) || uramiObj != null && uramiObj.tag == "LookMe"){
+							if(seikaku00 < 70 && uramiObj == col.gameObject && myType >= 20 && taichou > col.gameObject.transform.localScale.x*0.5f || (seikaku00 < 70 && uramiObj == col.gameObject && other.myType < 20 && taichou > col.gameObject.transform.localScale.x*0.5f) || (seikaku00 < 70 && uramiObj == col.gameObject && other.myType >= 20 && taichou > col.gameObject.transform.localScale.x*1.2f) || uramiObj != null && uramiObj.tag == "LookMe"){
 								uramiObj = col.gameObject;
 								if(damageTime <= 0){
-									if(rope == false && Random.Range(0, 3) == 1 && c.healthTime > 0 || uramiObj.tag == "LookMe" && c.healthTime > 0  && Random.Range(0, 3) <= 1){
+									if(rope == false && Random.Range(0, 3) == 1 && other.healthTime > 0 || uramiObj.tag == "LookMe" && other.healthTime > 0  && Random.Range(0, 3) <= 1){
 										if(myType == 4 && weaponTime > 0){
-											c.healthTime -= taichou*10;
+											other.healthTime -= taichou*10;
 										}
-										c.Damage(this.gameObject);
-										if(myType == 10 && bodyTemp < 30 && nowCostume <= 0 && c.myType != 10){
-											c.iceCollTime = -40;
+										other.Damage(this.gameObject);
+										if(myType == 10 && bodyTemp < 30 && nowCostume <= 0 && other.myType != 10){
+											other.iceCollTime = -40;
 										}
 									}
 								}
 							}
-						}else if(seikaku < 50 && c.nowHatNumber <= 0 && col.gameObject != myKoibito && col.gameObject != myMama && col.gameObject != myPapa && col.gameObject != myChild1 && col.gameObject != myChild2 && col.gameObject != myChild3 && col.gameObject != myAne1 && col.gameObject != myAne2 && col.gameObject != myAne3 && col.gameObject != myImo1 && col.gameObject != myImo2 && col.gameObject != myImo3){
-							if(rope == false && ikariTime <= 0 && kanjouTime >= 0 && damageTime <= 0 && Random.Range(0, 2) == 1 && c.healthTime >= 1){
+						}else if(seikaku < 50 && other.nowHatNumber <= 0 && col.gameObject != myKoibito && col.gameObject != myMama && col.gameObject != myPapa && col.gameObject != myChild1 && col.gameObject != myChild2 && col.gameObject != myChild3 && col.gameObject != myAne1 && col.gameObject != myAne2 && col.gameObject != myAne3 && col.gameObject != myImo1 && col.gameObject != myImo2 && col.gameObject != myImo3){
+							if(rope == false && ikariTime <= 0 && kanjouTime >= 0 && damageTime <= 0 && Random.Range(0, 2) == 1 && other.healthTime >= 1){
 								ikariTime += UnityEngine.Random.Range(3f, 6f);
 								uramiObj = col.gameObject;
 								if(myType == 4 && weaponTime > 0){
-									c.healthTime -= taichou*10;
+									other.healthTime -= taichou*10;
 								}
-								c.Damage(this.gameObject);
+								other.Damage(this.gameObject);
 							}
 						}else{
-							if(rigidY.constraints != RigidbodyConstraints.None && nowHatNumber <= 0 && c.hatPos.childCount > 0 && toraumaTime > 0){
+							if(rigidY.constraints != RigidbodyConstraints.None && nowHatNumber <= 0 && other.hatPos.childCount > 0 && toraumaTime > 0){
 								if(damageTime <= 0){
 									if(taichou >= col.gameObject.transform.localScale.x*0.5f && Random.Range(0, 8) == 1){
 										rigidY.velocity = (col.gameObject.transform.position - transform.position)*(10*taichou);
-										myHat = c.hatPos.GetChild(0).gameObject;
-										c.hatPos.GetChild(0).GetComponent<BoxCollider>().enabled = true;
-										c.hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
-										c.hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic = false;
-										c.hatPos.GetChild(0).GetComponent<Rigidbody>().velocity = (col.gameObject.transform.position - transform.position)*(20*taichou);
-										c.myHat = c.hatPos.GetChild(0).gameObject;
-										c.myHat.GetComponent<Hat>().myMaster = col.gameObject;
-										c.myHat.GetComponent<AudioSource>().Play();
-										c.hatPos.GetChild(0).parent = null;
-										c.reqHatNumber = 0;
-										c.damageTime += 8*taichou;
+										myHat = other.hatPos.GetChild(0).gameObject;
+										other.hatPos.GetChild(0).GetComponent<BoxCollider>().enabled = true;
+										other.hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
+										other.hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic = false;
+										other.hatPos.GetChild(0).GetComponent<Rigidbody>().velocity = (col.gameObject.transform.position - transform.position)*(20*taichou);
+										other.myHat = other.hatPos.GetChild(0).gameObject;
+										other.myHat.GetComponent<Hat>().myMaster = col.gameObject;
+										other.myHat.GetComponent<AudioSource>().Play();
+										other.hatPos.GetChild(0).parent = null;
+										other.reqHatNumber = 0;
+										other.damageTime += 8*taichou;
 									}
 								}
 							}else if(talkObj == null && kanjouTime >= 0 && damageTime <= 0 && eatTime <= 0 && ikariTime <= 0 && sleepTime < 490 && kuufukuTime > 400){
 								if(Random.Range(0, 16) == 1){
-									if(animator != null && c.animator != null){
+									if(animator != null && other.animator != null){
 										
-										if(Random.Range(0, 6) == 1 && rope == false && c.rope == false && transform.parent == null && col.gameObject.transform.parent == null && c.myTakara == null && myTakara == null){
-											if(taichou <= c.taichou){
-												c.myTakara = this.gameObject;
+										if(Random.Range(0, 6) == 1 && rope == false && other.rope == false && transform.parent == null && col.gameObject.transform.parent == null && other.myTakara == null && myTakara == null){
+											if(taichou <= other.taichou){
+												other.myTakara = this.gameObject;
 											}else{
 												myTakara = col.gameObject;
 											}
@@ -209,70 +209,70 @@ public partial class YukkuriMove2 : MonoBehaviour {
 										}else{
 											surisuriTime += Random.Range(4f, 8f);
 										}
-										if(c.seiyoku < seiyoku){
+										if(other.seiyoku < seiyoku){
 											animator.SetBool("Osu", true);
-											c.animator.SetBool("Osu", false);
-										}else if((myKoibito == null && c.myKoibito == null) || (myKoibito  == col.gameObject || seiyoku >= 9000)){
+											other.animator.SetBool("Osu", false);
+										}else if((myKoibito == null && other.myKoibito == null) || (myKoibito  == col.gameObject || seiyoku >= 9000)){
 											if(taichou > 0.3f && myChild1 != col.gameObject && myChild2 != col.gameObject && myChild3 != col.gameObject){
 												animator.SetBool("Osu", false);
-												c.animator.SetBool("Osu", true);
+												other.animator.SetBool("Osu", true);
 												if(ninshinTime == 0 && Random.Range(0, 8) == 1){
 													float tyousei = 0.4f;
 													if(seiyoku < 9000){
-														if(taichou < 0.3f || c.taichou < 0.3f){
-															tyousei = UnityEngine.Random.Range(0, this.taichou+c.taichou);
+														if(taichou < 0.3f || other.taichou < 0.3f){
+															tyousei = UnityEngine.Random.Range(0, this.taichou+other.taichou);
 														}
 													}
 													if(tyousei >= 0.4f){
-														if(rope == false && c.rope == false && transform.parent == null && col.gameObject.transform.parent == null && c.myTakara == null && myTakara == null){
-															if(taichou <= c.taichou){
-																c.myTakara = this.gameObject;
+														if(rope == false && other.rope == false && transform.parent == null && col.gameObject.transform.parent == null && other.myTakara == null && myTakara == null){
+															if(taichou <= other.taichou){
+																other.myTakara = this.gameObject;
 															}else{
 																myTakara = col.gameObject;
 															}
 														}
 														ninshinTime = 600;
 														myKoibito = col.gameObject;
-														c.myKoibito = this.gameObject;
-														koibitoId = c.myId;
-														c.koibitoId = myId;
+														other.myKoibito = this.gameObject;
+														koibitoId = other.myId;
+														other.koibitoId = myId;
 														saveTime = 0;
 														SaveSystem(0);
-														c.saveTime = 0;
-														c.SaveSystem(0);
+														other.saveTime = 0;
+														other.SaveSystem(0);
 													}
 												}
 											}else{
 												if(surisuriTime > 9){
 													surisuriTime = 9;
 												}
-												if(c.surisuriTime > 9){
-													c.surisuriTime = 9;
+												if(other.surisuriTime > 9){
+													other.surisuriTime = 9;
 												}
 											}
 										}
 										
 										
-										if(surisuriTime >= 10 && c.surisuriTime < 10){
-											c.aiteObj = this.gameObject;
-											if(surisuriTime > c.surisuriTime){
-												c.surisuriTime = surisuriTime;
+										if(surisuriTime >= 10 && other.surisuriTime < 10){
+											other.aiteObj = this.gameObject;
+											if(surisuriTime > other.surisuriTime){
+												other.surisuriTime = surisuriTime;
 											}
 										}
 									}
 								}else if(myChild1 == col.gameObject || myChild2 == col.gameObject || myChild3 == col.gameObject || myImo1 == col.gameObject || myImo2 == col.gameObject || myImo3 == col.gameObject){
 									if(peroperoTime <= 0 && Random.Range(0, 6) <= 1){
-										if(Random.Range(0, 6) == 1 && rope == false && c.rope == false && transform.parent == null && col.gameObject.transform.parent == null && c.myTakara == null && myTakara == null){
-											if(taichou <= c.taichou){
-												c.myTakara = this.gameObject;
+										if(Random.Range(0, 6) == 1 && rope == false && other.rope == false && transform.parent == null && col.gameObject.transform.parent == null && other.myTakara == null && myTakara == null){
+											if(taichou <= other.taichou){
+												other.myTakara = this.gameObject;
 											}else{
 												myTakara = col.gameObject;
 											}
 										}
 										peroperoTime = 3;
-										c.targetObj = this.gameObject;
+										other.targetObj = this.gameObject;
 										peroperoTarget = col.gameObject;
-										c.yogoreTime -= 6;
+										other.yogoreTime -= 6;
 									}
 								}
 							}
@@ -280,28 +280,28 @@ public partial class YukkuriMove2 : MonoBehaviour {
 						}
 					}
 					if(myType >= 20 && damageTime <= 0 && sleepTime < 400 && eatTime <= 0 && seikaku < 50 || (myType >= 20 && damageTime <= 0 && sleepTime < 200 && eatTime <= 0 && seikaku >= 50 && seikaku < 98 && kuufukuTime <= 400) || (ikariTime > 0 && uramiObj == col.gameObject && seikaku00 >= 70 && UnityEngine.Random.Range(0, 20)== 1) || (ikariTime > 0 && uramiObj == col.gameObject && seikaku00 < 70 && UnityEngine.Random.Range(0, 5)== 1) || (ikariTime > 0 && uramiObj != null && uramiObj.tag == "LookMe")){
-						YukkuriMove2 c = col.gameObject.GetComponent<YukkuriMove2>();
-						if(!rope && c.myType < 20 && c.myType != 5 && hoshokuOn){
+						YukkuriMove2 other = col.gameObject.GetComponent<YukkuriMove2>();
+						if(!rope && other.myType < 20 && other.myType != 5 && hoshokuOn){
 							if(seikaku < 20 || (ikariTime > 0 && uramiObj == col.gameObject) || (ikariTime > 0 && uramiObj != null && uramiObj.tag == "LookMe") || col.gameObject != myAne1 && col.gameObject != myAne2 && col.gameObject != myAne3 && col.gameObject != myChild1 && col.gameObject != myChild2 && col.gameObject != myChild3 && col.gameObject != myImo1 && col.gameObject != myImo2 && col.gameObject != myImo3 && col.gameObject != myKoibito  && col.gameObject != myMama  && col.gameObject != myPapa){
 								
 								eatTime = UnityEngine.Random.Range(0.1f, 0.5f);
 								kuufukuTime += UnityEngine.Random.Range(20, 60);
 								healthTime += UnityEngine.Random.Range(2, 6);
-								c.jumyouTime -= 100;
-								c.taichou *= 0.95f;
-								c.damageTime += 5;
+								other.jumyouTime -= 100;
+								other.taichou *= 0.95f;
+								other.damageTime += 5;
 								
-								if(c.kanjouTime > -6){
-									c.kanjouTime = -6;
+								if(other.kanjouTime > -6){
+									other.kanjouTime = -6;
 								}else{
-									c.kanjouTime -= 3f;
+									other.kanjouTime -= 3f;
 								}
 								if(myType == 4 && weaponTime > 0){
-									c.healthTime -= taichou*10;
+									other.healthTime -= taichou*10;
 								}
-								c.Damage(this.gameObject);
-								GameObject g = (GameObject)Instantiate(yukkuriSpawn.DeathSound02, this.transform.position , this.transform.rotation);
-								g.transform.position =g.transform.position;	//オブジェクト座標
+								other.Damage(this.gameObject);
+								GameObject deathObj = (GameObject)Instantiate(yukkuriSpawn.DeathSound02, this.transform.position , this.transform.rotation);
+								deathObj.transform.position =deathObj.transform.position;	//オブジェクト座標
 							}
 						}
 					}
@@ -311,8 +311,8 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					Vector3 direction = col.gameObject.transform.position - transform.position;
 					col.gameObject.GetComponent<Rigidbody>().AddForce(direction * 300);
 					if(kuchi != null){
-						GameObject p2 = (GameObject)Instantiate(punchObj,col.gameObject.transform.position, Quaternion.Euler(-90, 0, 0));	//オブジェクト生成
-						p2.transform.rotation = Quaternion.Euler(-90, 0, 0);	//オブジェクト回転
+						GameObject punch = (GameObject)Instantiate(punchObj,col.gameObject.transform.position, Quaternion.Euler(-90, 0, 0));	//オブジェクト生成
+						punch.transform.rotation = Quaternion.Euler(-90, 0, 0);	//オブジェクト回転
 					}
 					col.gameObject.GetComponent<Ghost>().myHealth -= taichou;
 					float bigX = col.gameObject.transform.localScale.x*0.98f;
@@ -323,8 +323,8 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					Vector3 direction = col.gameObject.transform.position - transform.position;
 					col.gameObject.GetComponent<Rigidbody>().AddForce(direction * 300);
 					if(kuchi != null){
-						GameObject p2 = (GameObject)Instantiate(punchObj,col.gameObject.transform.position, Quaternion.Euler(-90, 0, 0));	//オブジェクト生成
-						p2.transform.rotation = Quaternion.Euler(-90, 0, 0);	//オブジェクト回転
+						GameObject punch = (GameObject)Instantiate(punchObj,col.gameObject.transform.position, Quaternion.Euler(-90, 0, 0));	//オブジェクト生成
+						punch.transform.rotation = Quaternion.Euler(-90, 0, 0);	//オブジェクト回転
 					}
 					col.gameObject.GetComponent<Ghost>().myHealth -= taichou;
 				}
@@ -490,8 +490,8 @@ public partial class YukkuriMove2 : MonoBehaviour {
 					kanjouTime  -= 6;
 					Damage(col.gameObject);
 				}
-				GameObject g = (GameObject)Instantiate(yukkuriSpawn.DeathSound02, this.transform.position , this.transform.rotation);
-				g.transform.position =g.transform.position;	//オブジェクト座標
+				GameObject deathObj = (GameObject)Instantiate(yukkuriSpawn.DeathSound02, this.transform.position , this.transform.rotation);
+				deathObj.transform.position =deathObj.transform.position;	//オブジェクト座標
 			}
 			if(osoraFlag && yukkuriSpawn.fogDist >= 1500){
 				float axisSensitivity = 1;
