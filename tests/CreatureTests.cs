@@ -1,5 +1,4 @@
-// Jobs Y1-Y16: the creature (YukkuriMove2) living on the example's stage, and the rules its life
-// rests on.
+// The creature (YukkuriMove2) living on the example's stage, and the rules its life rests on.
 using UnityEngine;
 using Xunit;
 
@@ -14,10 +13,10 @@ public class CreatureTests : Scene {
 		PlayerPrefs.SetFloat("hour", hour);
 		Load(2);
 		GameObject.Find("YukkuriArea").SetActive(false);
-		YukkuriMove2 y = Spawn(Spawner.reimu, 0f, 4f);
+		YukkuriMove2 reimu = Spawn(Spawner.reimu, 0f, 4f);
 		Host.Step();
-		y.unkoTime = 0f;
-		return y;
+		reimu.unkoTime = 0f;
+		return reimu;
 	}
 
 	static YukkuriMove2 Spawn(GameObject prefab, float x, float z) {
@@ -26,24 +25,24 @@ public class CreatureTests : Scene {
 
 	// A box of the scene that the creature meets, tagged as the scene would tag it.
 	static GameObject Box(string name, string tag, Vector3 position, float size, bool trigger) {
-		GameObject go = P.Obj(name, null, tag);
-		go.transform.position = position;
-		P.Add<BoxCollider>(go, c => { c.size = Vector3.one * size; c.isTrigger = trigger; });
-		return go;
+		GameObject box = P.Obj(name, null, tag);
+		box.transform.position = position;
+		P.Add<BoxCollider>(box, collider => { collider.size = Vector3.one * size; collider.isTrigger = trigger; });
+		return box;
 	}
 
 	// The player's click on what is under the pointer (MoveRoom sends it OnMouseDown2).
-	static void Touch(GameObject go) {
-		Host.MovePointer(Camera.main.WorldToScreenPoint(go.transform.position));
+	static void Touch(GameObject target) {
+		Host.MovePointer(Camera.main.WorldToScreenPoint(target.transform.position));
 		Host.Click(0);
 	}
 
-	static string Slot(int stage, int n) {
-		return "yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", n);
+	static string Slot(int stage, int number) {
+		return "yukkuri" + string.Format("{0, 2}", stage) + string.Format("{0, 3}", number);
 	}
 
 	[Fact]
-	public void Y1_ABornCreatureTakesItsKindsTraitsAndWakesByTheSkysHour() {
+	public void ABornCreatureTakesItsKindsTraitsAndWakesByTheSkysHour() {
 		YukkuriMove2 reimu = Stage(12f);
 		YukkuriMove2 sakuya = Spawn(Spawner.sakuya, 1f, 4f), pachu = Spawn(Spawner.pachu, -1f, 4f);
 		Assert.InRange(reimu.taichou, 0.2f, 0.8f);
@@ -62,7 +61,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y2_ACreatureThatMustGoIndoorsHopsToTheToiletAndGoesThere() {
+	public void ACreatureThatMustGoIndoorsHopsToTheToiletAndGoesThere() {
 		YukkuriMove2 y = Stage(12f);
 		y.inRoom = true;
 		y.seikaku = y.seikaku00 = 80f;
@@ -86,12 +85,12 @@ public class CreatureTests : Scene {
 		P.Add<SphereCollider>(food);
 		P.Add<Rigidbody>(food);
 		P.Add<AudioSource>(food);
-		P.Add<MoveLimitter>(food, m => m.food = true);
+		P.Add<MoveLimitter>(food, limitter => limitter.food = true);
 		return food;
 	}
 
 	[Fact]
-	public void Y3_AHungryCreatureBegsThenEatsTheFoodOnItsTongue() {
+	public void AHungryCreatureBegsThenEatsTheFoodOnItsTongue() {
 		YukkuriMove2 y = Stage(12f);
 		y.taichou = 0.6f;
 		y.kuufukuTime = 350f;
@@ -110,7 +109,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y4_ACreatureFallsAsleepAtNightAndWakesRested() {
+	public void ACreatureFallsAsleepAtNightAndWakesRested() {
 		YukkuriMove2 y = Stage(1f);
 		Host.Run(12f);
 		Assert.True(y.sleepTime >= 490f);
@@ -124,7 +123,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y5_AHeldCreatureSaysItsLineInTheChosenLanguage() {
+	public void AHeldCreatureSaysItsLineInTheChosenLanguage() {
 		PlayerPrefs.SetInt("language", 1);
 		YukkuriMove2 y = Stage(12f);
 		y.koukando = 50f;
@@ -137,7 +136,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y5_ACreatureInTheMoodSingsAndDances() {
+	public void ACreatureInTheMoodSingsAndDances() {
 		YukkuriMove2 y = Stage(12f);
 		y.taichou = 0.6f;
 		Host.Run(1f);
@@ -150,7 +149,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y5_ACreatureEyeingACakeCallsForItAndCalmsDown() {
+	public void ACreatureEyeingACakeCallsForItAndCalmsDown() {
 		YukkuriMove2 y = Stage(12f);
 		Host.Run(1f);
 		GameObject cake = Food(y.transform.position + Vector3.forward);
@@ -166,7 +165,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y6_ACreatureWearsItsHatMissesItWhenLostAndPutsItBackOn() {
+	public void ACreatureWearsItsHatMissesItWhenLostAndPutsItBackOn() {
 		YukkuriMove2 y = Stage(12f);
 		y.seikaku = y.seikaku00 = 80f;
 		Host.Run(1f);
@@ -187,7 +186,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y7_ACreatureInTheColdCriesWithAColdSkin() {
+	public void ACreatureInTheColdCriesWithAColdSkin() {
 		YukkuriMove2 y = Stage(12f, 1);
 		Host.Run(4f);
 		Transform spine = y.transform.Find("Yukkuri/Root/Onaka/Spine");
@@ -199,7 +198,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y8_ACreaturePoopsAndFartsAndItsDroppingsDirtyOthers() {
+	public void ACreaturePoopsAndFartsAndItsDroppingsDirtyOthers() {
 		YukkuriMove2 y = Stage(12f);
 		YukkuriMove2 other = Spawn(Spawner.marisa, 3f, 0f);
 		y.taichou = 0.6f;
@@ -220,7 +219,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y9_APregnantCreatureGrowsABabyOnItsHeadAndBearsItIntoTheFamily() {
+	public void APregnantCreatureGrowsABabyOnItsHeadAndBearsItIntoTheFamily() {
 		YukkuriMove2 mama = Stage(12f);
 		YukkuriMove2 papa = Spawn(Spawner.marisa, 3f, 0f);
 		Host.Run(1f);
@@ -245,7 +244,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y9_ABellyPregnancySwellsTheMotherAndHidesTheBabyUntilItIsBornBelow() {
+	public void ABellyPregnancySwellsTheMotherAndHidesTheBabyUntilItIsBornBelow() {
 		YukkuriMove2 mama = Stage(12f);
 		Host.Run(1f);
 		mama.ninshinType = 0;
@@ -263,7 +262,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y9_AHatlessCreaturePregnantWithNoPartnerBearsABabyInItsKindsHat() {
+	public void AHatlessCreaturePregnantWithNoPartnerBearsABabyInItsKindsHat() {
 		YukkuriMove2 belly = Stage(12f), head = Spawn(Spawner.reimu, 3f, 4f);
 		Host.Run(1f);
 		foreach (YukkuriMove2 mama in new[] { belly, head }) {
@@ -281,7 +280,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y10_AFranMeetingAReimuPreysOnIt() {
+	public void AFranMeetingAReimuPreysOnIt() {
 		PlayerPrefs.SetInt("hoshokuOn", 1);
 		YukkuriMove2 reimu = Stage(12f);
 		YukkuriMove2 fran = Spawn(Spawner.fran, 3f, 0f);
@@ -300,7 +299,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y11_ACreatureHurtToDeathPlaysTheDeadMusicDropsItsHatAndScaresOthers() {
+	public void ACreatureHurtToDeathPlaysTheDeadMusicDropsItsHatAndScaresOthers() {
 		YukkuriMove2 y = Stage(12f);
 		YukkuriMove2 other = Spawn(Spawner.marisa, 2f, 4f);
 		Host.Run(1f);
@@ -317,7 +316,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y11_ADeadCreatureHeldForFiveSecondsLeavesItsSlotAndFloatsAway() {
+	public void ADeadCreatureHeldForFiveSecondsLeavesItsSlotAndFloatsAway() {
 		YukkuriMove2 y = Stage(12f);
 		Host.Run(1f);
 		y.healthTime = -1f;
@@ -337,7 +336,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y12_PattingACreatureGivesAMoneyAndCheersItUp() {
+	public void PattingACreatureGivesAMoneyAndCheersItUp() {
 		YukkuriMove2 y = Stage(12f);
 		Spawner.pickMode = false;
 		Host.Run(1f);
@@ -350,7 +349,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y12_SlappingAChildHurtsItAndAngersItsMotherAtThePlayer() {
+	public void SlappingAChildHurtsItAndAngersItsMotherAtThePlayer() {
 		YukkuriMove2 mama = Stage(12f);
 		YukkuriMove2 child = Spawn(Spawner.reimu, 1.5f, 4f);
 		child.myMama = mama.gameObject;
@@ -366,17 +365,17 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y13_AGrabbedCreatureFollowsThePointerIsHurtByShakingAndThrown() {
+	public void AGrabbedCreatureFollowsThePointerIsHurtByShakingAndThrown() {
 		YukkuriMove2 y = Stage(12f);
 		y.seikaku = y.seikaku00 = 30f;
 		Host.Run(1f);
 		Touch(y.gameObject);
 		Host.Run(0.5f);
-		Vector3 p = Camera.main.WorldToScreenPoint(y.transform.position);
-		Host.MovePointer(p);
+		Vector3 pointer = Camera.main.WorldToScreenPoint(y.transform.position);
+		Host.MovePointer(pointer);
 		Host.MouseDown(0);
 		for (int i = 0; i < 6; i++) {
-			Host.MovePointer(p + Vector3.one * (i % 2 == 0 ? 30f : 0f));
+			Host.MovePointer(pointer + Vector3.one * (i % 2 == 0 ? 30f : 0f));
 			Host.Step();
 		}
 		Assert.True(y.osoraFlag);
@@ -391,7 +390,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y14_ACreatureDroppedInTheBinIsSoldForItsPriceAndFreesItsSlot() {
+	public void ACreatureDroppedInTheBinIsSoldForItsPriceAndFreesItsSlot() {
 		YukkuriMove2 y = Stage(12f);
 		y.seikaku = y.seikaku00 = 60f;
 		y.koukando = 50f;
@@ -418,7 +417,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y15_ACreatureSavesItsRecordAndDeletesIt() {
+	public void ACreatureSavesItsRecordAndDeletesIt() {
 		YukkuriMove2 y = Stage(12f);
 		Host.Run(1f);
 		string slot = Slot(0, y.myNumber);
@@ -433,31 +432,31 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y15_TheStatRecordsWidestFieldsAreReadBackByTheNextStage() {
+	public void TheStatRecordsWidestFieldsAreReadBackByTheNextStage() {
 		Stage(12f);
-		YukkuriMove2 f = Spawn(Spawner.fran, 2f, 4f);
+		YukkuriMove2 fran = Spawn(Spawner.fran, 2f, 4f);
 		Host.Run(1f);
-		f.inRoom = true;
-		f.ninshinType = 1; f.ninshinTime = 600f; f.babyModelNum = 22; f.babyHatModelNum = 81;
-		f.jumyouTime = 9000f; f.kuufukuTime = 1800f; f.seikaku00 = 99f; f.seiyoku = 9999f; f.koukando = 99f;
-		f.reqHatNumber = 81; f.reqCostume = 98; f.swimLevel = 4f; f.yogoreTime = 20f; f.sutoresu = 89f;
-		f.saveTime = 0f;
+		fran.inRoom = true;
+		fran.ninshinType = 1; fran.ninshinTime = 600f; fran.babyModelNum = 22; fran.babyHatModelNum = 81;
+		fran.jumyouTime = 9000f; fran.kuufukuTime = 1800f; fran.seikaku00 = 99f; fran.seiyoku = 9999f; fran.koukando = 99f;
+		fran.reqHatNumber = 81; fran.reqCostume = 98; fran.swimLevel = 4f; fran.yogoreTime = 20f; fran.sutoresu = 89f;
+		fran.saveTime = 0f;
 		Host.Step();
-		string id = f.myId;
+		string id = fran.myId;
 		Load(2);
 		Host.Step(2);
-		YukkuriMove2 r = null;
-		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Yukkuri")) if (go.GetComponent<YukkuriMove2>().myId == id) r = go.GetComponent<YukkuriMove2>();
+		YukkuriMove2 reloaded = null;
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Yukkuri")) if (go.GetComponent<YukkuriMove2>().myId == id) reloaded = go.GetComponent<YukkuriMove2>();
 		Assert.Equal(new object[] { 21, 100f, true, 1, 600f, 22, 81, 99f, 9, 81, 98, 4f, 9999f, 99f, 20f, 89f },
-			new object[] { r.myType, r.healthTime, r.inRoom, r.ninshinType, r.ninshinTime, r.babyModelNum, r.babyHatModelNum, r.seikaku00,
-				r.reqHairNumber, r.reqHatNumber, r.reqCostume, r.swimLevel, r.seiyoku, r.koukando, r.yogoreTime, r.sutoresu });
-		Assert.InRange(r.jumyouTime, 8999f, 9000f);
-		Assert.InRange(r.kuufukuTime, 1799f, 1815f);
+			new object[] { reloaded.myType, reloaded.healthTime, reloaded.inRoom, reloaded.ninshinType, reloaded.ninshinTime, reloaded.babyModelNum, reloaded.babyHatModelNum, reloaded.seikaku00,
+				reloaded.reqHairNumber, reloaded.reqHatNumber, reloaded.reqCostume, reloaded.swimLevel, reloaded.seiyoku, reloaded.koukando, reloaded.yogoreTime, reloaded.sutoresu });
+		Assert.InRange(reloaded.jumyouTime, 8999f, 9000f);
+		Assert.InRange(reloaded.kuufukuTime, 1799f, 1815f);
 		NoExceptions();
 	}
 
 	[Fact]
-	public void Y16_ACreatureInWaterIsWashedAndSlowed() {
+	public void ACreatureInWaterIsWashedAndSlowed() {
 		YukkuriMove2 y = Stage(12f);
 		Host.Run(1f);
 		y.yogoreTime = 15f;
@@ -474,7 +473,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y16_AVipBallReplacesTheTreasureButLeavesAFriendCarriedAsOne() {
+	public void AVipBallReplacesTheTreasureButLeavesAFriendCarriedAsOne() {
 		YukkuriMove2 y = Stage(12f), friend = Spawn(Spawner.marisa, 3f, 0f);
 		GameObject ball = Box("VipBall", "BallVip", Vector3.up * 50f, 0.3f, false);
 		P.Add<Rigidbody>(ball);
@@ -494,7 +493,7 @@ public class CreatureTests : Scene {
 	}
 
 	[Fact]
-	public void Y16_AFartAngersAnIllTemperedNeighbour() {
+	public void AFartAngersAnIllTemperedNeighbour() {
 		YukkuriMove2 y = Stage(12f);
 		YukkuriMove2 other = Spawn(Spawner.marisa, 3f, 0f);
 		Host.Run(1f);
