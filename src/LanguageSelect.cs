@@ -45,15 +45,12 @@ public class LanguageSelect : MonoBehaviour
                 if (yukkuriStageNumber > 0 && yukkuriStageNumber != 4)
                 {
                     int yukkuriNum = 0;
-                    int yu = 1;
                     int yukkuriMax = 20;
                     int start = 1;
-                    string n = null;
-                    string ykNum = null;
                     // Keys are "yukkuri", then the stage minus one right-aligned in two
                     // characters, then the number right-aligned in three. Example: stage 2, number
                     // 101 gives "yukkuri 1101"; stage 1, number 5 gives "yukkuri 0  5".
-                    ykNum = string.Format("{0, 2}", yukkuriStageNumber - 1);
+                    string ykNum = string.Format("{0, 2}", yukkuriStageNumber - 1);
                     // Each stage scans its own block of twenty numbers; a stage not listed, such
                     // as 7, falls back to 1 to 20.
                     if (yukkuriStageNumber == 1)
@@ -82,12 +79,12 @@ public class LanguageSelect : MonoBehaviour
                         yukkuriMax = 520;
                     }
                     yukkuriMax += plus;
-                    for (yu = start; yu <= yukkuriMax; yu++)
+                    for (int number = start; number <= yukkuriMax; number++)
                     {
-                        n = "yukkuri" + ykNum + string.Format("{0, 3}", yu);
+                        string key = "yukkuri" + ykNum + string.Format("{0, 3}", number);
                         // The total shown is always 20 plus plus, whatever range is scanned.
                         int yukkuriMaxHosei = 20 + plus;
-                        if (PlayerPrefs.GetInt(n) != 0)
+                        if (PlayerPrefs.GetInt(key) != 0)
                         {
                             yukkuriNum += 1;
                         }
