@@ -26,7 +26,7 @@ public class ModeSelect : MonoBehaviour {
 	public int myNumber;
 	Image myImage;
 	Text myText;
-	Text StartImage;
+	Text startText;
 	private Color myTextColor;
 	
 	void Awake(){
@@ -48,7 +48,7 @@ public class ModeSelect : MonoBehaviour {
 		}else{
 			if(gameModeSelect == true){
 				myText = transform.GetChild(0).GetComponent<Text>();
-				if(spMode == false) StartImage = GameObject.Find("GameStart").transform.Find("text").GetComponent<Text>();
+				if(spMode == false) startText = GameObject.Find("GameStart").transform.Find("text").GetComponent<Text>();
 			}
 		}
 		if(gyroMode == true){
@@ -110,7 +110,7 @@ public class ModeSelect : MonoBehaviour {
 								myImage.color = Color.gray;
 								myText.color = Color.gray;
 							}else{
-								StartImage.color = Color.green;
+								startText.color = Color.green;
 								myImage.color = Color.white;
 								myText.color = Color.green;
 							}
@@ -126,7 +126,7 @@ public class ModeSelect : MonoBehaviour {
 							}else{
 								if(PlayerPrefs.GetFloat("skyAlphaTime2") >= 1500){
 									spObj.SetActive(true);
-									StartImage.color = Color.red;
+									startText.color = Color.red;
 									myImage.color = Color.white;
 									myText.color = Color.red;
 								}else{
@@ -181,28 +181,28 @@ public class ModeSelect : MonoBehaviour {
 					}else if(kaizoudoSelect == true){
 						PlayerPrefs.SetInt("kaizoudo",myNumber);
 						if(myNumber == 0){
-							float screenSpeed = 400f;
-							if(PlayerPrefs.GetInt("startKaizoudoY") > 800)screenSpeed = 600f;
-							float screenLimit = screenSpeed / (float)PlayerPrefs.GetInt("startKaizoudoY");
-							if(screenLimit > 1) screenLimit = 1f;
-							int w = (int)((float)PlayerPrefs.GetInt("startKaizoudoX") * screenLimit);
-							int h = (int)((float)PlayerPrefs.GetInt("startKaizoudoY") * screenLimit);
+							float targetHeight = 400f;
+							if(PlayerPrefs.GetInt("startKaizoudoY") > 800)targetHeight = 600f;
+							float scale = targetHeight / (float)PlayerPrefs.GetInt("startKaizoudoY");
+							if(scale > 1) scale = 1f;
+							int w = (int)((float)PlayerPrefs.GetInt("startKaizoudoX") * scale);
+							int h = (int)((float)PlayerPrefs.GetInt("startKaizoudoY") * scale);
 							Screen.SetResolution(w, h, true, 15);
 						}else if(myNumber == -1){
-							float screenSpeed = 300f;
-							if(PlayerPrefs.GetInt("startKaizoudoY") > 800)screenSpeed = 400f;
-							float screenLimit = screenSpeed / (float)PlayerPrefs.GetInt("startKaizoudoY");
-							if(screenLimit > 1) screenLimit = 1f;
-							int w = (int)((float)PlayerPrefs.GetInt("startKaizoudoX") * screenLimit);
-							int h = (int)((float)PlayerPrefs.GetInt("startKaizoudoY") * screenLimit);
+							float targetHeight = 300f;
+							if(PlayerPrefs.GetInt("startKaizoudoY") > 800)targetHeight = 400f;
+							float scale = targetHeight / (float)PlayerPrefs.GetInt("startKaizoudoY");
+							if(scale > 1) scale = 1f;
+							int w = (int)((float)PlayerPrefs.GetInt("startKaizoudoX") * scale);
+							int h = (int)((float)PlayerPrefs.GetInt("startKaizoudoY") * scale);
 							Screen.SetResolution(w, h, true, 15);
 						}else if(myNumber == 1){
-							float screenSpeed = 800f;
-							if(PlayerPrefs.GetInt("startKaizoudoY") > 1000)screenSpeed = 1000f;
-							float screenLimit = screenSpeed / (float)PlayerPrefs.GetInt("startKaizoudoY");
-							if(screenLimit > 1) screenLimit = 1f;
-							int w = (int)((float)PlayerPrefs.GetInt("startKaizoudoX") * screenLimit);
-							int h = (int)((float)PlayerPrefs.GetInt("startKaizoudoY") * screenLimit);
+							float targetHeight = 800f;
+							if(PlayerPrefs.GetInt("startKaizoudoY") > 1000)targetHeight = 1000f;
+							float scale = targetHeight / (float)PlayerPrefs.GetInt("startKaizoudoY");
+							if(scale > 1) scale = 1f;
+							int w = (int)((float)PlayerPrefs.GetInt("startKaizoudoX") * scale);
+							int h = (int)((float)PlayerPrefs.GetInt("startKaizoudoY") * scale);
 							Screen.SetResolution(w, h, true, 15);
 						}
 					}
