@@ -22,7 +22,7 @@ public class ScreenResolution : MonoBehaviour {
 	void Start () {
 		// The scaling below runs only when the loaded level index is above 99999.
 		if (Application.loadedLevel > 99999) {
-			float kizoudo = 1.0f;
+			float scale = 1.0f;
 			// Each mode caps the height at maxPixel and keeps the aspect ratio: a 1920 by 1080
 			// screen in mode 0 gets cap 700, scale 700/1080, about 0.648, so roughly 1244 by 700.
 			if(PlayerPrefs.GetInt("kaizoudo") == 0) {
@@ -31,12 +31,12 @@ public class ScreenResolution : MonoBehaviour {
 					maxPixel = 700.0f;
 				}
 				if(Screen.height > maxPixel) {
-					kizoudo = maxPixel / Screen.height;
-					if(kizoudo > 1.0f) {
-						kizoudo = 1.0f;
+					scale = maxPixel / Screen.height;
+					if(scale > 1.0f) {
+						scale = 1.0f;
 					}
-					int width = (int)((float)Screen.width * kizoudo);
-					int height = (int)((float)Screen.height * kizoudo);
+					int width = (int)((float)Screen.width * scale);
+					int height = (int)((float)Screen.height * scale);
 					// The last argument is the preferred refresh rate, 15.
 					Screen.SetResolution(width, height, true, 15);
 				}
@@ -46,23 +46,23 @@ public class ScreenResolution : MonoBehaviour {
 					maxPixel = 400.0f;
 				}
 				if(Screen.height > maxPixel) {
-					kizoudo = maxPixel / Screen.height;
-					if(kizoudo > 1.0f) {
-						kizoudo = 1.0f;
+					scale = maxPixel / Screen.height;
+					if(scale > 1.0f) {
+						scale = 1.0f;
 					}
-					int width = (int)((float)Screen.width * kizoudo);
-					int height = (int)((float)Screen.height * kizoudo);
+					int width = (int)((float)Screen.width * scale);
+					int height = (int)((float)Screen.height * scale);
 					Screen.SetResolution(width, height, true, 15);
 				}
 			} else if (PlayerPrefs.GetInt("kaizoudo") == 1) {
 				float maxPixel = 1000.0f;
 				if(Screen.height > maxPixel) {
-					kizoudo = maxPixel / Screen.height;
-					if(kizoudo > 1.0f) {
-						kizoudo = 1.0f;
+					scale = maxPixel / Screen.height;
+					if(scale > 1.0f) {
+						scale = 1.0f;
 					}
-					int width = (int)((float)Screen.width * kizoudo);
-					int height = (int)((float)Screen.height * kizoudo);
+					int width = (int)((float)Screen.width * scale);
+					int height = (int)((float)Screen.height * scale);
 					Screen.SetResolution(width, height, true, 15);
 				}
 			}
