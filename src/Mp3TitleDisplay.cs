@@ -19,19 +19,17 @@ public class Mp3TitleDisplay : MonoBehaviour
     void Update()
     {
         // Assigns enabled only when it differs from the wanted state.
-        if (!(Camera.main.transform.childCount > 0))
+        if (Camera.main.transform.childCount == 0)
         {
             if (!myText.enabled)
             {
                 myText.enabled = true;
-                return;
             }
         }
         else
             if (myText.enabled)
             {
                 myText.enabled = false;
-                return;
             }
     }
 }
