@@ -25,10 +25,10 @@ public class JointControll : MonoBehaviour
             timer = 1;
             if (transform.parent.parent.parent != null)
             {
-                float luScale =transform.parent.parent.parent.parent.parent.parent.parent.transform.localScale.x;
-                if (myParentScale != luScale)
+                float currentScale =transform.parent.parent.parent.parent.parent.parent.parent.transform.localScale.x;
+                if (myParentScale != currentScale)
                 {
-                    myParentScale = luScale;
+                    myParentScale = currentScale;
                     myJoint.connectedAnchor = myAnchor * myParentScale;
                 }
             }

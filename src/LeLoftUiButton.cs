@@ -46,8 +46,8 @@ public class LeLoftUiButton : MonoBehaviour {
     // local scale times spritesScaleFactor give the size, so a 100 pixel wide sprite at scale 1 on
     // a 1080 pixel tall screen gets 540.
     Vector3 screenPos = ui.cam.WorldToViewportPoint(transform.position);
-    Rect textSize = sr.sprite.textureRect;
-    Vector2 spriteSize = new Vector2(textSize.width * transform.localScale.x * ui.spritesScaleFactor, textSize.height * transform.localScale.y * ui.spritesScaleFactor);
+    Rect textureRect = sr.sprite.textureRect;
+    Vector2 spriteSize = new Vector2(textureRect.width * transform.localScale.x * ui.spritesScaleFactor, textureRect.height * transform.localScale.y * ui.spritesScaleFactor);
 
     rect = new Rect(screenPos.x * Screen.width, Screen.height - screenPos.y * Screen.height, spriteSize.x, spriteSize.y);
   }

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class MoveByLinearAcc : MonoBehaviour
 {
-    Rigidbody r;
+    Rigidbody body;
     Vector3 holder = Vector3.zero;
     Vector3 max = Vector3.zero;
     Vector3 velocity = Vector3.zero;
@@ -14,13 +14,13 @@ public class MoveByLinearAcc : MonoBehaviour
     void Start ()
     {
         Sensor.Activate(Sensor.Type.LinearAcceleration, Sensor.Delay.Game);
-        r = GetComponent<Rigidbody>();
+        body = GetComponent<Rigidbody>();
     }
 	
 	void FixedUpdate ()
     {
         Vector3 view = FilterMax(Sensor.linearAcceleration / 20 * 10);
-        r.position = new Vector3(-view.x,r.position.y, -view.y);
+        body.position = new Vector3(-view.x,body.position.y, -view.y);
     }
 
     Vector3 FilterMax(Vector3 input)

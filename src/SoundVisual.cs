@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class SoundVisual : MonoBehaviour {
 	// ビジュアライズ物
-	private Text text0;
+	private Text text;
 	private BeatDetection beatDetection;
 	// 表示物指定
 	public bool kick;
@@ -17,23 +17,23 @@ public class SoundVisual : MonoBehaviour {
 
 	// 最初の呼び出し時に情報を取得
 	void Start () {
-		text0 = GetComponent<Text>();
+		text = GetComponent<Text>();
 		beatDetection = Camera.main.GetComponent<BeatDetection>();
 	}
 	
 	// Visualizer
 	void Update () {
 		if(kick) {
-			text0.text = "" + beatDetection.soundIntKick;
+			text.text = "" + beatDetection.soundIntKick;
 		}
 		if(snare) {
-			text0.text = "" + beatDetection.soundIntSnare;
+			text.text = "" + beatDetection.soundIntSnare;
 		}
 		if(hitHat) {
-			text0.text = "" + beatDetection.soundIntHat;
+			text.text = "" + beatDetection.soundIntHat;
 		}
 		if(energy) {
-			text0.text = "" + beatDetection.level;
+			text.text = "" + beatDetection.level;
 		}
 	}
 }
