@@ -1,4 +1,4 @@
-// Jobs T1-T14: the title, menus and settings.
+// The title, menus and settings.
 using System.Linq;
 using Crosstales.Radio;
 using UnityEngine;
@@ -25,10 +25,10 @@ public class TitleTests : Scene {
 	// Shows a carousel panel and presses one of its buttons as the UI wiring does.
 	static GameObject Press(int panel, string button) {
 		Show(panel);
-		GameObject go = GameObject.Find(button);
-		go.SendMessage("OnClick");
+		GameObject pressed = GameObject.Find(button);
+		pressed.SendMessage("OnClick");
 		Host.Step();
-		return go;
+		return pressed;
 	}
 
 	static Color Tint(GameObject button, string sibling = null) {
@@ -36,13 +36,13 @@ public class TitleTests : Scene {
 	}
 
 	static T Built<T>(string name, System.Action<T> set = null) where T : Component {
-		T c = null;
-		Host.Build(() => c = P.Add<T>(P.Obj(name), set));
-		return c;
+		T component = null;
+		Host.Build(() => component = P.Add<T>(P.Obj(name), set));
+		return component;
 	}
 
 	[Fact]
-	public void T1_LoadingCountsToHundredThenShowsTitleAndKeepsTheAd() {
+	public void LoadingCountsToHundredThenShowsTitleAndKeepsTheAd() {
 		Load(0);
 		Text loading = Find<Text>("LoadScreen");
 		Host.Step(200);
@@ -61,7 +61,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T1_BackOnTheTitleTheLoadingScreenIsSkippedAndNoSecondAdComes() {
+	public void BackOnTheTitleTheLoadingScreenIsSkippedAndNoSecondAdComes() {
 		Title();
 		Host.LoadLevel(0);
 		Assert.NotNull(GameObject.Find("Title"));
@@ -74,7 +74,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T1_SavedResolutionScalesTheStartScreen() {
+	public void SavedResolutionScalesTheStartScreen() {
 		Host.SetScreen(1600, 800);
 		PlayerPrefs.SetInt("kaizoudo", -1);
 		Load(0);
@@ -84,7 +84,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T2_RightArrowShowsTheNextPanelAlone() {
+	public void RightArrowShowsTheNextPanelAlone() {
 		Title();
 		Assert.Equal(new[] { "Language" }, Visible());
 		GameObject.Find("Right").SendMessage("OnClick");
@@ -94,7 +94,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T2_CarouselWrapsFromFirstToLastAndBack() {
+	public void CarouselWrapsFromFirstToLastAndBack() {
 		Title();
 		GameObject.Find("Left").SendMessage("OnClick");
 		Host.Step();
@@ -106,7 +106,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T3_LanguageButtonSavesAndRelocalizesWithTheStageCount() {
+	public void LanguageButtonSavesAndRelocalizesWithTheStageCount() {
 		PlayerPrefs.SetInt("yukkuri 0  5", 3);
 		Title();
 		GameObject.Find("LanguageButton1").SendMessage("OnClick");
@@ -123,7 +123,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T3_StagesTwoAndThreeShowAQuestionMarkUntilOneIsFoundAndPlusWidensTheCount() {
+	public void StagesTwoAndThreeShowAQuestionMarkUntilOneIsFoundAndPlusWidensTheCount() {
 		PlayerPrefs.SetInt("yukkuriPlusNumber", 5);
 		PlayerPrefs.SetInt("yukkuri 1125", 1);
 		Load(1);
@@ -138,7 +138,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T4_StartButtonLoadsLevelOne() {
+	public void StartButtonLoadsLevelOne() {
 		Title();
 		Show(6);
 		GameObject.Find("GameStart/text").SendMessage("OnClick");
@@ -150,7 +150,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T5_EachSettingSavesItsKeyAndAppliesIt() {
+	public void EachSettingSavesItsKeyAndAppliesIt() {
 		Host.SetScreen(1600, 800);
 		Title();
 		GameObject animal = Press(1, "Animal2");
@@ -174,7 +174,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T5_HardModeOffersTheSeasonChangeAndNormalModeClearsIt() {
+	public void HardModeOffersTheSeasonChangeAndNormalModeClearsIt() {
 		Title();
 		Press(6, "Hard");
 		Assert.InRange(PlayerPrefs.GetFloat("skyAlphaTime2"), 1500f, 1600f);
@@ -191,7 +191,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T5_ResolutionOnASmallScreenStaysAndNoShadowIsFastest() {
+	public void ResolutionOnASmallScreenStaysAndNoShadowIsFastest() {
 		Host.SetScreen(480, 320);
 		Title();
 		Press(3, "Kaizoudo1");
@@ -203,7 +203,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T5_OnAndroidTheCreatureNumberIsCappedAtForty() {
+	public void OnAndroidTheCreatureNumberIsCappedAtForty() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		Title();
 		Press(2, "Number80");
@@ -212,7 +212,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T6_TogglesFollowTheirKeysAndSaveThem() {
+	public void TogglesFollowTheirKeysAndSaveThem() {
 		PlayerPrefs.SetInt("imageFilter", 1);
 		Title();
 		Show(4);
@@ -237,7 +237,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T7_DragTurnsOnePageAndSnapsButtonsJumpAndLaterContentHides() {
+	public void DragTurnsOnePageAndSnapsButtonsJumpAndLaterContentHides() {
 		Title();
 		MegaBookBuilder book = Find<MegaBookBuilder>("Book");
 		GameObject content = GameObject.Find("Page2/Content");
@@ -260,7 +260,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T8_MusicButtonPlaysAndStopsTheOneRadioAndItIsKept() {
+	public void MusicButtonPlaysAndStopsTheOneRadioAndItIsKept() {
 		Title();
 		RadioPlayer radio = GameObject.FindWithTag("AudioPickerExample").GetComponentInChildren<RadioPlayer>();
 		Assert.True(radio.isAudioPlaying);
@@ -280,7 +280,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T9_VoiceButtonFlipsItsPackAndShowsIt() {
+	public void VoiceButtonFlipsItsPackAndShowsIt() {
 		Title();
 		Show(4);
 		GameObject.Find("Girl").SendMessage("Onclick");
@@ -293,7 +293,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T10_ShadowPicksTheQualityAndEscapeQuits() {
+	public void ShadowPicksTheQualityAndEscapeQuits() {
 		PlayerPrefs.SetInt("shadow", 1);
 		Load(0);
 		Assert.Equal(QualityLevel.Fast, QualitySettings.currentLevel);
@@ -304,7 +304,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T10_OnAndroidEscapeDoesNotQuit() {
+	public void OnAndroidEscapeDoesNotQuit() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		Load(0);
 		Host.KeyDown(KeyCode.Escape);
@@ -314,7 +314,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T10_LightModeDropsLampsAndFrameRateIsUnlockedThenSet() {
+	public void LightModeDropsLampsAndFrameRateIsUnlockedThenSet() {
 		PlayerPrefs.SetInt("shadow", -1);
 		DestroyLightMode lamp = Built<DestroyLightMode>("Lamp");
 		MeshRenderer mesh = null;
@@ -336,7 +336,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T11_SceneChangeSavesTheSkyHourAndLoadsItsScene() {
+	public void SceneChangeSavesTheSkyHourAndLoadsItsScene() {
 		Load(0);
 		Host.Step();
 		GameObject.FindWithTag("Sky").GetComponent<TOD_Sky>().Cycle.Hour = 13.5f;
@@ -348,7 +348,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T11_OptionButtonOpensAndClosesOnePanel() {
+	public void OptionButtonOpensAndClosesOnePanel() {
 		Load(0);
 		GameObject panel = P.Prefab("OptionPanel");
 		SceneChange button = Built<SceneChange>("Option", s => s.optionObj = panel);
@@ -365,7 +365,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T11_ReturnAndATitleClickGoToLevelOne() {
+	public void ReturnAndATitleClickGoToLevelOne() {
 		Load(0);
 		Built<Return>("Return").SendMessage("OnClick");
 		Host.Step();
@@ -378,7 +378,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T11_OnlyThePlayerEnteringTheGateChangesScene() {
+	public void OnlyThePlayerEnteringTheGateChangesScene() {
 		Load(0);
 		P.Add<BoxCollider>(Built<SceneChanger>("Gate", s => s.sceneName = "StageSelect").gameObject, c => c.isTrigger = true);
 		Rigidbody ball = Built<Rigidbody>("Ball", r => r.useGravity = false);
@@ -395,7 +395,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T12_BannerIsRequestedForItsAdUnit() {
+	public void BannerIsRequestedForItsAdUnit() {
 		Built<MyAdMob>("Ad", a => { a.myID = "unit"; a.myTest = "device"; });
 		Host.Step();
 		Assert.Equal(new[] { "unit" }, Host.LoadedAdUnitIds);
@@ -403,7 +403,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T13_TutorialTextInEachLanguageGoesOncePassedAndTheFingerTaps() {
+	public void TutorialTextInEachLanguageGoesOncePassedAndTheFingerTaps() {
 		string[] heads = { "\"How to move\"", "\"移動方法\"", "\"走法\"", "\"걷는 방법\"" };
 		Transform finger = null;
 		Host.Build(() => {
@@ -454,7 +454,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T14_LoadingSceneryRunsPastTheCar() {
+	public void LoadingSceneryRunsPastTheCar() {
 		CreateLoadingObj spawner = LoadingScenery();
 		Host.Step(3);
 		Transform first = spawner.transform.GetChild(0);
@@ -472,7 +472,7 @@ public class TitleTests : Scene {
 	}
 
 	[Fact]
-	public void T14_WithTheCowTheCarLeavesAndTheSceneryFollowsTheCow() {
+	public void WithTheCowTheCarLeavesAndTheSceneryFollowsTheCow() {
 		PlayerPrefs.SetInt("CarNumber", 1);
 		CreateLoadingObj spawner = LoadingScenery();
 		Host.Run(0.7f);
