@@ -9,7 +9,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
     {
         if (!this.sliced)
         {
-            if ((double)this.sleepTime < 490.0)
+            if (this.sleepTime < 490.0)
             {
                 if (this.nobinobi)
                 {
@@ -23,7 +23,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         this.animator.SetLayerWeight(1, 0f);
                     }
                 }
-                if ((double)this.nobinobiTime > 25.0)
+                if (this.nobinobiTime > 25.0)
                 {
                     this.nobinobiTime = UnityEngine.Random.Range(-30f, -10f);
                 }
@@ -75,19 +75,19 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
             }
             this.Unko();
             this.RigidMove();
-            if ((double)this.mazuiTime > 0.0)
+            if (this.mazuiTime > 0.0)
             {
-                if ((double)this.mazuiTime > 30.0)
+                if (this.mazuiTime > 30.0)
                 {
                     this.mazuiTime = 30f;
                 }
                 this.mazuiTime -= Time.deltaTime;
             }
-            else if ((double)this.mazuiTime < 0.0)
+            else if (this.mazuiTime < 0.0)
             {
                 this.mazuiTime = 0f;
             }
-            if ((double)this.targetChaseTime < 40.0)
+            if (this.targetChaseTime < 40.0)
             {
                 this.targetChaseTime += Time.deltaTime;
             }
@@ -96,29 +96,29 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 this.targetChaseTime = UnityEngine.Random.Range(0, 20);
                 this.targetObj = null;
             }
-            if ((double)this.sutoresu >= 90.0)
+            if (this.sutoresu >= 90.0)
             {
                 this.ikareFlag = true;
             }
             else
             {
                 this.ikareFlag = false;
-                if ((double)this.sutoresu >= 80.0)
+                if (this.sutoresu >= 80.0)
                 {
-                    if ((double)this.helpTime > 0.0)
+                    if (this.helpTime > 0.0)
                     {
                         this.helpTime = 0f;
                     }
-                    if ((double)this.ikariTime > 0.0)
+                    if (this.ikariTime > 0.0)
                     {
                         this.ikariTime = 0f;
                         this.uramiObj = null;
                     }
-                    if ((double)this.kanjouTime >= 0.0)
+                    if (this.kanjouTime >= 0.0)
                     {
                         this.kanjouTime -= -10f;
                     }
-                    if ((double)this.shazaiTime <= 0.0)
+                    if (this.shazaiTime <= 0.0)
                     {
                         this.shazaiTime = 6f;
                     }
@@ -157,9 +157,9 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     this.reqHairNumber = 1;
                 }
             }
-            if ((double)this.kanjouTime < 0.0)
+            if (this.kanjouTime < 0.0)
             {
-                if ((double)this.helpSphereTime <= 0.0)
+                if (this.helpSphereTime <= 0.0)
                 {
                     this.helpSphereTime = 8f;
                     this.CreateKazokuHelp();
@@ -169,7 +169,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     this.helpSphereTime -= Time.deltaTime;
                 }
             }
-            if ((this.uramiObj == null && (double)this.ikariTime > 0.0) || (this.uramiObj != null && (double)this.ikariTime > 0.0 && this.uramiObj.tag == "Food"))
+            if ((this.uramiObj == null && this.ikariTime > 0.0) || (this.uramiObj != null && this.ikariTime > 0.0 && this.uramiObj.tag == "Food"))
             {
                 this.uramiObj = null;
                 this.ikariTime = 0f;
@@ -179,13 +179,13 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 this.DeleteData(0);
                 UnityEngine.Object.Destroy(this.gameObject);
             }
-            if ((double)this.yogoreTime <= 10.0)
+            if (this.yogoreTime <= 10.0)
             {
-                if ((double)this.yogoreTime < 0.0)
+                if (this.yogoreTime < 0.0)
                 {
                     this.yogoreTime = 0f;
                 }
-                if ((double)this.seikaku00 >= 98.0 && (double)this.seikaku >= 98.0 && (double)this.koukando >= 90.0)
+                if (this.seikaku00 >= 98.0 && this.seikaku >= 98.0 && this.koukando >= 90.0)
                 {
                     if (this.yogore != null)
                     {
@@ -203,7 +203,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         this.star.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
                     }
                 }
-                else if ((double)this.seikaku00 >= 98.0 && (double)this.seikaku >= 98.0 && (double)this.koukando < 90.0)
+                else if (this.seikaku00 >= 98.0 && this.seikaku >= 98.0 && this.koukando < 90.0)
                 {
                     if (this.yogore != null)
                     {
@@ -235,7 +235,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
             }
             else
             {
-                if ((double)this.yogoreTime > 20.0)
+                if (this.yogoreTime > 20.0)
                 {
                     this.yogoreTime = 20f;
                 }
@@ -248,19 +248,19 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     UnityEngine.Object.Destroy(this.starSil);
                 }
             }
-            if ((double)this.kimochiiTime > 0.0)
+            if (this.kimochiiTime > 0.0)
             {
                 this.kimochiiTime -= Time.deltaTime;
             }
-            if ((double)this.shazaiTime > 0.0)
+            if (this.shazaiTime > 0.0)
             {
                 this.shazaiTime -= Time.deltaTime;
-                if ((double)this.kanjouTime > -3.0)
+                if (this.kanjouTime > -3.0)
                 {
                     this.kanjouTime = -3f;
                 }
             }
-            if (this.myType == 10 && (double)this.bodyTemp < 5.0)
+            if (this.myType == 10 && this.bodyTemp < 5.0)
             {
                 this.bodyTemp = 5f;
             }
@@ -268,25 +268,25 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
             {
                 this.Price();
             }
-            if ((double)this.swimTime > 0.0)
+            if (this.swimTime > 0.0)
             {
-                if ((double)this.swimLevel >= 3.0 && (this.nowHatNumber == 22 || this.nowHatNumber == 53 || this.nowHatNumber == 61 || this.nowHatNumber == 54 || this.nowHatNumber == 2 || this.nowHatNumber == 60 || this.nowHatNumber == 4 || this.nowHatNumber == 21 || this.nowHatNumber == 58 || this.nowHatNumber == 59))
+                if (this.swimLevel >= 3.0 && (this.nowHatNumber == 22 || this.nowHatNumber == 53 || this.nowHatNumber == 61 || this.nowHatNumber == 54 || this.nowHatNumber == 2 || this.nowHatNumber == 60 || this.nowHatNumber == 4 || this.nowHatNumber == 21 || this.nowHatNumber == 58 || this.nowHatNumber == 59))
                 {
                     this.hatPos.localScale = new Vector3(1f, 1f, -1f);
                     this.hatPos.localPosition = new Vector3(this.hatPositionRec.x, this.hatPositionRec.y, -this.hatPositionRec.z);
                 }
                 this.swimTime -= Time.deltaTime * 0.1f;
-                if ((double)this.swimTime <= 0.0)
+                if (this.swimTime <= 0.0)
                 {
                     this.hatPos.localScale = new Vector3(1f, 1f, 1f);
                     this.hatPos.localPosition = this.hatPositionRec;
                 }
             }
-            if ((double)base.transform.position.y < (double)Camera.main.transform.position.y - 20.0 && (double)Camera.main.transform.position.y < 10.0 && !Camera.main.transform.parent.GetComponent<Collider>().isTrigger)
+            if (base.transform.position.y < Camera.main.transform.position.y - 20.0 && Camera.main.transform.position.y < 10.0 && !Camera.main.transform.parent.GetComponent<Collider>().isTrigger)
             {
                 base.transform.position = new Vector3(base.transform.position.x, Camera.main.transform.position.y, base.transform.position.z);
             }
-            if ((double)this.taichou < 0.05 || (double)this.healthTime < -20.0)
+            if (this.taichou < 0.05 || this.healthTime < -20.0)
             {
                 this.Skin();
                 this.animator.SetFloat("Sleep", 491f);
@@ -299,7 +299,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 {
                     this.DeleteData(8);
                 }
-                if ((double)this.taichou < 0.05)
+                if (this.taichou < 0.05)
                 {
                     this.DestroyOther();
                     UnityEngine.Object.Destroy(this.gameObject);
@@ -307,13 +307,13 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
             }
             else
             {
-                if ((double)this.taichou > 9.0)
+                if (this.taichou > 9.0)
                 {
                     this.taichou = 9f;
                 }
                 if (this.gameObject.tag != "Food")
                 {
-                    if ((double)this.ninshinTime >= 5.0 && this.ninshinType == 0)
+                    if (this.ninshinTime >= 5.0 && this.ninshinType == 0)
                     {
                         base.transform.localScale = new Vector3(this.taichou * 1.5f + this.onaraGamanTime, this.taichou * 1.5f + this.onaraGamanTime, this.taichou * 1.5f + this.onaraGamanTime);
                         this.spine.localScale = UnityEngine.Vector3.one * 0.85f;
@@ -335,7 +335,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         base.transform.localScale = new Vector3(this.taichou + this.onaraGamanTime, this.taichou + this.onaraGamanTime, this.taichou + this.onaraGamanTime);
                     }
                 }
-                if ((double)base.transform.localScale.x > (double)this.taichou * 2.0)
+                if (base.transform.localScale.x > this.taichou * 2.0)
                 {
                     this.reqCostume = 0;
                     if (this.onaraPos.childCount > 0)
@@ -350,23 +350,23 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     {
                         this.mamaMove = null;
                     }
-                    if ((double)this.startTime > 0.0)
+                    if (this.startTime > 0.0)
                     {
                         this.startTime -= Time.deltaTime;
                     }
-                    else if ((double)this.healthTime > 0.0)
+                    else if (this.healthTime > 0.0)
                     {
-                        if ((double)this.startTime <= 0.0)
+                        if (this.startTime <= 0.0)
                         {
                             this.SaveSystem(0);
                             this.Kuufuku();
                             this.SuriSuri();
                         }
-                        if ((double)this.kanjouTime >= 0.0 && (double)this.unkoTime < 550.0 && (double)this.sleepTime < 490.0 && (double)this.eatTime <= 0.0 && (double)this.damageTime <= 0.0 && (double)this.ikariTime <= 0.0 && (double)this.surisuriTime <= 0.0 && this.transform.parent == null && (double)this.swimTime <= 0.0)
+                        if (this.kanjouTime >= 0.0 && this.unkoTime < 550.0 && this.sleepTime < 490.0 && this.eatTime <= 0.0 && this.damageTime <= 0.0 && this.ikariTime <= 0.0 && this.surisuriTime <= 0.0 && this.transform.parent == null && this.swimTime <= 0.0)
                         {
-                            if ((double)this.songTime < 60f)
+                            if (this.songTime < 60f)
                             {
-                                if ((double)this.aijouTime >= 100.0 || (double)this.smileTime > 0.0 || (double)this.korokoroTime >= 20.0)
+                                if (this.aijouTime >= 100.0 || this.smileTime > 0.0 || this.korokoroTime >= 20.0)
                                 {
                                     this.korokoroTime += Time.deltaTime;
                                 }
@@ -376,38 +376,38 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                                 }
                             }
                         }
-                        else if ((double)this.korokoroTime > 0f)
+                        else if (this.korokoroTime > 0f)
                         {
                             this.korokoroTime = 0f;
                         }
-                        if ((double)this.korokoroTime >= 20f)
+                        if (this.korokoroTime >= 20f)
                         {
-                            if ((double)this.korokoroTime > 35f)
+                            if (this.korokoroTime > 35f)
                             {
                                 this.animator.SetInteger("KorokoroStyle", UnityEngine.Random.Range(0, 2));
                                 this.korokoroTime = UnityEngine.Random.Range(0, 10);
                             }
                         }
-                        if ((double)this.updateLimiter <= 8)
+                        if (this.updateLimiter <= 8)
                         {
                             if (this.kuchiUp.childCount > 0)
                             {
-                                if ((double)this.kanjouTime > -35f)
+                                if (this.kanjouTime > -35f)
                                 {
                                     this.kanjouTime = -35f;
                                 }
-                                if ((double)this.damageTime < 10f)
+                                if (this.damageTime < 10f)
                                 {
                                     this.damageTime = 10f;
                                 }
                             }
                             else if (this.rope)
                             {
-                                if ((double)this.damageTime <= 0.0 && this.transform.parent != null && this.transform.parent.name == "BalloonChild")
+                                if (this.damageTime <= 0.0 && this.transform.parent != null && this.transform.parent.name == "BalloonChild")
                                 {
                                     this.sutoresu -= Time.deltaTime * 0.5f;
                                 }
-                                if ((this.transform.parent != null && this.transform.parent.tag == "Rope") && (double)this.sleepTime < 490.0 && UnityEngine.Random.Range(0, 10) == 1)
+                                if ((this.transform.parent != null && this.transform.parent.tag == "Rope") && this.sleepTime < 490.0 && UnityEngine.Random.Range(0, 10) == 1)
                                 {
                                     this.talkTime = 0f;
                                     this.KakegoeSelect();
@@ -434,9 +434,9 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     {
                         if (this.myPlant.tag != "Flower")
                         {
-                            if ((double)this.healthTime >= 25.0)
+                            if (this.healthTime >= 25.0)
                             {
-                                if ((double)Vector3.Distance(this.transform.position, this.myMama.transform.position) <= (double)this.myMama.transform.localScale.x * 2.0)
+                                if (Vector3.Distance(this.transform.position, this.myMama.transform.position) <= this.myMama.transform.localScale.x * 2.0)
                                 {
                                     if (this.mamaMove == null)
                                     {
@@ -481,43 +481,43 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 this.Ninshin();
                 this.Hat();
                 this.Outfit();
-                if ((double)this.waterTime > 0.0)
+                if (this.waterTime > 0.0)
                 {
                     this.waterTime -= Time.deltaTime;
                 }
                 if (this.transform.parent == null)
                 {
-                    if ((double)this.captureTime > 0.0)
+                    if (this.captureTime > 0.0)
                     {
                         this.captureTime = 0f;
                     }
                 }
-                else if ((double)this.captureTime > 0.0)
+                else if (this.captureTime > 0.0)
                 {
                     this.captureTime -= Time.deltaTime;
                 }
-                if ((double)this.jumyouTime > 0.0)
+                if (this.jumyouTime > 0.0)
                 {
                     this.jumyouTime -= Time.deltaTime * (this.taichou / 4f);
-                    if ((double)this.jumyouTime <= 100.0 && (double)this.healthTime > (double)this.jumyouTime)
+                    if (this.jumyouTime <= 100.0 && this.healthTime > this.jumyouTime)
                     {
                         this.healthTime = this.jumyouTime;
                     }
                 }
                 if (this.transform.parent == Camera.main.transform)
                 {
-                    if ((double)this.surisuriTime <= 0.0 && (double)this.eatTime <= 0.0 && (double)this.kanjouTime >= 0.0 && (double)this.damageTime <= 0.0 && (double)this.ikariTime <= 0.0 && (double)this.sleepTime < 400.0 && (double)this.aijouTime >= 100.0 && UnityEngine.Random.Range(0, 80) == 1)
+                    if (this.surisuriTime <= 0.0 && this.eatTime <= 0.0 && this.kanjouTime >= 0.0 && this.damageTime <= 0.0 && this.ikariTime <= 0.0 && this.sleepTime < 400.0 && this.aijouTime >= 100.0 && UnityEngine.Random.Range(0, 80) == 1)
                     {
                         this.surisuriTime = UnityEngine.Random.Range(4f, 8f);
                     }
                     this.SerifuSystem();
                 }
-                if ((double)this.healthTime >= 40.0)
+                if (this.healthTime >= 40.0)
                 {
-                    if ((double)this.onaraTime <= 0.0)
+                    if (this.onaraTime <= 0.0)
                     {
                         this.onaraTime = UnityEngine.Random.Range(20, 60);
-                        if ((double)Vector3.Distance(this.transform.position, Camera.main.transform.position) <= 10.0)
+                        if (Vector3.Distance(this.transform.position, Camera.main.transform.position) <= 10.0)
                         {
                             if (this.onara == null)
                             {
@@ -532,12 +532,12 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             }
                         }
                     }
-                    else if ((double)this.seikaku < 50.0 && !this.iamBaby)
+                    else if (this.seikaku < 50.0 && !this.iamBaby)
                     {
                         this.onaraTime -= Time.deltaTime * this.onaraSpeed;
                     }
                 }
-                else if ((double)this.ikariTime > 0.0)
+                else if (this.ikariTime > 0.0)
                 {
                     this.ikariTime = 0f;
                 }
@@ -563,7 +563,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         base.transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = false;
                         base.transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = false;
                         base.transform.Find("Yukkuri").Find("Hair02").GetComponent<SkinnedMeshRenderer>().enabled = false;
-                        if ((double)this.taichou <= 0.2)
+                        if (this.taichou <= 0.2)
                         {
                             if (this.reqHairNumber == 0)
                             {
@@ -601,7 +601,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                                 this.SRmomi.enabled = false;
                             }
                         }
-                        else if ((this.reqHairNumber == 1 || (this.reqHairNumber >= 1 && (double)this.taichou <= 0.2)))
+                        else if ((this.reqHairNumber == 1 || (this.reqHairNumber >= 1 && this.taichou <= 0.2)))
                         {
                             this.SRhair01.enabled = true;
                         }
@@ -694,23 +694,23 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     this.hairNumber = this.reqHairNumber;
                 }
-                if ((double)this.natsukiTime > 0.0)
+                if (this.natsukiTime > 0.0)
                 {
                     this.natsukiTime -= Time.deltaTime;
                 }
-                if ((double)this.seikaku00 > 99.0)
+                if (this.seikaku00 > 99.0)
                 {
                     this.seikaku00 = 99f;
                 }
-                else if ((double)this.seikaku00 < 0.0)
+                else if (this.seikaku00 < 0.0)
                 {
                     this.seikaku00 = 0f;
                 }
-                if ((double)this.seikaku > (double)this.seikaku00)
+                if (this.seikaku > this.seikaku00)
                 {
                     this.seikaku -= Time.deltaTime * 0.01f;
                 }
-                if ((double)this.seikaku < (double)this.seikaku00)
+                if (this.seikaku < this.seikaku00)
                 {
                     this.seikaku += Time.deltaTime * 0.01f;
                 }
@@ -724,7 +724,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     {
                         this.fridgeFlag = false;
                     }
-                    if ((double)this.waterTime > 0.0)
+                    if (this.waterTime > 0.0)
                     {
                         this.temp = 20f;
                     }
@@ -738,20 +738,20 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 {
                     warmth = 11f;
                 }
-                if ((double)this.hotTime != 0.0)
+                if (this.hotTime != 0.0)
                 {
-                    if ((double)this.hotTime > 0.1)
+                    if (this.hotTime > 0.1)
                     {
                         this.hotTime -= Time.deltaTime;
-                        if ((double)this.hotTime > 20.0)
+                        if (this.hotTime > 20.0)
                         {
                             this.hotTime = 20f;
                         }
                     }
-                    else if ((double)this.hotTime < -0.1)
+                    else if (this.hotTime < -0.1)
                     {
                         this.hotTime += Time.deltaTime;
-                        if ((double)this.hotTime < -20.0)
+                        if (this.hotTime < -20.0)
                         {
                             this.hotTime = -20f;
                         }
@@ -762,7 +762,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     warmth += this.hotTime;
                 }
-                if ((double)this.iceCollTime < 0.0)
+                if (this.iceCollTime < 0.0)
                 {
                     warmth += this.iceCollTime;
                     this.iceCollTime += Time.deltaTime;
@@ -772,7 +772,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     if ((double)this.bodyTemp > ((double)this.temp + (double)warmth) * 2.0 && (double)this.temp + (double)warmth < -5.0)
                     {
                         this.bodyTemp = (float)(((double)this.temp + (double)warmth) * 2.0);
-                        if ((double)this.bodyTemp > 40.0)
+                        if (this.bodyTemp > 40.0)
                         {
                             this.bodyTemp = 40f;
                         }
@@ -790,20 +790,20 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     {
                         warmth = 20f;
                     }
-                    if ((double)this.hotTime != 0.0)
+                    if (this.hotTime != 0.0)
                     {
-                        if ((double)this.hotTime > 0.1)
+                        if (this.hotTime > 0.1)
                         {
                             this.hotTime -= Time.deltaTime;
-                            if ((double)this.hotTime > 20.0)
+                            if (this.hotTime > 20.0)
                             {
                                 this.hotTime = 20f;
                             }
                         }
-                        else if ((double)this.hotTime < -0.1)
+                        else if (this.hotTime < -0.1)
                         {
                             this.hotTime += Time.deltaTime;
-                            if ((double)this.hotTime < -10.0)
+                            if (this.hotTime < -10.0)
                             {
                                 this.hotTime = -10f;
                             }
@@ -817,7 +817,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     if ((double)this.bodyTemp < ((double)this.temp + (double)warmth) / 2.0)
                     {
                         this.bodyTemp = (float)(((double)this.temp + (double)warmth) / 2.0);
-                        if ((double)this.bodyTemp < -20.0)
+                        if (this.bodyTemp < -20.0)
                         {
                             this.bodyTemp = -20f;
                         }
@@ -829,49 +829,49 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     this.bodyTemp += Time.deltaTime * 0.01f + feltTempAbs * 0.001f;
                 }
-                if ((double)this.temp < 20.0)
+                if (this.temp < 20.0)
                 {
-                    if (this.nowCostume > 0 && (this.reqCostume != 98 && (double)this.bodyTemp < 1.0))
+                    if (this.nowCostume > 0 && (this.reqCostume != 98 && this.bodyTemp < 1.0))
                     {
                         this.bodyTemp = 1f;
                     }
                 }
                 else
                 {
-                    if ((double)this.bodyTemp < (double)this.temp * 0.7)
+                    if (this.bodyTemp < this.temp * 0.7)
                     {
-                        this.bodyTemp = (float)((double)this.temp * 0.75);
+                        this.bodyTemp = (float)(this.temp * 0.75);
                     }
-                    if ((this.nowCostume > 0 && this.reqCostume != 98) && (double)this.temp >= 30.0)
+                    if ((this.nowCostume > 0 && this.reqCostume != 98) && this.temp >= 30.0)
                     {
-                        if ((double)this.bodyTemp < 30.0)
+                        if (this.bodyTemp < 30.0)
                         {
                             this.bodyTemp = 30f;
                         }
                         this.bodyTemp += Time.deltaTime * 1f;
                     }
                 }
-                if (this.myType == 10 && (double)this.bodyTemp < 5.0)
+                if (this.myType == 10 && this.bodyTemp < 5.0)
                 {
                     this.bodyTemp = 5f;
                 }
                 this.Skin();
-                if ((double)this.healthTime > 0.0)
+                if (this.healthTime > 0.0)
                 {
                     if (this.bero.childCount > 0)
                     {
                         if (this.bero.GetChild(0).gameObject.tag == "Food" || this.bero.GetChild(0).gameObject.tag == "Unko" || this.bero.GetChild(0).gameObject.tag == "Yukkuri")
                         {
                             this.bero.GetChild(0).transform.localPosition = Vector3.zero;
-                            if (this.bero.GetChild(0).gameObject.tag == "Yukkuri" && (double)this.eatTime <= 0.0)
+                            if (this.bero.GetChild(0).gameObject.tag == "Yukkuri" && this.eatTime <= 0.0)
                             {
                                 YukkuriMove2 eaten = this.bero.GetChild(0).gameObject.GetComponent<YukkuriMove2>();
                                 this.targetObj = base.gameObject;
                                 this.lastFood = this.gameObject.name;
                                 this.eatTime += UnityEngine.Random.Range(2f, 4f);
-                                this.kuufukuTime += (float)((double)eaten.taichou * 0.5);
-                                this.healthTime += (float)((double)eaten.taichou * 0.5);
-                                this.kanjouTime += (float)((double)eaten.taichou * 0.5);
+                                this.kuufukuTime += (float)(eaten.taichou * 0.5);
+                                this.healthTime += (float)(eaten.taichou * 0.5);
+                                this.kanjouTime += (float)(eaten.taichou * 0.5);
                                 this.seichouEiyou = 0.0001f;
                                 eaten.damageTime += 4f;
                                 eaten.kanjouTime -= 8f;
@@ -890,25 +890,25 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     if (this.flyFlag)
                     {
-                        if ((double)this.sleepTime < 400.0 && (double)this.damageTime <= 0.0 && (double)this.eatTime <= 0.0 && this.transform.parent == null && this.reqMomiStyleL > 0 && this.reqMomiStyleR > 0 && (double)this.kuufukuTime >= 100.0)
+                        if (this.sleepTime < 400.0 && this.damageTime <= 0.0 && this.eatTime <= 0.0 && this.transform.parent == null && this.reqMomiStyleL > 0 && this.reqMomiStyleR > 0 && this.kuufukuTime >= 100.0)
                         {
                             this.flyTime += Time.deltaTime;
                         }
-                        else if ((double)this.flyTime > 0.0)
+                        else if (this.flyTime > 0.0)
                         {
                             this.flyTime = 0f;
                         }
                     }
                     this.maxHealth = 100.0f;
-                    if ((double)this.healthTime == 40)
+                    if (this.healthTime == 40)
                     {
                         this.healthTime = 39.9999f;
                     }
-                    if ((double)this.healthTime > (double)this.maxHealth)
+                    if (this.healthTime > this.maxHealth)
                     {
                         this.healthTime = this.maxHealth;
                     }
-                    if ((double)this.eatTime > 0.0 || (double)this.peroperoTime > 0.0)
+                    if (this.eatTime > 0.0 || this.peroperoTime > 0.0)
                     {
                         this.KakegoeSelect();
                         this.animator.SetBool("EatFlag", true);
@@ -918,12 +918,12 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     {
                         this.animator.SetBool("EatFlag", false);
                     }
-                    if ((double)this.temp <= 5.0 || (double)this.bodyTemp >= 35.0)
+                    if (this.temp <= 5.0 || this.bodyTemp >= 35.0)
                     {
-                        if ((double)this.ikiTime <= 0.0)
+                        if (this.ikiTime <= 0.0)
                         {
                             this.ikiTime = UnityEngine.Random.Range(2f, 4f);
-                            if ((double)Vector3.Distance(this.transform.position, Camera.main.transform.position) <= 10.0)
+                            if (Vector3.Distance(this.transform.position, Camera.main.transform.position) <= 10.0)
                             {
                                 if (this.iki == null)
                                 {
@@ -933,7 +933,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                                 {
                                     this.iki.SetActive(true);
                                 }
-                                if ((double)this.bodyTemp < 35.0)
+                                if (this.bodyTemp < 35.0)
                                 {
                                     this.iki.transform.position = this.kuchi.GetChild(0).GetChild(0).position;
                                     this.iki.transform.rotation = this.transform.rotation;
@@ -950,7 +950,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             this.ikiTime -= Time.deltaTime * this.animator.speed;
                         }
                     }
-                    if ((double)this.damageTime > 10.0)
+                    if (this.damageTime > 10.0)
                     {
                         this.damageTime = 10f;
                     }
@@ -972,7 +972,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     this.healthTime = 0f;
                     if (!this.osoraFlag && !this.iamBaby)
                     {
-                        if ((double)this.deadCount == 0.0)
+                        if (this.deadCount == 0.0)
                         {
                             this.CreateSphere();
                             this.animator.SetInteger("Nezou", UnityEngine.Random.Range(0, 3));
@@ -994,29 +994,29 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         {
                             this.animator.SetFloat("Sleep", 491f);
                             this.animator.speed = 0.01f;
-                            if ((double)this.deadCount >= 1.0 && (double)this.deadCount <= 5.0 && this.transform.parent == Camera.main.transform)
+                            if (this.deadCount >= 1.0 && this.deadCount <= 5.0 && this.transform.parent == Camera.main.transform)
                             {
                                 this.deadCount += Time.deltaTime;
-                                if ((double)this.deadCount > 5.0)
+                                if (this.deadCount > 5.0)
                                 {
                                     this.deadCount = 10f;
                                     this.DeleteData(9);
                                     this.gameObject.tag = "Untagged";
                                 }
                             }
-                            if ((double)this.deadCount == 10.0)
+                            if (this.deadCount == 10.0)
                             {
                                 base.transform.parent = null;
                                 this.GetComponent<SphereCollider>().isTrigger = true;
                                 this.rigidY.useGravity = false;
                                 this.rigidY.velocity = UnityEngine.Vector3.up * 0.15f;
-                                if ((double)base.transform.position.y > (double)Camera.main.transform.position.y + 20.0)
+                                if (base.transform.position.y > Camera.main.transform.position.y + 20.0)
                                 {
                                     this.DestroyOther();
                                     UnityEngine.Object.Destroy(this.gameObject);
                                 }
                             }
-                            if ((double)this.deadTime > 40.0)
+                            if (this.deadTime > 40.0)
                             {
                                 this.taichou *= 0.999f;
                             }
@@ -1028,7 +1028,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                 }
             }
-            if ((double)this.korokoroTime > 20.0)
+            if (this.korokoroTime > 20.0)
             {
                 this.animator.SetFloat("RunSpeed", 21f);
             }
