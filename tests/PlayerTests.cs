@@ -1,4 +1,4 @@
-// Jobs P1-P13: the player, the carrying, the buttons and money, on the example's stage (level 2).
+// The player, the carrying, the buttons and money, on the example's stage (level 2).
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Vehicles.Car;
@@ -88,7 +88,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P1_HoldingStillWalksTowardTheViewWithFootsteps() {
+	public void HoldingStillWalksTowardTheViewWithFootsteps() {
 		Stage();
 		Host.MouseDown(0);
 		Host.Run(1f);
@@ -101,7 +101,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P1_TheRightButtonWalksBackAndKeysStrafe() {
+	public void TheRightButtonWalksBackAndKeysStrafe() {
 		Stage();
 		Host.MouseDown(1);
 		Host.Run(0.5f);
@@ -115,7 +115,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P1_AtTheMapEdgeTheWalkIsTurnedBack() {
+	public void AtTheMapEdgeTheWalkIsTurnedBack() {
 		Stage();
 		Box("Edge", new Vector3(930f, -5f, 0f), 10f).layer = P.Ground; // ground out at the map's edge
 		Player.transform.position = new Vector3(931f, 1f, 0f);
@@ -126,7 +126,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P1_TheSavedStartPositionIsTakenOnce() {
+	public void TheSavedStartPositionIsTakenOnce() {
 		PlayerPrefs.SetFloat("playerStartPosX", 5f);
 		PlayerPrefs.SetFloat("playerStartPosY", 1f);
 		PlayerPrefs.SetFloat("playerStartPosZ", 7f);
@@ -139,7 +139,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P1_DraggingTurnsTheViewWithoutWalking() {
+	public void DraggingTurnsTheViewWithoutWalking() {
 		Stage();
 		Player.GetComponent<OrbitMe>().PositionX = 0.5f;
 		Host.MovePointer(new Vector3(640f, 360f, 0f));
@@ -160,7 +160,7 @@ public class PlayerTests : Scene {
 	// Touch controls on a 1080-pixel-high screen: a swipe tilts the view; the camera keeps its
 	// sideways offset.
 	[Fact]
-	public void P1_OnTouchControlsASwipeTiltsTheViewOnATallScreen() {
+	public void OnTouchControlsASwipeTiltsTheViewOnATallScreen() {
 		Host.SetPlatform(RuntimePlatform.Android);
 		Host.SetScreen(1920, 1080);
 		PlayerPrefs.SetInt("controll", 1);
@@ -180,7 +180,7 @@ public class PlayerTests : Scene {
 	// The other walker as its scene holds it: a body with its model, the view target and an orbit;
 	// each right click drops what it carries.
 	[Fact]
-	public void P1_PlayerMoveWalksWhileTheButtonIsHeldStill() {
+	public void PlayerMoveWalksWhileTheButtonIsHeldStill() {
 		GameObject body = null;
 		PlayerMove walker = null;
 		Host.Build(() => {
@@ -217,7 +217,7 @@ public class PlayerTests : Scene {
 
 	// A newborn is uneasy (kanjouTime below 0), so the player's pick-up line is the worried one.
 	[Fact]
-	public void P2_ATouchPicksUpTheCreatureUnderThePointerAndThePlayerSpeaks() {
+	public void ATouchPicksUpTheCreatureUnderThePointerAndThePlayerSpeaks() {
 		PlayerPrefs.SetInt("boy", 1);
 		Stage();
 		YukkuriMove2 y = Creature(1f, 3f);
@@ -229,7 +229,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P2_InTheScoldingModeATouchAngersThePlayer() {
+	public void InTheScoldingModeATouchAngersThePlayer() {
 		PlayerPrefs.SetInt("girl", 1);
 		Stage();
 		YukkuriMove2 y = Creature(1f, 3f);
@@ -243,7 +243,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P3_ATouchOnACarriedOneBringsItToTheHandAndTheActionButtonThrows() {
+	public void ATouchOnACarriedOneBringsItToTheHandAndTheActionButtonThrows() {
 		Stage();
 		GUIs pick = ModeButtons()[0];
 		YukkuriMove2 a = Creature(1f, 4f), b = Creature(2f, 4f);
@@ -266,7 +266,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P3_AButtonSetAsTheActionButtonThrowsTheCarriedOne() {
+	public void AButtonSetAsTheActionButtonThrowsTheCarriedOne() {
 		Stage();
 		YukkuriMove2 y = Creature(1f, 4f);
 		Touch(y);
@@ -278,7 +278,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P3_FiveAreCarriedAndASixthPutsOneDown() {
+	public void FiveAreCarriedAndASixthPutsOneDown() {
 		Stage();
 		YukkuriMove2[] ys = new YukkuriMove2[6];
 		for (int i = 0; i < 6; i++) ys[i] = Creature(i < 5 ? 1f + i * 0.7f : 5f, i < 5 ? 4f : 2f);
@@ -294,7 +294,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P4_TheModeButtonCyclesTheTouchModes() {
+	public void TheModeButtonCyclesTheTouchModes() {
 		Stage();
 		GUIs mode = ModeButtons()[1];
 		mode.SendMessage("OnClick");
@@ -319,7 +319,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P4_HatCostumeAndSongButtonsActOnTheCarriedCreatureAndClosePanels() {
+	public void HatCostumeAndSongButtonsActOnTheCarriedCreatureAndClosePanels() {
 		Stage();
 		GUIs hat = Button<GUIs>("Hat", g => g.hat = true), costume = Button<GUIs>("Costume", g => g.costume = true);
 		GUIs song = Button<GUIs>("Song", g => g.song = true);
@@ -355,7 +355,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P4_TheChosenTouchIconSetsTheModeAndItsMenuToggles() {
+	public void TheChosenTouchIconSetsTheModeAndItsMenuToggles() {
 		Stage();
 		Icons icon = Button<Icons>("TouchIcon", i => i.myTouchNumber = 1);
 		GameObject menu = P.Obj("Menu", icon.gameObject);
@@ -372,7 +372,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P5_BuyingAnItemTakesItsPriceAndThrowsIt() {
+	public void BuyingAnItemTakesItsPriceAndThrowsIt() {
 		PlayerPrefs.SetFloat("money", 100f);
 		PlayerPrefs.SetInt("boy", 1);
 		Stage();
@@ -394,7 +394,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P5_WithTooLittleMoneyNothingIsThrownAndTheMoneyIconPulses() {
+	public void WithTooLittleMoneyNothingIsThrownAndTheMoneyIconPulses() {
 		PlayerPrefs.SetFloat("money", 20f);
 		Stage();
 		ItemChoice buy = ItemButton(c => { c.myItem = Spawn.orangeObj; c.cost = 30; });
@@ -410,7 +410,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P5_AKickLeavesOneKickedThingThatGoesPastThreeUnits() {
+	public void AKickLeavesOneKickedThingThatGoesPastThreeUnits() {
 		Stage();
 		ItemChoice kick = ItemButton(c => { c.myItem = Spawn.ballObj; c.thisIsKick = true; });
 		Host.Step();
@@ -424,7 +424,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P5_HoldingTheButtonThrowsAgainAndAgainAndThePlayerStands() {
+	public void HoldingTheButtonThrowsAgainAndAgainAndThePlayerStands() {
 		PlayerPrefs.SetFloat("money", 100f);
 		Stage();
 		ItemChoice gun = ItemButton(c => { c.myItem = Spawn.nutObj; c.cost = 1; c.autoMaxTime = 0.5f; c.balloons = new GameObject[9]; });
@@ -448,7 +448,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P6_TheControlButtonsSteerTheCarriedCreature() {
+	public void TheControlButtonsSteerTheCarriedCreature() {
 		Stage();
 		ItemChoice take = ItemButton(c => c.controll = true), come = ItemButton(c => c.controllActionNum = 1);
 		ItemChoice angry = ItemButton(c => c.controllActionNum = 3);
@@ -479,7 +479,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P7_TheToyGunPowerHandAndSlapShowWhileTheirButtonsAreUsed() {
+	public void TheToyGunPowerHandAndSlapShowWhileTheirButtonsAreUsed() {
 		Stage();
 		ItemChoice gun = ItemButton(c => c.autoMaxTime = 0.5f);
 		Host.Step(2);
@@ -502,7 +502,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P7_TheKatanaShowsTheSwordUntilItsButtonGoes() {
+	public void TheKatanaShowsTheSwordUntilItsButtonGoes() {
 		Stage();
 		GameObject sword = P.Obj("Sword", Player.gameObject, "Parent_Sword");
 		P.Add<SwordShow>(sword);
@@ -518,7 +518,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P7_TheItemButtonArmsAGunAndTheSightAims() {
+	public void TheItemButtonArmsAGunAndTheSightAims() {
 		Stage();
 		Item item = Button<Item>("Item", i => i.gun = P.Prefab("Gun"));
 		Image sight = P.Add<Image>(P.Obj("GunTarget", GameObject.Find("Canvas")));
@@ -537,7 +537,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P8_TheItemMenuPlacesOneItemAndTheIconMenuReplacesItself() {
+	public void TheItemMenuPlacesOneItemAndTheIconMenuReplacesItself() {
 		Stage();
 		GameObject icons = P.Prefab("TouchIcons");
 		P.Add<Canvas>(icons);
@@ -567,7 +567,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P8_ATapOnTheUIDoesNotTouchTheWorldBehindIt() {
+	public void ATapOnTheUIDoesNotTouchTheWorldBehindIt() {
 		Stage();
 		ItemChoice button = ItemButton(c => { });
 		YukkuriMove2 y = Creature(1f, 3f);
@@ -585,7 +585,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P9_TheMoneyReadoutTurnsRedInDebtAndBottomsOut() {
+	public void TheMoneyReadoutTurnsRedInDebtAndBottomsOut() {
 		PlayerPrefs.SetFloat("money", 120.7f);
 		Stage();
 		Text text = Find<Text>("Money");
@@ -604,7 +604,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P9_TheSaleButtonShowsAndPaysTheCarriedCreaturesPrice() {
+	public void TheSaleButtonShowsAndPaysTheCarriedCreaturesPrice() {
 		Stage();
 		ItemChoice sale = ItemButton(c => c.thisIsSale = true);
 		Text text = P.Add<Text>(P.Obj("Price", sale.gameObject));
@@ -623,7 +623,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P10_TheNameButtonRenamesTheCarriedCreature() {
+	public void TheNameButtonRenamesTheCarriedCreature() {
 		Stage();
 		NameEntry entry = Button<NameEntry>("NameButton");
 		YukkuriMove2 y = Creature(1f, 3f);
@@ -638,7 +638,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P10_TheStatusLineShowsTheCarriedCreaturesWordsOrTheLoad() {
+	public void TheStatusLineShowsTheCarriedCreaturesWordsOrTheLoad() {
 		Stage();
 		GameObject status = P.Obj("Status", GameObject.Find("Canvas"));
 		Text line = P.Add<Text>(status);
@@ -656,7 +656,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P11_TheGarageOffersTheStageSelectForItsCar() {
+	public void TheGarageOffersTheStageSelectForItsCar() {
 		Stage();
 		GameObject gui = P.Prefab("GarageMenu");
 		P.Add<GUIs>(P.Obj("StageSelect", gui), g => g.sceneName = "StageSelect");
@@ -680,7 +680,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P11_TouchingTheCarSeatsThePlayerAndTheKeysDriveIt() {
+	public void TouchingTheCarSeatsThePlayerAndTheKeysDriveIt() {
 		Stage();
 		GameObject car = Box("Car", new Vector3(0f, 0.6f, 4f), 1f, false, "Tank");
 		P.Add<Rigidbody>(car);
@@ -703,7 +703,7 @@ public class PlayerTests : Scene {
 	// Off the ground's edge the player falls onto a pit floor far below; the heaven scene (loaded by
 	// name, its index unknown) is a tiny one of this test's own.
 	[Fact]
-	public void P12_FallingOffTheWorldEndsInHeaven() {
+	public void FallingOffTheWorldEndsInHeaven() {
 		Host.RegisterScene(15, "YukkuriHeaven", () => P.Obj("Heaven"));
 		Stage();
 		Box("PitFloor", new Vector3(150f, -21f, 0f), 10f);
@@ -724,7 +724,7 @@ public class PlayerTests : Scene {
 	}
 
 	[Fact]
-	public void P13_UnderWaterTheViewGetsTheWaterEffectAndTheSurfaceTurns() {
+	public void UnderWaterTheViewGetsTheWaterEffectAndTheSurfaceTurns() {
 		Stage();
 		P.Add<UnderWaterRotate>(P.Obj("Bubbles", Player.waterEffectObj));
 		GameObject pond = Box("Pond", new Vector3(0f, 2f, 10f), 8f, true, "Water");
