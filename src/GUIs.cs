@@ -250,7 +250,6 @@ public class GUIs : MonoBehaviour {
 							string lifeTime;
 
 
-							i=0;
 							for(i=0;i<Camera.main.transform.childCount;i++){
 								okCarry=false;
 								for(j=1;j<=k && !okCarry;j++){
@@ -289,9 +288,7 @@ public class GUIs : MonoBehaviour {
 											ninshinLevel=string.Format("{0, 3}",ninshinLevelInt);
 
 
-											int babyNumber=other.babyModelNum;
-
-											modelNumber=string.Format("{0, 2}",babyNumber);
+											modelNumber=string.Format("{0, 2}",other.babyModelNum);
 											if(yukkuriPlant){
 												modelNumber=string.Format("{0, 2}",0);
 
@@ -299,59 +296,42 @@ public class GUIs : MonoBehaviour {
 											}else{
 												if(other.jumyouTime<0)other.jumyouTime=0;
 											}
-											float lifeTimeInt=Mathf.FloorToInt(other.jumyouTime);
-											lifeTime=string.Format("{0, 4}",lifeTimeInt);
+											lifeTime=string.Format("{0, 4}",Mathf.FloorToInt(other.jumyouTime));
 
 											if(yukkuriPlant){
 												other.kuufukuTime=3600f;
 											}else{
 												if(other.kuufukuTime<0)other.kuufukuTime=0;
 											}
-											float kuufukuInt=Mathf.FloorToInt(other.kuufukuTime);
-											kuufuku=string.Format("{0, 4}",kuufukuInt);
+											kuufuku=string.Format("{0, 4}",Mathf.FloorToInt(other.kuufukuTime));
 
 											if(other.seikaku00>99f)other.seikaku00=99f;
 											else if(other.seikaku00<0f)other.seikaku00=0f;
-											float seikakuInt=Mathf.FloorToInt(other.seikaku00);
-											string seikaku=string.Format("{0, 2}",seikakuInt);
+											string seikaku=string.Format("{0, 2}",Mathf.FloorToInt(other.seikaku00));
 
 
-											int hairInt=other.reqHairNumber;
-											string hair=string.Format("{0, 2}",hairInt);
+											string hair=string.Format("{0, 2}",other.reqHairNumber);
 
-											int hatInt=other.reqHatNumber;
-											string hat=string.Format("{0, 2}",hatInt);
+											string hat=string.Format("{0, 2}",other.reqHatNumber);
 
-											int costumeInt=other.reqCostume;
-											string costume=string.Format("{0, 2}",costumeInt);
+											string costume=string.Format("{0, 2}",other.reqCostume);
 
 											if(other.swimLevel<0f)other.swimLevel=0f;
-											float goLevelInt=Mathf.FloorToInt(other.swimLevel);
-											swimLevel=string.Format("{0, 1}",goLevelInt);
+											swimLevel=string.Format("{0, 1}",Mathf.FloorToInt(other.swimLevel));
 
-											float kansouLevelInt=Mathf.FloorToInt(other.seiyoku);
-											seiyoku=string.Format("{0, 4}",kansouLevelInt);
+											seiyoku=string.Format("{0, 4}",Mathf.FloorToInt(other.seiyoku));
 
 											if(other.koukando<0f)other.koukando=0f;
 											if(other.koukando>99f)other.koukando=99f;
-											float koukandoInt=Mathf.FloorToInt(other.koukando);
-											koukando=string.Format("{0, 2}",koukandoInt);
+											koukando=string.Format("{0, 2}",Mathf.FloorToInt(other.koukando));
 
-											int orijinalR=other.orijinalMomiStyleR;
-											int orijinalL=other.orijinalMomiStyleL;
-											int reqMomiR=other.reqMomiStyleR;
-											int reqMomiL=other.reqMomiStyleL;
-
-											int babyHatModelNum=other.babyHatModelNum;
-
-											string orijinalRs=string.Format("{0, 1}",orijinalR);
-											string orijinalLs=string.Format("{0, 1}",orijinalL);
-											string reqRs=string.Format("{0, 1}",reqMomiR);
-											string reqLs=string.Format("{0, 1}",reqMomiL);
-											string babyHatModelNums=string.Format("{0, 2}",babyHatModelNum);
+											string orijinalRs=string.Format("{0, 1}",other.orijinalMomiStyleR);
+											string orijinalLs=string.Format("{0, 1}",other.orijinalMomiStyleL);
+											string reqRs=string.Format("{0, 1}",other.reqMomiStyleR);
+											string reqLs=string.Format("{0, 1}",other.reqMomiStyleL);
+											string babyHatModelNums=string.Format("{0, 2}",other.babyHatModelNum);
 
 
-											int yogoreInt;
 											if(yukkuriPlant){
 												other.yogoreTime=0;
 											}else if(other.yogoreTime>20){
@@ -359,13 +339,11 @@ public class GUIs : MonoBehaviour {
 											}else if(other.yogoreTime<0){
 												other.yogoreTime=0;
 											}
-											yogoreInt=Mathf.FloorToInt(other.yogoreTime);
-											yogore=string.Format("{0, 2}",yogoreInt);
+											yogore=string.Format("{0, 2}",Mathf.FloorToInt(other.yogoreTime));
 
 											if(other.sutoresu<0)other.sutoresu=0;
 											if(other.sutoresu>99)other.sutoresu=99;
-											int sutoresuInt=Mathf.FloorToInt(other.sutoresu);
-											sutoresu=string.Format("{0, 2}",sutoresuInt);
+											sutoresu=string.Format("{0, 2}",Mathf.FloorToInt(other.sutoresu));
 
 
 											statusData=foo2+robustness+foodLevel+nextType+ninshinLevel+modelNumber+lifeTime+kuufuku+seikaku+hair+hat+costume+swimLevel+seiyoku+koukando+orijinalRs+orijinalLs+reqRs+reqLs+babyHatModelNums+yogore+sutoresu;
@@ -382,8 +360,7 @@ public class GUIs : MonoBehaviour {
 
 
 
-											string idData="";
-											idData=string.Format("{0, 4}",other.myId);
+											string idData=string.Format("{0, 4}",other.myId);
 
 
 											idData+=string.Format("{0, 4}",other.koibitoId);
