@@ -8,7 +8,7 @@ public class GUIs : MonoBehaviour {
 	public Vector3 nextPos;
 	public float nextRot;
 
-	bool gameOverCashed;
+	bool gameOverClicked;
 	public bool gameOver;
 	public int carNumber;
 	float startOkTime=0.1f;
@@ -24,7 +24,7 @@ public class GUIs : MonoBehaviour {
 	public Sprite sprite02Obj;
 	public Sprite sprite03Obj;
 	Image myImage;
-	GameObject buttonMode;
+	GameObject otherButton;
 	GameObject fireBall;
 	GameObject kick;
 
@@ -40,21 +40,21 @@ public class GUIs : MonoBehaviour {
 			}else if(pickUp){
 				myImage.sprite=sprite01Obj;
 				transform.localScale=new Vector3(1f,1f,1f);
-				buttonMode=transform.parent.Find("ButtonMode").gameObject;
-				buttonMode.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
+				otherButton=transform.parent.Find("ButtonMode").gameObject;
+				otherButton.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
 				Camera.main.GetComponent<YukkuriSpawn>().pickMode=true;
 			}else if(!action){
 				kick=transform.Find("Kick").gameObject;
 				kick.SetActive(false);
 				fireBall=transform.Find("FireBall").gameObject;
 				fireBall.SetActive(false);
-				buttonMode=transform.parent.Find("ButtonPickUp").gameObject;
+				otherButton=transform.parent.Find("ButtonPickUp").gameObject;
 				myImage.sprite=sprite01Obj;
 				transform.localScale=new Vector3(0.6f,0.6f,0.6f);
-				buttonMode.transform.localScale=new Vector3(1f,1f,1f);
+				otherButton.transform.localScale=new Vector3(1f,1f,1f);
 			}else{
 				myImage.sprite=sprite02Obj;
-				buttonMode=transform.parent.Find("ButtonMode").gameObject;
+				otherButton=transform.parent.Find("ButtonMode").gameObject;
 			}
 		}
 	}
@@ -86,7 +86,7 @@ public class GUIs : MonoBehaviour {
 					}
 				}
 			}else{
-				if(gameOverCashed)Destroy(transform.parent.parent.gameObject);
+				if(gameOverClicked)Destroy(transform.parent.parent.gameObject);
 			}
 		}
 	}
@@ -99,64 +99,64 @@ public class GUIs : MonoBehaviour {
 				if(sceneName==string.Empty){
 					if(hat){
 						if(Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj!=null && Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.tag=="Yukkuri"){
-							YukkuriMove2 foo = Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.GetComponent<YukkuriMove2>();
-							if(foo.hatPos.childCount>0){
-								foo.hatPos.GetChild(0).localPosition=new Vector3(1f,1f,1f);
-								foo.hatPos.GetChild(0).GetComponent<BoxCollider>().enabled=true;
-								foo.hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity=true;
-								foo.hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic=false;
-								foo.hatPos.GetChild(0).GetComponent<Rigidbody>().velocity=Camera.main.transform.forward*10f;
-								foo.myHat00=foo.hatPos.GetChild(0).gameObject;
-								foo.myHat00.GetComponent<Hat>().myMaster=Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.gameObject;
-								foo.myHat00.GetComponent<AudioSource>().Play();
-								foo.hatPos.GetChild(0).position+=Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.transform.up*0.5f;
-								foo.hatPos.GetChild(0).parent=null;
-								foo.myHat=foo.myHat00;
-								foo.reqHatNumber=0;
-							}else if(foo.myHat!=null){
-								if(foo.myHat.transform.parent==null || (foo.myHat.transform.parent!=null && foo.myHat.transform.parent==Camera.main.transform)){
-									foo.reqHatNumber=foo.myHat.GetComponent<Hat>().myNumber;
-									Destroy(foo.myHat);
+							YukkuriMove2 carried = Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.GetComponent<YukkuriMove2>();
+							if(carried.hatPos.childCount>0){
+								carried.hatPos.GetChild(0).localPosition=new Vector3(1f,1f,1f);
+								carried.hatPos.GetChild(0).GetComponent<BoxCollider>().enabled=true;
+								carried.hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity=true;
+								carried.hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic=false;
+								carried.hatPos.GetChild(0).GetComponent<Rigidbody>().velocity=Camera.main.transform.forward*10f;
+								carried.myHat00=carried.hatPos.GetChild(0).gameObject;
+								carried.myHat00.GetComponent<Hat>().myMaster=Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.gameObject;
+								carried.myHat00.GetComponent<AudioSource>().Play();
+								carried.hatPos.GetChild(0).position+=Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.transform.up*0.5f;
+								carried.hatPos.GetChild(0).parent=null;
+								carried.myHat=carried.myHat00;
+								carried.reqHatNumber=0;
+							}else if(carried.myHat!=null){
+								if(carried.myHat.transform.parent==null || (carried.myHat.transform.parent!=null && carried.myHat.transform.parent==Camera.main.transform)){
+									carried.reqHatNumber=carried.myHat.GetComponent<Hat>().myNumber;
+									Destroy(carried.myHat);
 								}else{
-									foo.myHat=null;
-									foo.reqHatNumber=foo.myType+1;
+									carried.myHat=null;
+									carried.reqHatNumber=carried.myType+1;
 								}
-							}else if(foo.myHat00!=null){
-								if(foo.myHat00.transform.parent==null || (foo.myHat00.transform.parent!=null && foo.myHat00.transform.parent==Camera.main.transform)){
-									foo.reqHatNumber=foo.myHat00.GetComponent<Hat>().myNumber;
-									Destroy(foo.myHat00);
+							}else if(carried.myHat00!=null){
+								if(carried.myHat00.transform.parent==null || (carried.myHat00.transform.parent!=null && carried.myHat00.transform.parent==Camera.main.transform)){
+									carried.reqHatNumber=carried.myHat00.GetComponent<Hat>().myNumber;
+									Destroy(carried.myHat00);
 								}else{
-									foo.myHat00=null;
-									foo.reqHatNumber=foo.myType+1;
+									carried.myHat00=null;
+									carried.reqHatNumber=carried.myType+1;
 								}
 							}else{
-								foo.reqHatNumber=foo.myType+1;
+								carried.reqHatNumber=carried.myType+1;
 							}
 						}
 					}else if(costume){
 						if(Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj!=null && Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.tag=="Yukkuri"){
-							YukkuriMove2 foo = Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.GetComponent<YukkuriMove2>();
-							if(foo.nowCostume==0){
-								foo.reqCostume=Random.Range(1,7);
+							YukkuriMove2 carried = Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.GetComponent<YukkuriMove2>();
+							if(carried.nowCostume==0){
+								carried.reqCostume=Random.Range(1,7);
 							}else{
-								foo.reqCostume=0;
+								carried.reqCostume=0;
 							}
 						}
 					}else if(song){
 						if(Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj!=null && Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.tag=="Yukkuri"){
-							YukkuriMove2 foo = Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.GetComponent<YukkuriMove2>();
-							foo.songTime=3f;
+							YukkuriMove2 carried = Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.GetComponent<YukkuriMove2>();
+							carried.songTime=3f;
 						}
 					}else if(pickUp){
 						GetComponent<AudioSource>().Play();
 						myImage.sprite=sprite01Obj;
 						transform.localScale=new Vector3(1f,1f,1f);
-						buttonMode.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
+						otherButton.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
 						Camera.main.GetComponent<YukkuriSpawn>().pickMode=true;
 					}else if(action){
 						myImage.sprite=sprite01Obj;
 						transform.localScale=new Vector3(1f,1f,1f);
-						buttonMode.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
+						otherButton.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
 						Camera.main.GetComponent<YukkuriSpawn>().pickMode=true;
 						if(Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj!=null){
 							if(Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj.tag=="Yukkuri"){
@@ -198,39 +198,39 @@ public class GUIs : MonoBehaviour {
 								myImage.sprite=sprite03Obj;
 							}
 							transform.localScale=new Vector3(1f,1f,1f);
-							buttonMode.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
+							otherButton.transform.localScale=new Vector3(0.6f,0.6f,0.6f);
 							Camera.main.GetComponent<YukkuriSpawn>().pickMode=false;
 						}
 					}
 				}else{
 					if(touchCountTime<=0.3f){
 						if(Camera.main.transform.childCount>1){
-							int stageNumberr=0;
-							string carrCommand=null;
-							int j = 1;
-							int k =6;
+							int stageNumber=0;
+							string carryKey=null;
+							int slot = 1;
+							int lastSlot =6;
 
 							if(!yukkuriPlant){
-								stageNumberr=Camera.main.transform.GetComponent<YukkuriSpawn>().stageNum;
-								carrCommand="Carry";
+								stageNumber=Camera.main.transform.GetComponent<YukkuriSpawn>().stageNum;
+								carryKey="Carry";
 							}else{
-								stageNumberr=0;
-								k=20+Camera.main.transform.GetComponent<YukkuriSpawn>().yukkuriPlusNumber;
-								carrCommand="Plant"+string.Format("{0, 2}",stageNumberr);
+								stageNumber=0;
+								lastSlot=20+Camera.main.transform.GetComponent<YukkuriSpawn>().yukkuriPlusNumber;
+								carryKey="Plant"+string.Format("{0, 2}",stageNumber);
 							}
 
-							for(j=1;j<=5;j++){//たまに予約状態になるからのため
-								if(PlayerPrefs.GetInt("Carry"+string.Format("{0, 3}",j)) !=0)PlayerPrefs.SetInt("Carry"+string.Format("{0, 3}",j),0);
+							for(slot=1;slot<=5;slot++){//たまに予約状態になるからのため
+								if(PlayerPrefs.GetInt("Carry"+string.Format("{0, 3}",slot)) !=0)PlayerPrefs.SetInt("Carry"+string.Format("{0, 3}",slot),0);
 							}
 
 
 							YukkuriMove2 other;
-							string foo2;
+							string yukkuriType;
 							int i=0;
 							bool okCarry;
 							int healthInt;
 							string robustness;
-							string foo;
+							string saveName;
 							string statusData;
 
 							string foodLevel="0";
@@ -252,12 +252,12 @@ public class GUIs : MonoBehaviour {
 
 							for(i=0;i<Camera.main.transform.childCount;i++){
 								okCarry=false;
-								for(j=1;j<=k && !okCarry;j++){
+								for(slot=1;slot<=lastSlot && !okCarry;slot++){
 									if(Camera.main.transform.GetChild(i).gameObject!=null && Camera.main.transform.GetChild(i).gameObject.tag=="Yukkuri"){
-										if(PlayerPrefs.GetInt(carrCommand+string.Format("{0, 3}",j) )==0){
-											PlayerPrefs.SetInt(carrCommand+string.Format("{0, 3}",j) ,1);
+										if(PlayerPrefs.GetInt(carryKey+string.Format("{0, 3}",slot) )==0){
+											PlayerPrefs.SetInt(carryKey+string.Format("{0, 3}",slot) ,1);
 											other=Camera.main.transform.GetChild(i).gameObject.GetComponent<YukkuriMove2>();
-											foo2=string.Format("{0, 2}",other.myType);
+											yukkuriType=string.Format("{0, 2}",other.myType);
 
 											if(yukkuriPlant){
 												healthInt=100;
@@ -346,16 +346,16 @@ public class GUIs : MonoBehaviour {
 											sutoresu=string.Format("{0, 2}",Mathf.FloorToInt(other.sutoresu));
 
 
-											statusData=foo2+robustness+foodLevel+nextType+ninshinLevel+modelNumber+lifeTime+kuufuku+seikaku+hair+hat+costume+swimLevel+seiyoku+koukando+orijinalRs+orijinalLs+reqRs+reqLs+babyHatModelNums+yogore+sutoresu;
-											PlayerPrefs.SetString( carrCommand+string.Format("{0, 3}",j)+"Stat" , statusData );
-											PlayerPrefs.SetString(carrCommand+string.Format("{0, 3}",j)+"Name",other.myName);
+											statusData=yukkuriType+robustness+foodLevel+nextType+ninshinLevel+modelNumber+lifeTime+kuufuku+seikaku+hair+hat+costume+swimLevel+seiyoku+koukando+orijinalRs+orijinalLs+reqRs+reqLs+babyHatModelNums+yogore+sutoresu;
+											PlayerPrefs.SetString( carryKey+string.Format("{0, 3}",slot)+"Stat" , statusData );
+											PlayerPrefs.SetString(carryKey+string.Format("{0, 3}",slot)+"Name",other.myName);
 
 
 
 											if(yukkuriPlant){
-												PlayerPrefs.SetFloat(carrCommand+string.Format("{0, 3}",j)+"Taichou",0.1f);
+												PlayerPrefs.SetFloat(carryKey+string.Format("{0, 3}",slot)+"Taichou",0.1f);
 											}else{
-												PlayerPrefs.SetFloat(carrCommand+string.Format("{0, 3}",j)+"Taichou",other.taichou);
+												PlayerPrefs.SetFloat(carryKey+string.Format("{0, 3}",slot)+"Taichou",other.taichou);
 											}
 
 
@@ -376,17 +376,17 @@ public class GUIs : MonoBehaviour {
 											idData+=string.Format("{0, 4}",other.imo2Id);
 											idData+=string.Format("{0, 4}",other.imo3Id);
 
-											PlayerPrefs.SetString(carrCommand+string.Format("{0, 3}",j)+"Id" , idData);
+											PlayerPrefs.SetString(carryKey+string.Format("{0, 3}",slot)+"Id" , idData);
 
-											foo="yukkuri"+string.Format("{0, 2}",Camera.main.transform.GetComponent<YukkuriSpawn>().stageNum)+string.Format("{0, 3}",other.myNumber);
-											PlayerPrefs.SetInt(foo,0);
-											PlayerPrefs.SetFloat(foo+"posRange",0);
+											saveName="yukkuri"+string.Format("{0, 2}",Camera.main.transform.GetComponent<YukkuriSpawn>().stageNum)+string.Format("{0, 3}",other.myNumber);
+											PlayerPrefs.SetInt(saveName,0);
+											PlayerPrefs.SetFloat(saveName+"posRange",0);
 
 											okCarry=true;
-										}else if(yukkuriPlant && j==k){
-											j=Random.Range(1,k+1);
-											PlayerPrefs.SetInt(carrCommand+string.Format("{0, 3}",j) ,0);
-											j--;
+										}else if(yukkuriPlant && slot==lastSlot){
+											slot=Random.Range(1,lastSlot+1);
+											PlayerPrefs.SetInt(carryKey+string.Format("{0, 3}",slot) ,0);
+											slot--;
 										}
 									}
 								}
@@ -412,8 +412,8 @@ public class GUIs : MonoBehaviour {
 				}
 			}
 		}else{
-			if(!gameOverCashed){
-				gameOverCashed=true;
+			if(!gameOverClicked){
+				gameOverClicked=true;
 			}
 		}
 	}
