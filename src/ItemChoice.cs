@@ -377,16 +377,16 @@ public class ItemChoice : MonoBehaviour
             // Marks a paid or free use. Cost 0 is free. A positive cost is deducted when
             // affordable; otherwise the money icon plays its sound and is scaled to 3. A negative
             // cost stays unpaid.
-            bool money = false;
+            bool paid = false;
             if (cost == 0)
             {
-                money = true;
+                paid = true;
             }
             else if (cost > 0)
             {
                 if (PlayerPrefs.GetFloat("money") >= cost)
                 {
-                    money = true;
+                    paid = true;
                     GetComponent<AudioSource>().Play();
                     PlayerPrefs.SetFloat("money", PlayerPrefs.GetFloat("money") - cost);
                 }
@@ -409,7 +409,7 @@ public class ItemChoice : MonoBehaviour
                     {
                         // Only the throw branch waits for payment; the kick branch below runs on
                         // every click.
-                        if (money)
+                        if (paid)
                         {
                             if (balloons[nowBalloon] != null)
                             {
