@@ -278,10 +278,9 @@ public class OrbitMe : MonoBehaviour
 					}
 				}
 			} else {
-				float rotationZ = 0;
 				// Pitch follows height: each unit of y adds 40 degrees, e.g. y 0.5 tilts 20
 				// degrees.
-				transform.rotation = Quaternion.Euler(transform.position.y * 40,rotationZ,0);
+				transform.rotation = Quaternion.Euler(transform.position.y * 40,0,0);
 				if (Input.GetMouseButton(0) && holdTimer > 3 && !Input.GetMouseButton(1)) {
 					yaxis = -Input.GetAxis("Mouse Y");
 					vertSpeed = yaxis;
