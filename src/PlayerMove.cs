@@ -204,8 +204,8 @@ public class PlayerMove : MonoBehaviour {
                 }
             }
             if (this.transform.position.z <= -12) {
-                Vector3 nvec = new Vector3(0, 1, 10) - this.transform.position;
-                rigidbodyP.velocity = nvec*0.5f;
+                Vector3 toReturnPoint = new Vector3(0, 1, 10) - this.transform.position;
+                rigidbodyP.velocity = toReturnPoint*0.5f;
             }
             if (this.transform.position.x >= 26) {
                 rigidbodyP.velocity = this.transform.position + Vector3.left - transform.position;
@@ -297,8 +297,8 @@ public class PlayerMove : MonoBehaviour {
                 }
             }
             if (this.transform.position.z <= -12) {
-                Vector3 nvec = new Vector3(0, 1, 10) - this.transform.position;
-                rigidbodyP.velocity = nvec * 0.5f;
+                Vector3 toReturnPoint = new Vector3(0, 1, 10) - this.transform.position;
+                rigidbodyP.velocity = toReturnPoint * 0.5f;
             }
             if (this.transform.position.x >= 26) {
                 rigidbodyP.velocity = this.transform.position + Vector3.left - transform.position;
