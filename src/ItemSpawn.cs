@@ -15,28 +15,28 @@ public class ItemSpawn : MonoBehaviour
 
             if (Random.Range(0, kakuritsu) == 0)
             {
-                RaycastHit luHit;
-                Vector3 luPos = transform.position +
+                RaycastHit hit;
+                Vector3 spawnPos = transform.position +
                     transform.right * Random.Range(-transform.localScale.x / 2, transform.localScale.x / 2) +
                     transform.forward * Random.Range(-transform.localScale.z / 2, transform.localScale.z / 2);
-                if (Physics.Raycast(luPos, -Vector3.up, out luHit, 100))
+                if (Physics.Raycast(spawnPos, -Vector3.up, out hit, 100))
                 {
-                    luPos = luHit.point + Vector3.up * 0.2f;
+                    spawnPos = hit.point + Vector3.up * 0.2f;
                 }
-                GameObject luGo = Instantiate(items[Random.Range(0, items.Length)], luPos, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
+                GameObject spawned = Instantiate(items[Random.Range(0, items.Length)], spawnPos, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
 
 
-                if (luGo.tag == "Yukkuri")
+                if (spawned.tag == "Yukkuri")
                 {
                     if (!dontCupsel)
                     {
-                        luGo.GetComponent<YukkuriMain>().bodySize = 0.2f;
+                        spawned.GetComponent<YukkuriMain>().bodySize = 0.2f;
                     }
                     else
                     {
-                        if (luGo.GetComponent<YukkuriMain>().gacha != null)
+                        if (spawned.GetComponent<YukkuriMain>().gacha != null)
                         {
-                            Destroy(luGo.GetComponent<YukkuriMain>().gacha.gameObject);
+                            Destroy(spawned.GetComponent<YukkuriMain>().gacha.gameObject);
                         }
                     }
                 }
