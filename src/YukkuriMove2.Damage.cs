@@ -119,7 +119,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			if (Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 1)
 			{
-				push = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.up * Random.Range(3f, 4f);
+				push = transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.up * Random.Range(3f, 4f);
 				CreateKazokuHelp();
 			}
 			else
@@ -128,13 +128,13 @@ public partial class YukkuriMove2 : MonoBehaviour
 				sutoresu += 0.02f;
 				CreateKazokuHelp();
 				healthTime -= 3f;
-				push = base.transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.forward * Random.Range(-1f, 1f) + Vector3.up * Random.Range(-1f, 1f) + Vector3.right * Random.Range(-1f, 1f);
+				push = transform.position + Vector3.up * 3f - Camera.main.transform.position + Vector3.forward * Random.Range(-1f, 1f) + Vector3.up * Random.Range(-1f, 1f) + Vector3.right * Random.Range(-1f, 1f);
 			}
 		}
 		else
 		{
 			luck = 10;
-			push = (base.transform.position + Vector3.up * 3f - attacker.transform.position) * (2f * attacker.transform.localScale.x);
+			push = (transform.position + Vector3.up * 3f - attacker.transform.position) * (2f * attacker.transform.localScale.x);
 		}
 		if (attacker.tag == "Press" && attacker.name == "FootParent(Clone)")
 		{
@@ -142,7 +142,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		else if (attacker.tag == "Press" && attacker.name == "Binta")
 		{
-			push = base.transform.position + Vector3.up * 0.5f - attacker.transform.position;
+			push = transform.position + Vector3.up * 0.5f - attacker.transform.position;
 			rigidY.AddForce(push * 200f);
 		}
 		else
@@ -190,13 +190,13 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			if (hatPos.childCount > 0)
 			{
-				if (Random.Range(0, 3 + luck) == 1 || attacker.tag == "Sword" || attacker.name == "ToyGunAmmo(Clone)" || attacker.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1") )
+				if (Random.Range(0, 3 + luck) == 1 || attacker.tag == "Sword" || attacker.name == "ToyGunAmmo(Clone)" || attacker.name == "HandSword(Clone)" || (transform.parent != null && transform.parent.name == "Bero1") )
 				{
 					hatPos.GetChild(0).GetComponent<BoxCollider>().enabled = true;
 					hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
 					hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic = false;
 					myHat = hatPos.GetChild(0).gameObject;
-					myHat.GetComponent<Hat>().myMaster = base.gameObject;
+					myHat.GetComponent<Hat>().myMaster = gameObject;
 					myHat.GetComponent<AudioSource>().Play();
 					hatPos.GetChild(0).parent = null;
 					reqHatNumber = 0;
@@ -207,11 +207,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 					sleepTime *= 0.5f;
 				}
 			}
-			else if (attacker != Camera.main.gameObject && attacker.name != "Binta" || (attacker == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2) || attacker.tag == "Sword" || attacker.name == "HandSword(Clone)" || (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+			else if (attacker != Camera.main.gameObject && attacker.name != "Binta" || (attacker == Camera.main.gameObject && Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 2) || attacker.tag == "Sword" || attacker.name == "HandSword(Clone)" || (transform.parent != null && transform.parent.name == "Bero1"))
 			{
 				if (hairNumber >= 1)
 				{
-					if (hairNumber >= 2 && Random.Range(0, 5 + luck) == 1  || hairNumber >= 2 && attacker.tag == "Sword" || hairNumber >= 2 && attacker.name == "HandSword(Clone)" || hairNumber >= 2 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+					if (hairNumber >= 2 && Random.Range(0, 5 + luck) == 1  || hairNumber >= 2 && attacker.tag == "Sword" || hairNumber >= 2 && attacker.name == "HandSword(Clone)" || hairNumber >= 2 && (transform.parent != null && transform.parent.name == "Bero1"))
 					{
 						sutoresu += 5f;
 						reqHairNumber = 1;
@@ -225,7 +225,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						GameObject hairPunch = Instantiate(punch02Obj, kuchi.position, Quaternion.Euler(-90f, 0f, 0f));
 						hairPunch.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 					}
-					else if (hairNumber == 1 && Random.Range(0, 30 + luck) == 1  || hairNumber == 1 && attacker.tag == "Sword" || hairNumber == 1 && attacker.name == "HandSword(Clone)" || hairNumber == 1 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+					else if (hairNumber == 1 && Random.Range(0, 30 + luck) == 1  || hairNumber == 1 && attacker.tag == "Sword" || hairNumber == 1 && attacker.name == "HandSword(Clone)" || hairNumber == 1 && (transform.parent != null && transform.parent.name == "Bero1"))
 					{
 						sutoresu += 5f;
 						reqHairNumber = 0;
@@ -240,7 +240,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						hairPunch.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 					}
 				}
-				if (hairNumber >= 1 && nowMomiStyleL > 0 && Random.Range(0, 15 + luck) == 1 || hairNumber >= 1 && nowMomiStyleL > 0 && attacker.tag == "Sword" || hairNumber >= 1 && nowMomiStyleL > 0 && attacker.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomiStyleL > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomiStyleL > 0 && Random.Range(0, 15 + luck) == 1 || hairNumber >= 1 && nowMomiStyleL > 0 && attacker.tag == "Sword" || hairNumber >= 1 && nowMomiStyleL > 0 && attacker.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomiStyleL > 0 && (transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					if (myType != 2 && myType != 3 && myType != 4)
 					{
@@ -248,7 +248,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						reqMomiStyleL = 0;
 						sleepTime *= 0.5f;
 						GameObject momiage = Instantiate(momiageObj, arm0L.parent.position, arm0L.parent.rotation);
-						momiage.transform.localScale = base.transform.localScale;
+						momiage.transform.localScale = transform.localScale;
 						if (myType < 10)
 						{
 							momiage.transform.Find("MomiageBone04L").localScale = arm0L.parent.localScale;
@@ -266,7 +266,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						kanjouTime = -60f;
 					}
 				}
-				if (hairNumber >= 1 && nowMomiStyleR > 0 && Random.Range(0, 15 + luck) == 1 || hairNumber >= 1 && nowMomiStyleR > 0 && attacker.tag == "Sword" || hairNumber >= 1 && nowMomiStyleR > 0 && attacker.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomiStyleR > 0 && (base.transform.parent != null && base.transform.parent.name == "Bero1"))
+				if (hairNumber >= 1 && nowMomiStyleR > 0 && Random.Range(0, 15 + luck) == 1 || hairNumber >= 1 && nowMomiStyleR > 0 && attacker.tag == "Sword" || hairNumber >= 1 && nowMomiStyleR > 0 && attacker.name == "HandSword(Clone)" || hairNumber >= 1 && nowMomiStyleR > 0 && (transform.parent != null && transform.parent.name == "Bero1"))
 				{
 					if (myType != 1 && myType != 2 && myType != 3 && myType != 4)
 					{
@@ -274,7 +274,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						reqMomiStyleR = 0;
 						sleepTime *= 0.5f;
 						GameObject momiage = Instantiate(momiageObj, arm0R.parent.position, arm0R.parent.rotation);
-						momiage.transform.localScale = base.transform.localScale;
+						momiage.transform.localScale = transform.localScale;
 						if (myType < 10)
 						{
 							momiage.transform.Find("MomiageBone04L").localScale = arm0R.parent.localScale;
@@ -314,29 +314,29 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 	private void OnMouseDown2()
 	{
-		if ((!Input.GetMouseButton(1) && Vector3.Distance(Camera.main.transform.position, base.transform.position) <= 6f) || (sceneNum == 11 && !Input.GetMouseButton(1)))
+		if ((!Input.GetMouseButton(1) && Vector3.Distance(Camera.main.transform.position, transform.position) <= 6f) || (sceneNum == 11 && !Input.GetMouseButton(1)))
 		{
 			if (yukkuriSpawn.pickMode)
 			{
-				if ((iamBaby || (!(base.gameObject.tag == "Yukkuri") && !(base.gameObject.tag == "YukkuriBaby"))) && (!iamBaby || (myPlant != null && (!(myPlant.tag == "Flower") || !yukkuriSpawn.yukkuriUmeruyo))))
+				if ((iamBaby || (!(gameObject.tag == "Yukkuri") && !(gameObject.tag == "YukkuriBaby"))) && (!iamBaby || (myPlant != null && (!(myPlant.tag == "Flower") || !yukkuriSpawn.yukkuriUmeruyo))))
 				{
 					return;
 				}
 				if (myPlant != null && myPlant.tag == "Flower")
 				{
-					base.GetComponent<Collider>().isTrigger = false;
+					GetComponent<Collider>().isTrigger = false;
 					rigidY.useGravity = true;
 					rigidY.isKinematic = false;
 					sleepTime = 499f;
 					myPlant.GetComponent<YukkuriFlower>().DeleteData();
-					base.gameObject.tag = "Yukkuri";
+					gameObject.tag = "Yukkuri";
 					iamBaby = false;
 					myNumber = 0;
 					saveTime = 0f;
 					SaveSystem(0);
 					Destroy(myPlant);
 				}
-				if (Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj == base.gameObject)
+				if (Camera.main.transform.parent.GetComponent<MoveRoom>().carryObj == gameObject)
 				{
 					osoraFlag = true;
 					Camera.main.transform.parent.GetComponent<MoveRoom>().osoraFlag = true;
@@ -353,10 +353,10 @@ public partial class YukkuriMove2 : MonoBehaviour
 						sutoresu -= 0.01f;
 					}
 				}
-				else if (base.transform.parent != Camera.main.transform && Camera.main.transform.childCount < 6 || Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj == null)
+				else if (transform.parent != Camera.main.transform && Camera.main.transform.childCount < 6 || Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj == null)
 				{
-					Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj = base.gameObject;
-					base.transform.LookAt(Camera.main.transform.position);
+					Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj = gameObject;
+					transform.LookAt(Camera.main.transform.position);
 				}
 			}
 			else
@@ -365,14 +365,14 @@ public partial class YukkuriMove2 : MonoBehaviour
 				{
 					onaraTime = 0f;
 				}
-				if (base.transform.parent == Camera.main.transform && Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj != base.gameObject)
+				if (transform.parent == Camera.main.transform && Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj != gameObject)
 				{
-					if (base.transform.parent != null && base.transform.parent.tag == "Rope")
+					if (transform.parent != null && transform.parent.tag == "Rope")
 					{
-						Destroy(base.GetComponent<HingeJoint>());
+						Destroy(GetComponent<HingeJoint>());
 						rope = false;
 					}
-					Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj = base.gameObject;
+					Camera.main.transform.parent.GetComponent<MoveRoom>().reqCarryObj = gameObject;
 				}
 				if (Camera.main.transform.parent.GetComponent<MoveRoom>().touchMode == 0)
 				{
@@ -480,7 +480,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						seikaku00 -= Random.Range(0.1f, 0.2f);
 						seikaku += 1f;
 					}
-					base.transform.LookAt(Camera.main.gameObject.transform.position);
+					transform.LookAt(Camera.main.gameObject.transform.position);
 					if (shazaiTime < 40f)
 					{
 						if (shazaiTime < 30f)
@@ -495,7 +495,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					koukando -= 0.1f;
 					sutoresu += 0.1f;
 					Damage(Camera.main.gameObject);
-					if (myMama != null && Vector3.Distance(base.transform.position, myMama.transform.position) <= 6f)
+					if (myMama != null && Vector3.Distance(transform.position, myMama.transform.position) <= 6f)
 					{
 						YukkuriMove2 mama = myMama.GetComponent<YukkuriMove2>();
 						if (mama.sleepTime < 490f)

@@ -7,7 +7,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		if (this.myHat != null)
 		{
 			this.rich = false;
-			if (this.waterTime <= 0f && base.transform.parent == null)
+			if (this.waterTime <= 0f && transform.parent == null)
 			{
 				if (this.kanjouTime > -3f)
 				{
@@ -326,14 +326,14 @@ public partial class YukkuriMove2 : MonoBehaviour
 				}
 				this.hatPositionRec = this.hatPos.localPosition;
 				this.nowHatNumber = this.reqHatNumber;
-				GameObject hat = UnityEngine.Object.Instantiate<GameObject>(hatPrefab);
+				GameObject hat = Instantiate(hatPrefab);
 				hat.transform.parent = this.hatPos;
 				hat.transform.localScale = new Vector3(1f, 1f, 1f);
 				hat.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
 				hat.transform.localPosition = new Vector3(0f, 0f, 0f);
 				if (this.myHat != null)
 				{
-					this.myHat.GetComponent<Hat>().myMaster.GetComponent<YukkuriMove2>().uramiObj = base.gameObject;
+					this.myHat.GetComponent<Hat>().myMaster.GetComponent<YukkuriMove2>().uramiObj = gameObject;
 					this.myHat = null;
 				}
 			}
@@ -565,7 +565,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		}
 		if (this.ikariTime <= 0f)
 		{
-			if ((this.swimTime > 0f && this.swimLevel < 2f) || (base.transform.parent != null && this.captureTime > 6f))
+			if ((this.swimTime > 0f && this.swimLevel < 2f) || (transform.parent != null && this.captureTime > 6f))
 			{
 				if (this.bodyDamage <= 0)
 				{
@@ -658,7 +658,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							if (this.wee == null && UnityEngine.Random.Range(0, 200) == 1)
 							{
-								this.wee = UnityEngine.Object.Instantiate<GameObject>(this.weeObj);
+								this.wee = Instantiate(this.weeObj);
 								this.wee.transform.parent = this.weePos;
 								this.wee.transform.localPosition = Vector3.zero;
 								this.wee.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
@@ -697,7 +697,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							if ((this.taichou <= 0.2f && this.aijouTime >= 90f && UnityEngine.Random.Range(0, 400) == 1) || (this.seikaku00 < 50f && this.aijouTime >= 98f && UnityEngine.Random.Range(0, 300) == 1))
 							{
-								this.wee = UnityEngine.Object.Instantiate<GameObject>(this.weeObj);
+								this.wee = Instantiate(this.weeObj);
 								this.wee.transform.parent = this.weePos;
 								this.wee.transform.localPosition = Vector3.zero;
 								this.wee.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);

@@ -60,7 +60,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					}
 				}
 
-				if (myTakara != null && myTakara.transform.parent == null && Vector3.Distance(base.transform.position, myTakara.transform.position) > 3f + taichou)
+				if (myTakara != null && myTakara.transform.parent == null && Vector3.Distance(transform.position, myTakara.transform.position) > 3f + taichou)
 				{
 					if (myTakara.tag == "Ball")
 					{
@@ -74,7 +74,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			}
 		}
 
-		if (inRoom == false && base.transform.parent == null && grounded)
+		if (inRoom == false && transform.parent == null && grounded)
 		{
 			if (sleepTime < 400f && damageTime <= 0f && eatTime <= 0f && helpTime <= 0f && ikareFlag == false)
 			{
@@ -95,8 +95,8 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 					if (kokohore == null)
 					{
-						kokohore = Instantiate(kokohoreObj, base.transform.position, Quaternion.Euler(0f, 0f, 0f));
-						kokohore.transform.parent = base.transform;
+						kokohore = Instantiate(kokohoreObj, transform.position, Quaternion.Euler(0f, 0f, 0f));
+						kokohore.transform.parent = transform;
 						kokohore.transform.localRotation = Quaternion.Euler(270f, 0f, 0f);
 					}
 					else if (kokohoreTime <= -20f)
@@ -245,7 +245,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			groundCheckTime = 0;
 			RaycastHit hit;
 
-			if (Physics.SphereCast(base.transform.position + Vector3.up * (taichou / 2f), taichou / 3f, Vector3.down, out hit, base.transform.localScale.x * 0.8f, whatGround))
+			if (Physics.SphereCast(transform.position + Vector3.up * (taichou / 2f), taichou / 3f, Vector3.down, out hit, transform.localScale.x * 0.8f, whatGround))
 			{
 				grounded = true;
 				fallTime = 0f;
@@ -291,7 +291,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			if (rndmTargetTime <= 0f)
 			{
 				rndmTargetTime = URandom.Range(2f, 6f);
-				rndmTargetPos = base.transform.position + Vector3.forward * URandom.Range(-10, 10) + Vector3.right * URandom.Range(-10, 10);
+				rndmTargetPos = transform.position + Vector3.forward * URandom.Range(-10, 10) + Vector3.right * URandom.Range(-10, 10);
 			}
 			else
 			{
@@ -316,7 +316,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 				{
 					targetPos = targetObj.transform.position;
 
-					if (targetObj.tag == "Hat" && targetObj.transform.parent != null && targetObj.transform.parent != base.transform && targetObj.transform.parent.name == "HatPosition")
+					if (targetObj.tag == "Hat" && targetObj.transform.parent != null && targetObj.transform.parent != transform && targetObj.transform.parent.name == "HatPosition")
 					{
 						uramiObj = targetObj.transform.parent.parent.parent.parent.parent.parent.gameObject;
 					}
@@ -326,7 +326,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					if (myType >= 10 && targetObj.tag == "Genkan")
 					{
 						Vector3 targetPosTmp = targetObj.transform.position;
-						targetPosTmp.y = base.transform.position.y;
+						targetPosTmp.y = transform.position.y;
 						targetPos = targetPosTmp;
 					}
 					else
@@ -340,9 +340,9 @@ public partial class YukkuriMove2 : MonoBehaviour
 				targetPos = rndmTargetPos;
 			}
 
-			if (targetPos.y < base.transform.position.y)
+			if (targetPos.y < transform.position.y)
 			{
-				targetPos.y = base.transform.position.y;
+				targetPos.y = transform.position.y;
 			}
 
 			if (toileTarget == null)
@@ -351,7 +351,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 				if (peroperoTime > 0f && peroperoTarget != null)
 				{
-					if (Vector3.Distance(base.transform.position, peroperoTarget.transform.position) <= taichou + peroperoTarget.transform.localScale.x + 0.1f)
+					if (Vector3.Distance(transform.position, peroperoTarget.transform.position) <= taichou + peroperoTarget.transform.localScale.x + 0.1f)
 					{
 						peroperoTime = 0f;
 						peroperoTarget.GetComponent<YukkuriMove2>().kanjouTime += 4f;
@@ -390,51 +390,51 @@ public partial class YukkuriMove2 : MonoBehaviour
 						{
 							kazokuTime = URandom.Range(0, 30);
 
-							if (myChild1 != null && Vector3.Distance(base.transform.position, myChild1.transform.position) <= 10f)
+							if (myChild1 != null && Vector3.Distance(transform.position, myChild1.transform.position) <= 10f)
 							{
 								targetObj = myChild1;
 							}
-							else if (myChild2 != null && Vector3.Distance(base.transform.position, myChild2.transform.position) <= 10f)
+							else if (myChild2 != null && Vector3.Distance(transform.position, myChild2.transform.position) <= 10f)
 							{
 								targetObj = myChild2;
 							}
-							else if (myChild3 != null && Vector3.Distance(base.transform.position, myChild3.transform.position) <= 10f)
+							else if (myChild3 != null && Vector3.Distance(transform.position, myChild3.transform.position) <= 10f)
 							{
 								targetObj = myChild3;
 							}
-							else if (myKoibito != null && Vector3.Distance(base.transform.position, myKoibito.transform.position) <= 10f)
+							else if (myKoibito != null && Vector3.Distance(transform.position, myKoibito.transform.position) <= 10f)
 							{
 								targetObj = myKoibito;
 							}
-							else if (myMama != null && Vector3.Distance(base.transform.position, myMama.transform.position) <= 10f)
+							else if (myMama != null && Vector3.Distance(transform.position, myMama.transform.position) <= 10f)
 							{
 								targetObj = myMama;
 							}
-							else if (myPapa != null && Vector3.Distance(base.transform.position, myPapa.transform.position) <= 10f)
+							else if (myPapa != null && Vector3.Distance(transform.position, myPapa.transform.position) <= 10f)
 							{
 								targetObj = myPapa;
 							}
-							else if (myAne1 != null && Vector3.Distance(base.transform.position, myAne1.transform.position) <= 10f)
+							else if (myAne1 != null && Vector3.Distance(transform.position, myAne1.transform.position) <= 10f)
 							{
 								targetObj = myAne1;
 							}
-							else if (myAne2 != null && Vector3.Distance(base.transform.position, myAne2.transform.position) <= 10f)
+							else if (myAne2 != null && Vector3.Distance(transform.position, myAne2.transform.position) <= 10f)
 							{
 								targetObj = myAne2;
 							}
-							else if (myAne3 != null && Vector3.Distance(base.transform.position, myAne3.transform.position) <= 10f)
+							else if (myAne3 != null && Vector3.Distance(transform.position, myAne3.transform.position) <= 10f)
 							{
 								targetObj = myAne3;
 							}
-							else if (myImo1 != null && Vector3.Distance(base.transform.position, myImo1.transform.position) <= 10f)
+							else if (myImo1 != null && Vector3.Distance(transform.position, myImo1.transform.position) <= 10f)
 							{
 								targetObj = myImo1;
 							}
-							else if (myImo2 != null && Vector3.Distance(base.transform.position, myImo2.transform.position) <= 10f)
+							else if (myImo2 != null && Vector3.Distance(transform.position, myImo2.transform.position) <= 10f)
 							{
 								targetObj = myImo2;
 							}
-							else if (myImo3 != null && Vector3.Distance(base.transform.position, myImo3.transform.position) <= 10f)
+							else if (myImo3 != null && Vector3.Distance(transform.position, myImo3.transform.position) <= 10f)
 							{
 								targetObj = myImo3;
 							}
@@ -466,17 +466,17 @@ public partial class YukkuriMove2 : MonoBehaviour
 				animator.SetBool("EatFlag", false);
 				animator.SetFloat("RunSpeed", 0f);
 				animator.SetBool("UnkoFlag", true);
-				targetPos = Vector3.up * 10f + base.transform.position;
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(targetPos - base.transform.position), 0.1f);
+				targetPos = Vector3.up * 10f + transform.position;
+				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos - transform.position), 0.1f);
 			}
-			else if (base.transform.parent == Camera.main.transform)
+			else if (transform.parent == Camera.main.transform)
 			{
 				targetPos = Camera.main.transform.position;
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(targetPos - base.transform.position), 0.1f);
+				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos - transform.position), 0.1f);
 			}
 			else
 			{
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, Quaternion.LookRotation(targetPos - base.transform.position), 0.1f);
+				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(targetPos - transform.position), 0.1f);
 			}
 
 			if (talkObj != null)
@@ -497,7 +497,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 				{
 					RaycastHit hit;
 
-					if (Physics.SphereCast(base.transform.position + Vector3.up * (taichou / 2f), taichou / 3f, Vector3.down, out hit, base.transform.localScale.x * 0.8f, whatGround))
+					if (Physics.SphereCast(transform.position + Vector3.up * (taichou / 2f), taichou / 3f, Vector3.down, out hit, transform.localScale.x * 0.8f, whatGround))
 					{
 						grounded = true;
 					}
@@ -508,7 +508,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 					if (grounded)
 					{
-						rigidY.AddForce(base.transform.forward * (taichou * 800f) + Vector3.up * taichou * 800f);
+						rigidY.AddForce(transform.forward * (taichou * 800f) + Vector3.up * taichou * 800f);
 					}
 				}
 				else
@@ -583,7 +583,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 					jump *= 0.4f;
 				}
 
-				if (talkObj == null || talkObj != null && Vector3.Distance(base.transform.position, talkObj.transform.position) >= taichou * 2f)
+				if (talkObj == null || talkObj != null && Vector3.Distance(transform.position, talkObj.transform.position) >= taichou * 2f)
 				{
 					if (surisuriTime >= 10f)
 					{
@@ -606,7 +606,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 						jump *= 0.4f;
 					}
 
-					if (flyTime < 15f || flyFlag && base.transform.position.y > Camera.main.transform.position.y + 4f)
+					if (flyTime < 15f || flyFlag && transform.position.y > Camera.main.transform.position.y + 4f)
 					{
 						if (flyTime < 0f)
 						{
@@ -626,7 +626,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 									}
 
 									animator.SetFloat("RunSpeed", 11f);
-									rigidY.AddForce(base.transform.forward * (speed * 1.05f));
+									rigidY.AddForce(transform.forward * (speed * 1.05f));
 								}
 								else
 								{
@@ -634,16 +634,16 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 									if (nowHatNumber < 70 && URandom.Range(0, 10) == 1)
 									{
-										rigidY.AddForce(base.transform.forward * (speed * 1f) + Vector3.up * jump * 2f);
+										rigidY.AddForce(transform.forward * (speed * 1f) + Vector3.up * jump * 2f);
 										jumpTime = 1f;
 									}
 									else if (nowHatNumber < 70)
 									{
-										rigidY.AddForce(base.transform.forward * speed + Vector3.up * jump);
+										rigidY.AddForce(transform.forward * speed + Vector3.up * jump);
 									}
 									else
 									{
-										rigidY.AddForce(base.transform.forward * speed + Vector3.up * jump / 2f);
+										rigidY.AddForce(transform.forward * speed + Vector3.up * jump / 2f);
 									}
 								}
 							}
@@ -651,10 +651,10 @@ public partial class YukkuriMove2 : MonoBehaviour
 							{
 								moveTime *= 0.2f;
 								animator.SetFloat("RunSpeed", 21f);
-								rigidY.AddForce(base.transform.forward * (speed * 2f));
+								rigidY.AddForce(transform.forward * (speed * 2f));
 							}
 						}
-						else if (base.transform.parent == null)
+						else if (transform.parent == null)
 						{
 							if (runTime > 5f)
 							{
@@ -663,16 +663,16 @@ public partial class YukkuriMove2 : MonoBehaviour
 									runTime = URandom.Range(-4f, 2f);
 								}
 
-								rigidY.AddForce(base.transform.forward * (speed * 1.05f));
+								rigidY.AddForce(transform.forward * (speed * 1.05f));
 							}
 							else if (URandom.Range(0, 10) == 1)
 							{
-								rigidY.AddForce(base.transform.forward * (speed * 4f));
+								rigidY.AddForce(transform.forward * (speed * 4f));
 								jumpTime = 1f;
 							}
 							else
 							{
-								rigidY.AddForce(base.transform.forward * (speed * 4f));
+								rigidY.AddForce(transform.forward * (speed * 4f));
 							}
 						}
 					}
@@ -685,11 +685,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 						if (myType < 10)
 						{
-							rigidY.AddForce(base.transform.forward * (speed * 1f) + Vector3.up * 200f);
+							rigidY.AddForce(transform.forward * (speed * 1f) + Vector3.up * 200f);
 						}
 						else
 						{
-							rigidY.AddForce(base.transform.forward * (speed * 2f) + Vector3.up * jump * 1f);
+							rigidY.AddForce(transform.forward * (speed * 2f) + Vector3.up * jump * 1f);
 						}
 
 						moveTime = URandom.Range(0.25f, 0.5f);
@@ -703,11 +703,11 @@ public partial class YukkuriMove2 : MonoBehaviour
 
 				else if (grounded)
 				{
-					rigidY.AddForce(base.transform.forward * speed + Vector3.up * jump * 2f);
+					rigidY.AddForce(transform.forward * speed + Vector3.up * jump * 2f);
 				}
 			}
 
-			else if (talkObj == null || talkObj != null && Vector3.Distance(base.transform.position, talkObj.transform.position) >= taichou * 6f)
+			else if (talkObj == null || talkObj != null && Vector3.Distance(transform.position, talkObj.transform.position) >= taichou * 6f)
 			{
 				if (korokoroTime < 30f)
 				{
@@ -718,7 +718,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 							if (jumpTime > 0f)
 							{
 								jumpTime -= Time.deltaTime;
-								rigidY.AddForce(base.transform.forward * taichou);
+								rigidY.AddForce(transform.forward * taichou);
 							}
 
 							if (!grounded)
@@ -753,7 +753,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 			}
 		}
 
-		else if (talkObj == null || talkObj != null && Vector3.Distance(base.transform.position, talkObj.transform.position) >= taichou * 6f)
+		else if (talkObj == null || talkObj != null && Vector3.Distance(transform.position, talkObj.transform.position) >= taichou * 6f)
 		{
 			if (korokoroTime <= 0f)
 			{
@@ -832,16 +832,16 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			if (sphereVoice == null)
 			{
-				sphereVoice = Instantiate(kyoufuSphereObj, base.transform.position, base.transform.rotation);
+				sphereVoice = Instantiate(kyoufuSphereObj, transform.position, transform.rotation);
 				sphereVoice.tag = "Voice";
 				sphereVoice.GetComponent<DestroySphere>().dontDestroy = true;
 				sphereVoice.GetComponent<DestroySphere>().limitSize = 10f;
-				sphereVoice.GetComponent<DestroySphere>().myMaster = base.gameObject;
+				sphereVoice.GetComponent<DestroySphere>().myMaster = gameObject;
 				sphereVoice.GetComponent<DestroySphere>().voiceType = type;
 			}
 			else
 			{
-				sphereVoice.transform.position = base.transform.position;
+				sphereVoice.transform.position = transform.position;
 				sphereVoice.GetComponent<DestroySphere>().voiceType = type;
 				sphereVoice.SetActive(true);
 			}

@@ -64,7 +64,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 }
                 if (this.transform.parent == null)
                 {
-                    this.taichou = base.transform.localScale.x;
+                    this.taichou = transform.localScale.x;
                     if (!this.rigidY.useGravity)
                     {
                         this.rigidY.isKinematic = false;
@@ -197,7 +197,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     if (this.star == null)
                     {
-                        this.star = (UnityEngine.Object.Instantiate<GameObject>(this.yukkuriSpawn.starGold, this.transform.position, this.transform.rotation));
+                        this.star = Instantiate(this.yukkuriSpawn.starGold, this.transform.position, this.transform.rotation);
                         this.star.transform.parent = this.transform;
                         this.star.transform.localPosition = Vector3.zero;
                         this.star.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
@@ -215,7 +215,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     if (this.starSil == null)
                     {
-                        this.starSil = (UnityEngine.Object.Instantiate<GameObject>(this.yukkuriSpawn.starSilber, this.transform.position, this.transform.rotation));
+                        this.starSil = Instantiate(this.yukkuriSpawn.starSilber, this.transform.position, this.transform.rotation);
                         this.starSil.transform.parent = this.transform;
                         this.starSil.transform.localPosition = Vector3.zero;
                         this.starSil.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
@@ -282,9 +282,9 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     this.hatPos.localPosition = this.hatPositionRec;
                 }
             }
-            if (base.transform.position.y < Camera.main.transform.position.y - 20.0 && Camera.main.transform.position.y < 10.0 && !Camera.main.transform.parent.GetComponent<Collider>().isTrigger)
+            if (transform.position.y < Camera.main.transform.position.y - 20.0 && Camera.main.transform.position.y < 10.0 && !Camera.main.transform.parent.GetComponent<Collider>().isTrigger)
             {
-                base.transform.position = new Vector3(base.transform.position.x, Camera.main.transform.position.y, base.transform.position.z);
+                transform.position = new Vector3(transform.position.x, Camera.main.transform.position.y, transform.position.z);
             }
             if (this.taichou < 0.05 || this.healthTime < -20.0)
             {
@@ -315,7 +315,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                 {
                     if (this.ninshinTime >= 5.0 && this.ninshinType == 0)
                     {
-                        base.transform.localScale = new Vector3(this.taichou * 1.5f + this.onaraGamanTime, this.taichou * 1.5f + this.onaraGamanTime, this.taichou * 1.5f + this.onaraGamanTime);
+                        transform.localScale = new Vector3(this.taichou * 1.5f + this.onaraGamanTime, this.taichou * 1.5f + this.onaraGamanTime, this.taichou * 1.5f + this.onaraGamanTime);
                         this.spine.localScale = UnityEngine.Vector3.one * 0.85f;
                     }
                     else
@@ -332,10 +332,10 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             this.spine.parent.localScale = UnityEngine.Vector3.one * 0.1f;
                             this.spine.localScale = UnityEngine.Vector3.one * 10f;
                         }
-                        base.transform.localScale = new Vector3(this.taichou + this.onaraGamanTime, this.taichou + this.onaraGamanTime, this.taichou + this.onaraGamanTime);
+                        transform.localScale = new Vector3(this.taichou + this.onaraGamanTime, this.taichou + this.onaraGamanTime, this.taichou + this.onaraGamanTime);
                     }
                 }
-                if (base.transform.localScale.x > this.taichou * 2.0)
+                if (transform.localScale.x > this.taichou * 2.0)
                 {
                     this.reqCostume = 0;
                     if (this.onaraPos.childCount > 0)
@@ -450,7 +450,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                                 }
                                 else
                                 {
-                                    base.transform.position = this.myPlant.transform.GetChild(0).position;
+                                    transform.position = this.myPlant.transform.GetChild(0).position;
                                 }
                             }
                             else
@@ -521,7 +521,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                         {
                             if (this.onara == null)
                             {
-                                this.onara = (UnityEngine.Object.Instantiate<GameObject>(this.onara01Obj, this.onaraPos.position, this.transform.rotation));
+                                this.onara = Instantiate(this.onara01Obj, this.onaraPos.position, this.transform.rotation);
                                 this.onara.GetComponent<Onara>().myMaster = this.gameObject;
                             }
                             else
@@ -560,31 +560,31 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                     }
                     if (!this.newType)
                     {
-                        base.transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = false;
-                        base.transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = false;
-                        base.transform.Find("Yukkuri").Find("Hair02").GetComponent<SkinnedMeshRenderer>().enabled = false;
+                        transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = false;
+                        transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = false;
+                        transform.Find("Yukkuri").Find("Hair02").GetComponent<SkinnedMeshRenderer>().enabled = false;
                         if (this.taichou <= 0.2)
                         {
                             if (this.reqHairNumber == 0)
                             {
-                                base.transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = true;
+                                transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = true;
                             }
                             else
                             {
-                                base.transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = true;
+                                transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = true;
                             }
                         }
                         else if (this.reqHairNumber == 1)
                         {
-                            base.transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = true;
+                            transform.Find("Yukkuri").Find("Hair01").GetComponent<SkinnedMeshRenderer>().enabled = true;
                         }
                         else if (this.reqHairNumber == 2)
                         {
-                            base.transform.Find("Yukkuri").Find("Hair02").GetComponent<SkinnedMeshRenderer>().enabled = true;
+                            transform.Find("Yukkuri").Find("Hair02").GetComponent<SkinnedMeshRenderer>().enabled = true;
                         }
                         else
                         {
-                            base.transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = true;
+                            transform.Find("Yukkuri").Find("Hair00").GetComponent<SkinnedMeshRenderer>().enabled = true;
                         }
                     }
                     else
@@ -866,7 +866,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             if (this.bero.GetChild(0).gameObject.tag == "Yukkuri" && this.eatTime <= 0.0)
                             {
                                 YukkuriMove2 eaten = this.bero.GetChild(0).gameObject.GetComponent<YukkuriMove2>();
-                                this.targetObj = base.gameObject;
+                                this.targetObj = gameObject;
                                 this.lastFood = this.gameObject.name;
                                 this.eatTime += UnityEngine.Random.Range(2f, 4f);
                                 this.kuufukuTime += (float)(eaten.taichou * 0.5);
@@ -880,7 +880,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                                 eaten.CreateKazokuHelp();
                                 eaten.taichou -= 0.05f;
                                 eaten.taichou *= 0.9f;
-                                eaten.Damage(base.gameObject);
+                                eaten.Damage(gameObject);
                             }
                         }
                         else if (this.bero.childCount > 1 && this.bero.GetChild(1) != null)
@@ -927,7 +927,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             {
                                 if (this.iki == null)
                                 {
-                                    this.iki = (UnityEngine.Object.Instantiate<GameObject>(this.ikiObj));
+                                    this.iki = Instantiate(this.ikiObj);
                                 }
                                 else
                                 {
@@ -982,7 +982,7 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                                 this.hatPos.GetChild(0).GetComponent<Rigidbody>().useGravity = true;
                                 this.hatPos.GetChild(0).GetComponent<Rigidbody>().isKinematic = false;
                                 this.myHat = this.hatPos.GetChild(0).gameObject;
-                                this.myHat.GetComponent<Hat>().myMaster = base.gameObject;
+                                this.myHat.GetComponent<Hat>().myMaster = gameObject;
                                 this.myHat.GetComponent<AudioSource>().Play();
                                 this.hatPos.GetChild(0).parent = null;
                             }
@@ -1006,11 +1006,11 @@ public partial class YukkuriMove2 : UnityEngine.MonoBehaviour
                             }
                             if (this.deadCount == 10.0)
                             {
-                                base.transform.parent = null;
+                                transform.parent = null;
                                 this.GetComponent<SphereCollider>().isTrigger = true;
                                 this.rigidY.useGravity = false;
                                 this.rigidY.velocity = UnityEngine.Vector3.up * 0.15f;
-                                if (base.transform.position.y > Camera.main.transform.position.y + 20.0)
+                                if (transform.position.y > Camera.main.transform.position.y + 20.0)
                                 {
                                     this.DestroyOther();
                                     UnityEngine.Object.Destroy(this.gameObject);

@@ -88,7 +88,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 										}
 										if (grounded)
 										{
-											rigidY.AddForce(((base.transform.forward * (moveSpeed * taichou) * 0.08f + base.transform.up * (jumpPower * taichou)) * 10f));
+											rigidY.AddForce(((transform.forward * (moveSpeed * taichou) * 0.08f + transform.up * (jumpPower * taichou)) * 10f));
 										}
 									}
 								}
@@ -104,7 +104,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 									}
 									if (grounded)
 									{
-										rigidY.AddForce(((base.transform.forward * (moveSpeed * taichou) * 0.08f + base.transform.up * (jumpPower * taichou)) * 10f));
+										rigidY.AddForce(((transform.forward * (moveSpeed * taichou) * 0.08f + transform.up * (jumpPower * taichou)) * 10f));
 									}
 								}
 								else if (kanjouTime <= -1f || sutoresu >= 80f)
@@ -669,7 +669,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		if (myType < 10 && swimTime <= 0f)
 		{
 			RaycastHit hit;
-			if (!Physics.SphereCast(base.transform.position + Vector3.up * (taichou / 2f), taichou/3f, Vector3.down, out hit, base.transform.localScale.x * 2f, whatGround))
+			if (!Physics.SphereCast(transform.position + Vector3.up * (taichou / 2f), taichou/3f, Vector3.down, out hit, transform.localScale.x * 2f, whatGround))
 			{
 				audioS.clip = osoraVoice[UnityEngine.Random.Range(0, osoraVoice.Length)];
 			}
