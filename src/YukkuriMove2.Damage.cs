@@ -318,7 +318,7 @@ public partial class YukkuriMove2 : MonoBehaviour
 		{
 			if (yukkuriSpawn.pickMode)
 			{
-				if ((iamBaby || (!(gameObject.tag == "Yukkuri") && !(gameObject.tag == "YukkuriBaby"))) && (!iamBaby || (myPlant != null && (!(myPlant.tag == "Flower") || !yukkuriSpawn.yukkuriUmeruyo))))
+				if ((iamBaby || (gameObject.tag != "Yukkuri" && gameObject.tag != "YukkuriBaby")) && (!iamBaby || (myPlant != null && (myPlant.tag != "Flower" || !yukkuriSpawn.yukkuriUmeruyo))))
 				{
 					return;
 				}
